@@ -1,0 +1,14 @@
+namespace LootBoxTypes
+{
+    /// <summary>
+    /// energy is 0, so a default RewardType value is energy.
+    /// </summary>
+    public enum RewardType
+    {
+        energy,
+        ammo,
+        grenades,
+        softmoney,
+        hardmoney
+    }
+}
