@@ -1,10 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine.Events;
-using UnityEngine.XR;
 using UnityEngine.SceneManagement;
-using GameUtility;
 
     /// <summary>
     /// Base for short on-screen text messages. The object is activated before "StartAnimation"

@@ -1,11 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityStandardAssets.CrossPlatformInput;
 using UnityEngine.Events;
 
-using UnityEngine.XR;
 using UnityEngine.SceneManagement;
-using GameUtility;
 
     public class PopUpMessage : FlyMessage
     {

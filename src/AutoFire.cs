@@ -199,7 +199,7 @@ public class AutoFire : MonoBehaviour
             I_ThisObjCanGetDamage currentTarget = MainInGameLogic.GetInstance().mainvariables.destroyableObjects[hittedObj];
             if (currentTarget.GetMyFraction() != Fraction.Foe)
                 hittedObj = null;
-            if (currentTarget.GetCurrentCharacterState() != I_ThisObjCanGetDamage.CharacterState.Live)
+            if (currentTarget.GetCurrentCharacterState() != CharacterStates.Active)
                 hittedObj = null;
         }
                 

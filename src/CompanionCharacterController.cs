@@ -39,7 +39,7 @@ public class CompanionCharacterController : RootCharacterController
     /// </summary>
     public override void Die()
     {
-        if (characterState != CharacterStates.Normal)
+        if (characterState != CharacterStates.Active)
         {
             return;
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GLIB;
 
 /// <summary>
 /// Hides UnityEngine.Debug in the global namespace. Its methods change some default behaviours.
@@ -67,5 +66,10 @@ public class Debug
         {
             UnityEngine.Debug.DrawLine(corners[i - 1], corners[i], _color);
         }
+    }
+
+    public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f)
+    {
+        UnityEngine.Debug.DrawRay(start, dir, color, duration);
     }
 }

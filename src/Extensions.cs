@@ -1,5 +1,4 @@
 using UnityEngine;
-using GLIB;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.Events;
@@ -179,6 +178,38 @@ public static class Extensions
         return null;
     }
 
+
+    /// <summary>
+    /// Возвращает компонент объекта, добавляя его, если его нет
+    /// </summary>
+    public static T GetAddComponent<T>(this GameObject _go) where T : Component
+    {
+        T component = _go.GetComponent<T>();
+        if (component == null)
+            component = _go.AddComponent<T>();
+        return component;
+    }
+
+    /// <summary>
+    /// Задает размер ректтрансформа при любых якорях; пивот остается на месте
+    /// </summary>
+    public static void SetSize(this RectTransform _rt, Vector2 _size)
+    {
+        _rt.sizeDelta += _size - _rt.rect.size;
+    }
+
+    public static Vector2 Vector3to2(this Vector3 _v)
+    {
+        return new Vector2(_v.x, _v.y);
+    }
+
+    /// <summary>
+    /// Ставит пивот ректтрансформа в точку относительно пивота родителя
+    /// </summary>
+    public static void SetPositionOfPivot(this RectTransform _rt, Vector2 _pos)
+    {
+        _rt.localPosition = new Vector3(_pos.x, _pos.y, _rt.localPosition.z);
+    }
 
     // Эта функция должна вызвать сначала WaitForEndOfFrame 
     // а рантайме Unity вернет уже готовые данные об анимации

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UI.Screens;
-using UI;
 
 /// <summary>
 /// Class setups objects to follow it

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Service;
 using UnityEngine;
 using System.Linq;
-using Service.UI;
 
 
 [System.Serializable]

@@ -8,6 +8,7 @@ public static class GameLogicSettings
     public const int XP_FOR__FINISH_LEVEL = 15;
     public const int MAX_REVIVE_COUNT = 3; //максимальное кол-во смертей игрока на одном профиле до окончания миссии (на сколько раз можно себя оживить). Затем берется сейв
     public const float CompanionUnconsciousDelay = 15f;
+    public enum teamState { NONE, HIRED, WOUNDED } // the values of gameData.team[i]: 0, 1, 2
     public class GangCell
     {
         public int level;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts.Constants;
-using Assets.Scripts.UserInterface.Interfaces;
 
 /// <summary>
 /// View half of the in-game menu: button handlers forward to the presenter, and the presenter calls

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class IntroObject : MonoBehaviour {
-    string firstLevelName => Service.SceneLoader.GenerateLevelName();
+    string firstLevelName => Service.SceneLoader.GenerateLevelName(1, 1);
 
     void OnEnable () {
         var levelName = Extensions.GetLevelName();

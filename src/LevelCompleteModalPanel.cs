@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.EventSystems;
 using System.Linq;
-using Assets.Scripts.Constants;
 
 /// <summary>
 /// Level results panel. It animates the objective rewards, coin total and experience, offers an

@@ -198,7 +198,7 @@ public class LootBoxItem : MonoBehaviour
 
     void SaveGameData(GameData gData)
     {
-        new GameDataFileWork().SaveGameData(gData);
+        new Service.GameDataFileWork().SaveGameData(gData);
     }
 		
 

@@ -17,7 +17,7 @@ public class MainMenuInteractor : IMainMenuInteractor
             bf = new BinaryFormatter();
     }
     
-    public void Initialize(IMainMenuPresenter presenter)
+    public void Initialize(IMainMenuPresenter presenter = null)
     {
         System.Environment.SetEnvironmentVariable("MONO_REFLECTION_SERIALIZER", "yes");
         if (bf == null)

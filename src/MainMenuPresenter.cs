@@ -8,7 +8,6 @@ using AppodealAds.Unity.Api;
 using Service;
 using UnityEngine.Analytics;
 using AppodealAds.Unity.Common;
-using UnityCodeFlowAnalysis;
 using MainMenu;
 
 
@@ -27,7 +26,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	private BriefingManager briefingView;
 	private MenuTutorialView tutorialView;
 	private LevelSelectionView levelSelectionView;
-	private Rewards.RewardType rewardType;
+	private LootBoxTypes.RewardType rewardType;
 	public GameData gameData;
 	private Resolution initialResolution;
 	private Resolution midResolution;
@@ -663,13 +662,13 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 		switch(_index)
 		{
 		case 1:
-			returnProduct = _buyType == "soft" ? InAppManager.Products.soft_first : InAppManager.Products.hard_first;
+			returnProduct = _buyType == "soft" ? InAppManager.Products.smoney_10k : InAppManager.Products.hmoney_10;
 			break;
 		case 2:
-			returnProduct = _buyType == "soft" ? InAppManager.Products.soft_second : InAppManager.Products.hard_second;
+			returnProduct = _buyType == "soft" ? InAppManager.Products.smoney_50k : InAppManager.Products.hmoney_50;
 			break;
 		case 3:
-			returnProduct = _buyType == "soft" ? InAppManager.Products.soft_third : InAppManager.Products.hard_third;
+			returnProduct = _buyType == "soft" ? InAppManager.Products.smoney_100k : InAppManager.Products.hmoney_100;
 			break;
 		case 10:			
 				RewardEnergy ();
@@ -960,7 +959,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	{
 		// The coroutine runs on MainProcessLogic.instance, so it is tied to that object rather
 		// than to this presenter.
-		Service.MainProcessLogic.instance.StartCoroutine (Service.Extensions.WaitTime (Service.MainProcessLogic.instance, 0.1f, () =>{
+		MainProcessLogic.instance.StartCoroutine (Extensions.WaitTime (MainProcessLogic.instance, 0.1f, () =>{
 				MainMenuView.instance.container.waitPanel.SetActive(false);
 		}));
 

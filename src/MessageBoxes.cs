@@ -1,4 +1,3 @@
-using Assets.Scripts.Constants;
 using System;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -90,7 +90,7 @@ public class NPCBodyCounter {
         Debug.Log("Killed All enemies", true);
     }
 
-    public void IncrementNeedToKillBodyCount(int plus)
+    public void IncrementNeedToKillBodyCount(int plus = 1)
     {
         StartNPCCount += plus;
     }

@@ -106,7 +106,7 @@ public class NewItemsPanel : MonoBehaviour {
             var res = ResourceManager.instance.GetResource("mainmenu/weaponpictures/" + path_to_sprite_file, 
                 OnImageLoaded); 
                 
-            Sprite spr = res.responseType == ResourceManager.ResponseType.OK ? res.data.GetObject() as Sprite : ResourceManager.instance.GetResourceItemAsObject("MiscPictures/errorsprite") as Sprite;
+            Sprite spr = res.responseType == ResourceManager.ItemResponse.ResponseType.Ok ? res.data.GetObject() as Sprite : ResourceManager.instance.GetResourceItemAsObject("MiscPictures/errorsprite") as Sprite;
             image_comp.sprite = spr;
         }
 

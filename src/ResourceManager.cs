@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 
-using GameUtility;
 
 /// <summary>
 /// Holds a tree of named assets set in the inspector, looked up by slash-separated path.

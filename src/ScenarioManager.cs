@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GLIB;
 using UnityEngine.Events;
 
 public class ScenarioManager : MonoBehaviour

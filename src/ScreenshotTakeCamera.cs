@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameUtility;
 
 /// <summary>
 /// Carries only a file name field; its Start and Update are empty.

@@ -190,7 +190,7 @@ public class Tutorial: MonoBehaviour
         // walk to the second arrow starts unaimed.
         if (playerCharacterMain.cachedCharacterController.characterMotor.IsAiming)
         {
-            MainController.instance.ControllerValueChange(MainController.ControllerType.Aim);
+            MainController.instance.ControllerValueChange(MainController.ControllerType.Aim, null);
         }
 
         yield return new WaitUntil(() =>

@@ -29,7 +29,7 @@ public class WeaponMotorBornDestroy
             {
                 GameObject.Destroy(currentObject);
             }
-            if (characterMain.myType == CharacterType.PLAYER)
+            if (characterMain.myType == CharacterType.MainHero)
             {
                 MainController.instance.SetAmmoVisible(false);
             }
@@ -64,7 +64,7 @@ public class WeaponMotorBornDestroy
     GameObject BornNewWeapon(string _weaponName, CharacterMain _characterMain)
     {
         string customizeId = string.Empty;
-        if (_characterMain.myType == CharacterType.PLAYER)
+        if (_characterMain.myType == CharacterType.MainHero)
         {
             int cid = MainProcessLogic.instance.postBox.gameData.weapons[_weaponName].customization;
 
@@ -111,7 +111,7 @@ public class WeaponMotorBornDestroy
         // This stays null for non-players, so only the player's weapon reports rounds to the
         // display.
         Action<int,int> displayAmmoCountCallback = null;
-        if (_characterMainComponent.myType == CharacterType.PLAYER)
+        if (_characterMainComponent.myType == CharacterType.MainHero)
         {
             displayAmmoCountCallback = _recoveryController.DisplayRounds;
 

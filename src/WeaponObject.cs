@@ -15,6 +15,7 @@ public class WeaponObject : MonoBehaviour {
 		special,
 		throwWeapon,
 		laucher,
+		melee,
 		not_defined
 	}
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UI.Screens;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

@@ -1,0 +1,12 @@
+// Stand-in for the Appodeal ad SDK's AppodealAds.Unity.Common.IInterstitialAdListener, written from the game's calls.
+namespace AppodealAds.Unity.Common
+{
+    public interface IInterstitialAdListener
+    {
+        void onInterstitialLoaded(bool isPrecache);
+        void onInterstitialFailedToLoad();
+        void onInterstitialShown();
+        void onInterstitialClosed();
+        void onInterstitialClicked();
+    }
+}

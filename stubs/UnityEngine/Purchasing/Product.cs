@@ -1,0 +1,35 @@
+// Stand-in for Unity IAP's UnityEngine.Purchasing.Product, ProductDefinition and ProductMetadata (billing plug-in), written from the game's calls.
+namespace UnityEngine.Purchasing
+{
+    public class ProductDefinition
+    {
+        public string id { get; private set; }
+        public string storeSpecificId { get; private set; }
+
+        public ProductDefinition(string id, string storeSpecificId)
+        {
+            this.id = id;
+            this.storeSpecificId = storeSpecificId;
+        }
+    }
+
+    /// <summary>What the store tells of a product; no store here, so no price.</summary>
+    public class ProductMetadata
+    {
+        public string localizedPriceString { get; private set; }
+    }
+
+    public class Product
+    {
+        public ProductDefinition definition { get; private set; }
+        public ProductMetadata metadata { get; private set; }
+        public bool availableToPurchase { get; private set; }
+
+        public Product(ProductDefinition definition)
+        {
+            this.definition = definition;
+            metadata = new ProductMetadata();
+            availableToPurchase = true;
+        }
+    }
+}
