@@ -33,7 +33,7 @@ public static partial class Scenes
 	/// <summary>A scene root with its components, wired, then activated (Awake and OnEnable run then).</summary>
 	public static GameObject Root(string name, params Type[] components)
 	{
-		GameObject root = new GameObject(name);
+		GameObject root = new GameObject(name, typeof(RectTransform));
 		root.SetActive(false);
 		foreach (Type type in components)
 			root.AddComponent(type);
@@ -49,7 +49,7 @@ public static partial class Scenes
 	{
 		if (depth < 0)
 			return;
-		for (Type type = owner.GetType(); type != null && type.Assembly != typeof(GameObject).Assembly; type = type.BaseType)
+		for (Type type = owner.GetType(); type != null && type != typeof(object) && !(type.Namespace ?? "").StartsWith("UnityEngine"); type = type.BaseType)
 		{
 			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
@@ -103,7 +103,7 @@ public static partial class Scenes
 
 	static GameObject Child(GameObject parent, string name)
 	{
-		GameObject child = new GameObject(name);
+		GameObject child = new GameObject(name, typeof(RectTransform));
 		child.transform.SetParent(parent.transform, false);
 		return child;
 	}

@@ -18,14 +18,11 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
-            return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" };
         }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
     }
 
     public sealed class Shader : Object
@@ -38,20 +35,17 @@ namespace UnityEngine
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
 
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
         public Material(Material source)
         {
             shader = source.shader;
-            color = source.color;
             name = source.name;
             foreach (KeyValuePair<string, Vector2> kv in source.offsets) offsets[kv.Key] = kv.Value;
         }
 
         public void SetTextureOffset(string name, Vector2 value) { offsets[name] = value; }
         public Vector2 GetTextureOffset(string name) { Vector2 v; return offsets.TryGetValue(name, out v) ? v : Vector2.zero; }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
     }
 
     public class TextAsset : Object
@@ -73,8 +67,5 @@ namespace UnityEngine
         public override string ToString() { return m_text; }
     }
 
-    public sealed class GUIStyle
-    {
-        public int fontSize { get; set; }
-    }
+    public sealed class GUIStyle { }
 }

@@ -81,7 +81,13 @@ namespace UnityEngine
         }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T), false); }
         public static T FindObjectOfType<T>(bool includeInactive) where T : Object { return (T)FindObjectOfType(typeof(T), includeInactive); }
-        public static Object[] FindObjectsOfType(Type type) { return Runtime.FindLive(type, false).ToArray(); }
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            List<Object> live = Runtime.FindLive(type, false);
+            Object[] typed = (Object[])Array.CreateInstance(type, live.Count);
+            live.CopyTo(typed);
+            return typed;
+        }
         public static T[] FindObjectsOfType<T>() where T : Object { return Runtime.FindLive(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
     }
 

@@ -88,7 +88,7 @@ namespace UnityEngine
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == this || m_destroyed) return;
+            if (p == this || (object)p == m_parent || m_destroyed) return;
             bool was = m_go.activeInHierarchy;
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
