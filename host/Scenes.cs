@@ -12,31 +12,24 @@ public static partial class Scenes
 {
 	public static void Register()
 	{
-		SceneManager.Register("preloadScene", () => Root("Preloader", typeof(Preloader)));
+		SceneManager.Register("preloadScene", () => Root("Preloader", null, typeof(Preloader)));
 		SceneManager.Register("EntryPoint", EntryPoint);
-		SceneManager.Register("loadingscene", () => Root("LoadingSceneObject", typeof(LoadingSceneObject)));
+		SceneManager.Register("loadingscene", () => Root("LoadingSceneObject", null, typeof(LoadingSceneObject)));
 		SceneManager.Register("MainMenu", MainMenu);
+		RegisterLevels();
 	}
 
-	static void EntryPoint()
-	{
-		Root("MainProcessLogic", typeof(MainProcessLogic), typeof(InAppManager), typeof(BundleLoader), typeof(OpenMainMenuMap));
-		Root("ServiceCanvas", typeof(ServiceCanvas));
-		Root("VideoPlayer", typeof(VideoPlayer));
-	}
-
-	static void MainMenu()
-	{
-		Root("MainMenu", typeof(MainMenuView));
-	}
+	static partial void RegisterLevels();
 
 	/// <summary>A scene root with its components, wired, then activated (Awake and OnEnable run then).</summary>
-	public static GameObject Root(string name, params Type[] components)
+	public static GameObject Root(string name, Action<GameObject> content, params Type[] components)
 	{
 		GameObject root = new GameObject(name, typeof(RectTransform));
 		root.SetActive(false);
 		foreach (Type type in components)
 			root.AddComponent(type);
+		if (content != null)
+			content(root);
 		foreach (Component component in root.GetComponents<Component>())
 			Wire(component, root, 3);
 		root.SetActive(true);
@@ -44,7 +37,7 @@ public static partial class Scenes
 	}
 
 	/// <summary>Fills a component's unassigned serialized references with blank objects named after the fields;
-	/// a component type that the scene already holds is pointed at that one.</summary>
+	/// a field of one of the game's own component types is pointed at the one the scene already holds.</summary>
 	public static void Wire(object owner, GameObject host, int depth)
 	{
 		if (depth < 0)
@@ -73,7 +66,7 @@ public static partial class Scenes
 		{
 			if (type.IsAbstract)
 				return null;
-			Component existing = host.transform.root.GetComponentInChildren(type, true);
+			Component existing = (type.Namespace ?? "").StartsWith("UnityEngine") ? null : host.transform.root.GetComponentInChildren(type, true);
 			if (existing != null)
 				return existing;
 			GameObject child = Child(host, name);

@@ -386,12 +386,9 @@ namespace UnityEngine
 
         internal static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, double> e in destroyQueue.ToArray())
-            {
-                if (Time.m_time + 1e-6 < e.Value) continue;
-                destroyQueue.Remove(e);
-                DestroyNow(e.Key);
-            }
+            List<KeyValuePair<Object, double>> due = destroyQueue.FindAll(e => Time.m_time + 1e-6 >= e.Value);
+            destroyQueue.RemoveAll(e => Time.m_time + 1e-6 >= e.Value);
+            foreach (KeyValuePair<Object, double> e in due) DestroyNow(e.Key);
             behaviours.RemoveAll(b => b.m_destroyed);
         }
 
