@@ -58,14 +58,15 @@ public static class GameHost
 		return found;
 	}
 
-	/// <summary>Calls a public method of a component by name, the arguments converted to its parameters.</summary>
+	/// <summary>Calls a public method of a component by name, the arguments converted to its parameters (a GameObject
+	/// argument is given by its path, as the Inspector hands a scene object).</summary>
 	public static object Call(GameObject target, string componentName, string methodName, params string[] args)
 	{
 		Component component = target.GetComponents<Component>().First(c => c.GetType().Name == componentName);
 		MethodInfo method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
 			.First(m => m.Name == methodName && m.GetParameters().Length == args.Length);
 		object[] values = method.GetParameters()
-			.Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture))
+			.Select((p, i) => p.ParameterType == typeof(GameObject) ? StandIn.Find(args[i]) : p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, System.Globalization.CultureInfo.InvariantCulture))
 			.ToArray();
 		return method.Invoke(component, values);
 	}

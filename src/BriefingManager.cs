@@ -1025,6 +1025,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
 
     public void onInterstitialClosed()
     {
+        adWatched();
     }
 
     public void onInterstitialClicked()
@@ -1047,6 +1048,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
 
     public void onNonSkippableVideoFinished()
     {
+        adWatched();
     }
 
     public void onNonSkippableVideoClosed()

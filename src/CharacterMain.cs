@@ -10,7 +10,7 @@ using UnityEngine;
 /// registers as a damageable object, so that AutoFire and the bots can aim at it. Damage takes
 /// health; at zero the controller's Die decides what happens (a companion is only knocked out).
 /// </summary>
-public class CharacterMain : MonoBehaviour, I_ThisObjCanGetDamage
+public class CharacterMain : MonoBehaviour, I_ThisObjCanGetDamage, I_GetObjectTriggerType
 {
     public CharacterType myType;
     public Fraction myFraction;
@@ -287,6 +287,24 @@ public class CharacterMain : MonoBehaviour, I_ThisObjCanGetDamage
     }
 
     #endregion
+
+    /// <summary>
+    /// What an event zone (EventTrigger) sees entering: the player, else the character's fraction.
+    /// </summary>
+    public ObjectTriggerType GetTriggerType()
+    {
+        if (myType == CharacterType.MainHero)
+        {
+            return ObjectTriggerType.MainHero;
+        }
+        switch (myFraction)
+        {
+            case Fraction.Friendly: return ObjectTriggerType.Friendly;
+            case Fraction.Foe: return ObjectTriggerType.Foe;
+            case Fraction.Neutral: return ObjectTriggerType.Neutral;
+        }
+        return ObjectTriggerType.none;
+    }
 
     private IEnumerator ImOn()
     {

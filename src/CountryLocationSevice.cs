@@ -12,7 +12,7 @@ public class CountryLocationSevice : MonoBehaviour
     /// <summary>
     /// Country codes compared exactly against the codeword parsed from the geolocation reply.
     /// </summary>
-    private List<string> countriesCodes = new List<string>() { "GB","AT","BE","BG","HU","GR","DE","DK","IT","IR","ES","CY","LU","LV","LT","MT","NL","PT","PL","RO","SI","SK","FR","FI","HR","CZ","SE","EE"};
+    private List<string> countriesCodes = new List<string>() { "GB","AT","BE","BG","HU","GR","DE","DK","IT","IE","ES","CY","LU","LV","LT","MT","NL","PT","PL","RO","SI","SK","FR","FI","HR","CZ","SE","EE"};
 
     public void GetCountry()
     {

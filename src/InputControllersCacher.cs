@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Lazy singleton that maps each controller type to the Controller on its named child under
 /// MainController.instance. MainController.instance must exist on first access. The table is built
-/// once and never rebuilt, so it keeps the references taken at that moment.
+/// again when the MainController it was built from is gone (a level loaded again).
 /// </summary>
 public class InputControllersCacher
 {
@@ -15,6 +15,7 @@ public class InputControllersCacher
 		public MainController.ControllerType type;
 	}
 	ControllerDetail[] allcontrollers;
+	Transform root;
 	private InputControllersCacher()
 	{
 		// Each type listed here needs an entry in Defaults.ControllerTypeToString, or building the
@@ -34,7 +35,7 @@ public class InputControllersCacher
 		};
 
 		allcontrollers = new ControllerDetail[allControllersTypes.Length];
-		Transform root = MainController.instance.transform;
+		root = MainController.instance.transform;
 
 		for (int i = 0; i < allControllersTypes.Length; i++)
 		{
@@ -62,7 +63,7 @@ public class InputControllersCacher
 		get
 		{
 
-			if (_instance == null)
+			if (_instance == null || _instance.root == null)
 			{
 				_instance = new InputControllersCacher();
 			}

@@ -263,7 +263,8 @@ public class LootBoxItem : MonoBehaviour
         // The weapons map must contain a "grenade" entry, or the lookup throws.
         var grenadeDesc = gData.weapons["grenade"];
 
-	    grenadeDesc.ammo += _incrementCount;
+	    gData.grenadeAmount += _incrementCount;
+	    gData.setGrenadesAmount();
 
         mainPresenter.saveGameData(gData);
     }

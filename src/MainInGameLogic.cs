@@ -257,6 +257,7 @@ public class MainInGameLogic : MonoBehaviour
 		Transform rootCanvas = MainProcessLogic.GetMainInGameCanvas();
 
 		diePanel.transform.parent = rootCanvas;
+		diePanel.GetComponent<DeadPanel>().Initialize(canRevive);
 		diePanel.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
 		diePanel.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
 		diePanel.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);

@@ -335,7 +335,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	private void checkMusicAndSoundStates()
 	{
 		bool isSoundOn = gameData.getSoundState ();
-		bool isMusicOn = gameData.getSoundState ();
+		bool isMusicOn = gameData.getMusicState ();
 
 		if (isSoundOn) {
 			soundState = 1;		
@@ -388,7 +388,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	public void restoreDefaultSettings()
 	{		
 		gameData.restoreDefaultSettings ();
-		saveCurrentData ();
+		languageChanged (gameData.getLanguage ());
 		checkSettingsValues ();
 		view.playSound (MainMenuView.SoundType.RestoreSettings);
 

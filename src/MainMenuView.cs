@@ -503,15 +503,14 @@ public class MainMenuView : MonoBehaviour, IMainMenuView
     }
 
     /// <summary>
-    /// energyErrorModalWindowActivate receives the caller's _action as given, so it may be null. Oh
-    /// is computed but never passed on.
+    /// A null _action is replaced by one that does nothing before it reaches the window.
     /// </summary>
     public void showEnergyError(UnityAction _action)
     {
         UnityAction Oh;
 
         Oh = (_action != null) ? _action : delegate { return; } ;
-        energyErrorModalWindowActivate(_action);
+        energyErrorModalWindowActivate(Oh);
     }
 
 

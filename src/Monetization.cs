@@ -59,7 +59,7 @@ public class Monetization : MonoBehaviour, IInterstitialAdListener, INonSkippabl
 
     /// <summary>
     /// The reward of the free ammo offer: every bought weapon of the player gets one more clip, up
-    /// to its maximum, and one more grenade.
+    /// to its maximum, and one more grenade; the HUD then shows the new counts.
     /// </summary>
     public void FreeAmmoIncrementation()
     {
@@ -78,6 +78,7 @@ public class Monetization : MonoBehaviour, IInterstitialAdListener, INonSkippabl
                 weaponResource.allHavingrounds = all - weaponResource.rounds;
             }
         }
+        MainController.instance.RenewRoundsDiplaying();
     }
 
     /// <summary>

@@ -225,6 +225,16 @@ public class PlayerCharacterController : RootCharacterController
     }
 
     /// <summary>
+    /// Stands up again with full health (the dead panel's revive).
+    /// </summary>
+    public void Revive()
+    {
+        TurnRegDoll(false);
+        SetPlayerState(CharacterStates.Active);
+        characterMain.SetHealth(characterMain.maxCharacterHealth);
+    }
+
+    /// <summary>
     /// The player's death ends the level as lost.
     /// </summary>
     public override void Die()

@@ -156,7 +156,8 @@ public class RootCharacterController : MonoBehaviour
     }
 
     /// <summary>
-    /// With the ragdoll on, the body falls: the motor and the animator stop.
+    /// With the ragdoll on, the body falls: the motor and the animator stop, and the standing colliders
+    /// are off, so a fallen body stops no shot.
     /// </summary>
     public void TurnRegDoll(bool _state)
     {
@@ -170,6 +171,7 @@ public class RootCharacterController : MonoBehaviour
         {
             animator.enabled = !_state;
         }
+        foreach (Collider part in GetComponentsInChildren<Collider>()) part.enabled = !_state;
     }
 
     /// <summary>

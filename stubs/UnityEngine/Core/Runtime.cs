@@ -342,6 +342,44 @@ namespace UnityEngine
             }
         }
 
+        // ---- triggers ----
+        // Pairs (trigger, other collider) whose boxes overlapped at the last physics step.
+        static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+        // After each physics step: OnTriggerEnter/Stay/Exit to both objects of every trigger collider that overlaps a
+        // collider of another object tree.
+        internal static void RunTriggers()
+        {
+            List<Collider> colliders = FindLive(typeof(Collider), false).ConvertAll(o => (Collider)o).FindAll(c => c.enabled);
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            foreach (Collider t in colliders)
+                if (t.isTrigger)
+                    foreach (Collider o in colliders)
+                        if (o.transform.root != t.transform.root && (!o.isTrigger || t.m_id < o.m_id) && Overlap(t.bounds, o.bounds))
+                            now.Add((t, o));
+            HashSet<(Collider, Collider)> before = touching;
+            touching = now;
+            foreach ((Collider, Collider) pair in now)
+                SendTrigger(pair, before.Contains(pair) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach ((Collider, Collider) pair in before)
+                if (!now.Contains(pair) && pair.Item1 && pair.Item2)
+                    SendTrigger(pair, "OnTriggerExit");
+        }
+
+        static bool Overlap(Bounds a, Bounds b)
+        {
+            for (int i = 0; i < 3; i++)
+                if (a.min[i] > b.max[i] || b.min[i] > a.max[i]) return false;
+            return true;
+        }
+
+        static void SendTrigger((Collider, Collider) pair, string message)
+        {
+            foreach ((GameObject go, Collider other) in new[] { (pair.Item1.gameObject, pair.Item2), (pair.Item2.gameObject, pair.Item1) })
+                foreach (Component c in go.m_components.ToArray())
+                    if (c is MonoBehaviour mb && !mb.m_destroyed && mb.isActiveAndEnabled) SendMessage(mb, message, other);
+        }
+
         // ---- frame phases ----
         internal static void RunStarts()
         {
@@ -402,6 +440,7 @@ namespace UnityEngine
             coroutines.Clear();
             invokes.Clear();
             destroyQueue.Clear();
+            touching.Clear();
             suspend = 0;
         }
     }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class StandIn
     {
-        // One frame: time advances; pending scene loads run; Start; FixedUpdate; Update; invokes; coroutines; LateUpdate;
+        // One frame: time advances; pending scene loads run; Start; FixedUpdate and triggers; Update; invokes; coroutines; LateUpdate;
         // end-of-frame coroutines; destroyed objects go.
         public static void Frame(float seconds = 0.02f)
         {
@@ -24,6 +24,7 @@ namespace UnityEngine
                 Time.m_time = Time.m_fixedTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Runtime.Broadcast("FixedUpdate");
+                Runtime.RunTriggers();
                 Runtime.RunCoroutines(2);
             }
             Time.m_time = now;

@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+public class AdsTests
+{
+    [Fact]
+    public void WatchedAdsPayInTheShopAndTheBriefing()
+    {
+        ShopGame.StartWith(data => data.energy = 3);
+        GameData before = ShopGame.Save();
+        GameHost.Execute("call MainMenu MainMenuView currencyButtonPressed soft");
+        int reward = int.Parse(MainMenuView.instance.currencyRecieveLabel1.text);
+        GameHost.Execute("call MainMenu MainMenuView currencyBuyPressed 0");
+        Assert.Equal(before.getSoftMoneyAmount() + reward, ShopGame.Save().getSoftMoneyAmount());
+
+        GameHost.Execute("call MainMenu MainMenuView RewardEnergyButtonPressed");
+        Assert.Equal(before.energy + 1, ShopGame.Save().energy);
+
+        GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseGang");
+        GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseGrenades");
+        GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseAmmoAds secondary");
+        GameData save = ShopGame.Save();
+        Assert.Equal(before.gangAmount + 1, save.gangAmount);
+        Assert.Equal("0/" + (before.gangAmount + 1), GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
+        Assert.Equal(before.grenadeAmount + 1, save.grenadeAmount);
+        Assert.Equal(before.weapons["gun"].ammo + 2 * 12, save.weapons["gun"].ammo);
+    }
+
+    [Fact]
+    public void WatchedAdDoublesTheLevelReward()
+    {
+        StandIn.Reset();
+        LevelGame.Start("level_1003");
+        int soft = ShopGame.Save().getSoftMoneyAmount();
+        MainInGameLogic.GetInstance().AllEnemiesDead();
+        GameHost.Frames(400);
+        LevelCompleteModalPanel panel = Object.FindObjectOfType<LevelCompleteModalPanel>();
+        Assert.True(panel.doubleButton.interactable);
+        int reward = int.Parse(panel.moneyTotal.text);
+        EventSystem.current.SetSelectedGameObject(panel.doubleButton.gameObject);
+        GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "DoubleButton");
+        Assert.Equal((2 * reward).ToString(), panel.moneyTotal.text);
+        GameHost.Frames(200);
+        Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(soft + 2 * reward, ShopGame.Save().getSoftMoneyAmount());
+    }
+
+    [Fact]
+    public void AdsGiveNothingAtFullEnergyOrFullAmmo()
+    {
+        ShopGame.StartWith(data => data.weapons["gun"].ammo = 120);
+        GameHost.Execute("call MainMenu MainMenuView RewardEnergyButtonPressed");
+        GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseAmmoAds secondary");
+        GameData save = ShopGame.Save();
+        Assert.Equal(save.energyMax, save.energy);
+        Assert.Equal(120, save.weapons["gun"].ammo);
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BriefingPurchaseTests
+{
+	static void Press(string windowPath, int button)
+	{
+		AbstractModalWindowOld window = StandIn.Find(windowPath).GetComponent<AbstractModalWindowOld>();
+		Assert.True(window.modalPanelObject.activeSelf);
+		window.GetButton(button).onClick.Invoke();
+		GameHost.Frames(2);
+	}
+
+	[Fact]
+	public void AmmoGrenadesAndGangAreBoughtInTheBriefingAndSaved()
+	{
+		MenuSave.StartWith(data => data.setSoftMoneyAmount(2000));
+		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
+		Press("MainMenu/ammoModalWindow", 0);
+		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGrenadePressed");
+		Press("MainMenu/grenadesBuyModalWindow", 0);
+		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGangPressed");
+		Press("MainMenu/gangBuyModalWindow", 0);
+
+		GameData save = MenuSave.Save();
+		Assert.Equal(48, save.weapons["gun"].ammo);
+		Assert.Equal(1, save.grenadeAmount);
+		Assert.Equal(1, save.gangAmount);
+		Assert.Equal(2000 - 50 - 100 - 1000, save.getSoftMoneyAmount());
+		Assert.Equal("48", GameHost.Execute("text MainMenu/briefingView/secondaryWeaponAmmo"));
+		Assert.Equal("1", GameHost.Execute("text MainMenu/briefingView/grenadesAmountLabel"));
+	}
+
+	[Fact]
+	public void BriefingPurchasesStopAtTheMoneyAndTheLimits()
+	{
+		MenuSave.StartWith(data => { data.weapons["gun"].ammo = 120; data.grenadeAmount = 100; data.gangAmount = 1; });
+		BriefingManager briefing = MainMenuView.instance.briefingView;
+		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
+		Assert.False(briefing.ammoModalWindow.modalPanelObject.activeSelf);
+		Assert.False(briefing.getMoreGrenades.interactable);
+
+		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGangPressed");
+		Assert.False(briefing.gangBuyModalWindow.button1.interactable);
+		Assert.False(briefing.gangBuyModalWindow.button2.interactable);
+		briefing.gangBuyModalWindow.button3.onClick.Invoke();
+
+		GameHost.Execute("call MainMenu/briefingView BriefingManager gangAmountChanged plus");
+		Assert.False(briefing.gangPlus.interactable);
+		Assert.Equal("1/1", GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
+		Assert.Equal(1, MenuSave.Save().gangSelected);
+	}
+}

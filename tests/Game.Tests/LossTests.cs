@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+public class LossTests
+{
+    /// <summary>The player takes a deadly hit; the dead panel is up 2 s later.</summary>
+    static GameObject Die()
+    {
+        LevelGame.Player.GetDamage(1000f, null);
+        GameHost.Frames(50);
+        return GameHost.Find("InGameCanvas/deadpanel(Clone)");
+    }
+
+    [Fact]
+    public void DeathShowsTheDeadPanelAndReplayStartsTheLevelAgain()
+    {
+        LevelGame.Start("level_1003");
+        MainInGameLogic.GetInstance().mainvariables.progressPercent = 50;
+        GameObject panel = Die();
+
+        Assert.Equal(MainInGameLogic.GameState.loose, MainInGameLogic.GetInstance().gameState);
+        Assert.False(panel.transform.Find("Revive").gameObject.activeSelf);
+        Assert.Null(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));
+
+        GameHost.Call(panel, "DeadPanel", "ReplayButton");
+        GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>().button1.onClick.Invoke();
+        GameHost.Frames(10);
+        LevelGame.WaitForLevel();
+        Assert.Equal(CharacterStates.Active, LevelGame.Player.cachedCharacterController.characterState);
+        Assert.Equal(100f, LevelGame.Player.characterHealth);
+    }
+
+    [Fact]
+    public void RevivePastHalfOfTheLevelAtMostThreeTimes()
+    {
+        LevelGame.Start("level_1003");
+        MainInGameLogic.GetInstance().mainvariables.progressPercent = 55;
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject panel = Die();
+            GameHost.Execute("call InGameCanvas/deadpanel(Clone) DeadPanel ReviveButton");
+            Assert.Equal(100f, LevelGame.Player.characterHealth);
+            Assert.Equal(MainInGameLogic.GameState.running, MainInGameLogic.GetInstance().gameState);
+            Assert.NotNull(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));
+        }
+        Assert.False(Die().transform.Find("Revive").gameObject.activeSelf);
+    }
+}

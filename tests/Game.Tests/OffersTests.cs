@@ -1,0 +1,102 @@
+using UnityEngine;
+using Xunit;
+
+public class OffersTests
+{
+    const string Panels = "ServiceCanvas/OffersPanels/";
+
+    static void Press(string offer, string method)
+    {
+        GameHost.Execute("call " + Panels + offer + "(Clone) " + offer + " " + method);
+    }
+
+    [Fact]
+    public void GoldenGunIsOfferedEverySecondTimeAfterLevel1002AndComesWithTheAd()
+    {
+        ShopGame.StartWith(data => data.levels["level_1002"].completed = true);
+        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Press("GoldGunOffer", "HidePressed");
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
+
+        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        Press("GoldGunOffer", "ButtonPressed");
+        Assert.Equal(1, ShopGame.Save().weapons["gun"].customization);
+        Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+    }
+
+    [Fact]
+    public void SniperRifleForRatingTheGameComesOnReturnFromTheStore()
+    {
+        ShopGame.StartWith(data =>
+        {
+            data.xp = new GameData.XP(400);
+            for (int i = 0; i < 3; i++)
+                data.xp.IncrementLastViewLevel();
+        });
+        // The menu asks on every start; the offer comes every tenth time, counted across games.
+        for (int i = 0; i < 10 && GameObject.Find(Panels + "SniperRifleOffer(Clone)") == null; i++)
+            GameHost.Execute("call MainMenu MainMenuView CheckLevelUp");
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Press("SniperRifleOffer", "LikedIt");
+        Press("SniperRifleOffer", "ButtonPressed");
+        Assert.Contains("play.google.com", Application.lastOpenedURL);
+        StandIn.Pause(true);
+        Assert.False(ShopGame.Save().weapons["sniperrifle"].isBought);
+        StandIn.Pause(false);
+        GameHost.Frames(2);
+        Assert.True(ShopGame.Save().weapons["sniperrifle"].isBought);
+        Assert.Null(GameObject.Find(Panels + "SniperRifleOffer(Clone)"));
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+    }
+
+    [Fact]
+    public void FreeAmmoOfferBeforeALevelPaysWithTheAdAndStartsTheLevel()
+    {
+        ShopGame.Fresh();
+        GameData before = ShopGame.Save();
+        GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
+        GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Press("AmmoGrenadeOffer", "ButtonPressed");
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+        Assert.Equal(before.grenadeAmount + 1, ShopGame.Save().grenadeAmount);
+        Assert.True(ShopGame.Save().weapons["gun"].ammo > before.weapons["gun"].ammo);
+        GameHost.Frames(100);
+        Assert.Equal("level_1003", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void HardMoneyOfferPaysForAMedKitWithTheAd()
+    {
+        StandIn.Reset();
+        LevelGame.Start("level_1001", data => { data.medKitAmount = 0; data.setHardMoneyAmount(0); });
+        LevelGame.Player.SetHealth(40f);
+        MainController.instance.ControllerValueChange(MainController.ControllerType.FirstAid, null);
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Press("HardMoneyReceiveOfferWindowRoot", "ButtonPressed");
+        Assert.Equal(LevelGame.Player.maxCharacterHealth, LevelGame.Player.characterHealth);
+        Assert.Equal(0, MainInGameLogic.GetInstance().cachedGameData.hardMoneyAmount);
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+    }
+
+    [Fact]
+    public void NoGoldenGunBeforeLevel1002AndDecliningFreeAmmoStartsTheLevelWithoutIt()
+    {
+        ShopGame.Fresh();
+        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
+
+        int ammo = ShopGame.Save().weapons["gun"].ammo;
+        GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
+        GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
+        Press("AmmoGrenadeOffer", "HidePressed");
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
+        GameHost.Frames(100);
+        Assert.Equal("level_1003", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.Equal(ammo, ShopGame.Save().weapons["gun"].ammo);
+    }
+}

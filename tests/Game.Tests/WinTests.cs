@@ -1,0 +1,53 @@
+using Service;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class WinTests
+{
+    /// <summary>Level 1002 played on a save with 3 hard money until every foe is down and the results are filled in.</summary>
+    static LevelCompleteModalPanel Win()
+    {
+        LevelGame.Start("level_1002", data => { Fight.Objectives(data, "level_1002"); data.secondLevelTutorComplete = true; });
+        Fight.Shoot(() => MainInGameLogic.GetInstance().gameState == MainInGameLogic.GameState.win, frames: 6000);
+        Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() != null && Object.FindObjectOfType<LevelCompleteModalPanel>().authorityPanel.activeSelf, 1000);
+        return Object.FindObjectOfType<LevelCompleteModalPanel>();
+    }
+
+    [Fact]
+    public void LastFoeDownShowsTheResultsAndDoubledCoinsGoToTheMap()
+    {
+        LevelCompleteModalPanel panel = Win();
+        Assert.Equal("100%", panel.AchieveProgressText[0].text);
+        Assert.Equal("6/6", panel.AchieveProgressText[1].text);
+        Assert.Equal("200", panel.AchieveAmount[1].text);
+        Assert.Equal("900", panel.moneyTotal.text);
+        Assert.Equal("+35", panel.authorityText.text);
+        Assert.True(panel.bonusPanel.activeSelf);
+        Assert.True(panel.doubleButton.interactable);
+        GameData saved = new GameDataFileWork().LoadGameData();
+        Assert.True(saved.levels["level_1002"].completed);
+        Assert.True(saved.levels["level_1003"].enabledLevelToPass);
+
+        EventSystem.current.SetSelectedGameObject(panel.doubleButton.gameObject);
+        GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "DoubleButton");
+        GameHost.Frames(60);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+        saved = new GameDataFileWork().LoadGameData();
+        Assert.Equal(1800, saved.getSoftMoneyAmount());
+        Assert.Equal(4, saved.getHardMoneyAmount());
+        Assert.Equal(35, saved.xp.getCurrentXp());
+    }
+
+    [Fact]
+    public void ReplayAfterEveryObjectiveKeepsTheBonusHardMoney()
+    {
+        LevelCompleteModalPanel panel = Win();
+        GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "ReplayButton");
+        GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>().button1.onClick.Invoke();
+        GameHost.Frames(60);
+        Assert.Equal("level_1002", SceneManager.GetActiveScene().name);
+        Assert.Equal(4, new GameDataFileWork().LoadGameData().getHardMoneyAmount());
+    }
+}
