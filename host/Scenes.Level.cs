@@ -81,8 +81,7 @@ public static partial class Scenes
 			AddResource("weaponprefabs/" + weaponName, weapon);
 		}
 
-		Texture2D texture = new Texture2D(64, 64);
-		AddResource("gui/controls/hide/active", Sprite.Create(texture, new Rect(0, 0, 64, 64), new Vector2(0.5f, 0.5f), 100));
+		AddResource("gui/controls/hide/active", new Sprite { name = "active" });
 		for (int i = 1; i <= 16; i++)
 			AddResource("achievementIcons/" + i, new Sprite { name = i.ToString() });
 		AddResource("achievementIcons/ok", new Sprite { name = "ok" });
@@ -219,11 +218,12 @@ public static partial class Scenes
 		UI(graffity, "Text", typeof(Text));
 	}
 
-	/// <summary>Health bar, crosshair and objectives (switched with the controls).</summary>
+	/// <summary>Health bar, crosshair, the low-ammo sign (its free ammo offer) and objectives (switched with the controls).</summary>
 	static void Hud(GameObject hud)
 	{
 		UI(hud, "Health", new Vector2(-440, 320), new Vector2(300, 30), typeof(Image), typeof(HealthChange));
 		UI(hud, "AimMarker", Vector2.zero, new Vector2(40, 40), typeof(Image), typeof(AimMarker));
+		UI(hud, "LowAmmo", new Vector2(350, 160), new Vector2(80, 40), typeof(Image), typeof(LowAmmo));
 		UI(hud, "OnScreenAchievementsRoot", new Vector2(-500, 150), new Vector2(200, 200), typeof(OnScreenAchievementsRoot));
 	}
 
@@ -255,12 +255,18 @@ public static partial class Scenes
 		body.AddComponent<BoxCollider>();
 		GameObject hand = new GameObject(Defaults.handBone);
 		hand.transform.SetParent(body.transform, false);
+		GameObject leftHand = new GameObject("mixamorig:LeftHand");
+		leftHand.transform.SetParent(body.transform, false);
+		GameObject sight = new GameObject("Sight");
+		sight.transform.SetParent(body.transform, false);
 
 		CharacterMain main = player.AddComponent<CharacterMain>();
 		main.myType = CharacterType.MainHero;
 		main.myFraction = Fraction.Friendly;
 		CharacterMotor motor = player.AddComponent<CharacterMotor>();
 		motor.IK.RightHand = hand.transform;
+		motor.IK.LeftHand = leftHand.transform;
+		motor.IK.Sight = sight.transform;
 		motor.IK.HitBone = body.transform;
 		PlayerCharacterController controller = player.AddComponent<PlayerCharacterController>();
 		controller.weaponBone = hand.transform;

@@ -12,6 +12,8 @@ public static partial class Scenes
 {
 	static partial void WavesContent(string levelName)
 	{
+		// The results panel's tutorial step (it acts only in the tutorial run).
+		((GameObject)levelResources.GetResourceItemAsObject("gui/panels/LevelCompletePanel")).AddComponent<LevelCompletePanelTutorial>();
 		Allies();
 		if (levelName == "level_1001")
 		{
@@ -123,7 +125,7 @@ public static partial class Scenes
 			cans1 = Cans(new Vector3(-1f, 1f, 15f), new Vector3(1f, 1f, 15f)),
 			cans2 = Cans(new Vector3(0f, 1f, 25f)),
 			cans3 = Cans(new Vector3(-2f, 1f, 22f), new Vector3(2f, 1f, 22f)),
-			cans4 = Cans(new Vector3(0f, 1f, 60f)),
+			cans4 = Cans(new Vector3(0f, 1f, 75f)),
 			bots = new GameObject[2],
 		};
 		GameObject foe = Bot("foe", Fraction.Foe, typeof(RootCharacterController));

@@ -73,7 +73,7 @@ public abstract class AbstractModalWindow : MonoBehaviour
             }
             var targetButton = buttons[i];
             if (ChangeLabels)
-                targetButton.GetComponentInChildren<LocLabel>().key = _buttonElements[i].title;
+                targetButton.GetComponentInChildren<LocLabel>(true).key = _buttonElements[i].title;
             // The action is copied to a local so each listener keeps its own action instead of
             // reading the shared loop index.
             var buttonAction = _buttonElements[i].action;

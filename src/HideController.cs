@@ -57,6 +57,7 @@ public class HideController : Controller
 
     protected override void PointerAction(PointerEventData data)
     {
+        MainController.instance.ControllerValueChange(MainController.ControllerType.Hide, null);
     }
 
     public override void SetHighLighted(bool _state)

@@ -293,7 +293,7 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
         {
             ApplicationMetrica.LoggedEvent("Выполнил все задания на уровне " + SceneManager.GetActiveScene().name);
             bonusPanel.SetActive(true);
-            MainProcessLogic.instance.postBox.gameData.changeHardMoneyValue(MainProcessLogic.instance.postBox.gameData.getHardMoneyAmount() + 1);
+            MainProcessLogic.instance.postBox.gameData.changeHardMoneyValue(-1);
             cachedGameData.hardMoneyAmount += 1;            
         }
 

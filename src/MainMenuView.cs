@@ -1270,6 +1270,8 @@ public class MainMenuView : MonoBehaviour, IMainMenuView
 
     private void FireMainTutorialScript()
     {
+        if (presenter.getGameData().firstLevelComplete && !presenter.getGameData().mainMenuTutorialComplete)
+            container.mainmenuTutorial.StartTutorial();
     }
 
 

@@ -10,7 +10,7 @@ public class CampaignTests
 	public void Campaign_LevelCardBriefingAndDifficultyLeadToTheLoadingOfTheLevel()
 	{
 		NewGame.Start();
-		Menu.EditSave(data => { data.levels["level_1001"].completed = true; data.levels["level_1001"].difficultyLevelPassed = 1; data.levels["level_1002"].enabledLevelToPass = true; });
+		Menu.EditSave(data => { data.levels["level_1001"].completed = true; data.levels["level_1001"].difficultyLevelPassed = 1; data.levels["level_1002"].enabledLevelToPass = true; data.mainMenuTutorialComplete = true; });
 		GameHost.Execute("call MainMenu MainMenuView OpenPanel MainMenu/campaignSelectionPanel true");
 		Transform campaigns = MainMenuView.instance.container.campaignSelectionPanel.GetComponent<MainMenu.CampaignSelectionPanelRoot>().container.rootElementTransform;
 		Assert.Equal(("33%", "0%"), (campaigns.GetChild(0).Find("OurPercent").GetComponent<Text>().text, campaigns.GetChild(1).Find("OurPercent").GetComponent<Text>().text));

@@ -35,7 +35,7 @@ public class ControlsTests
         Assert.InRange(player.position.x, 2f, 3f);
         Assert.Equal(0f, player.GetComponent<CharacterMotor>().Movement.magnitude);
 
-        MainController.instance.ControllerValueChange(MainController.ControllerType.Hide, null);
+        Control<HideController>("Hide").OnPointerDown(At(840, 110));
         Assert.True(player.GetComponent<CharacterMotor>().IsInCover);
 
         ThirdPersonCamera camera = GameObject.Find("PlayerCamera").GetComponent<ThirdPersonCamera>();
@@ -93,7 +93,6 @@ public class ControlsTests
         medKit.OnPointerDown(At(140, 610));
         Assert.Equal(40f, LevelGame.Player.characterHealth);
         GameHost.Call(Object.FindObjectOfType<HardMoneyReceiveOfferWindowRoot>().gameObject, "HardMoneyReceiveOfferWindowRoot", "ButtonPressed");
-        GameHost.Frames(5);
         Assert.Equal(new[] { 100f, 0f }, new[] { LevelGame.Player.characterHealth, cached.hardMoneyAmount });
     }
 }

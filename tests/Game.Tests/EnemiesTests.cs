@@ -46,6 +46,13 @@ public static class Fight
         }
     }
 
+    /// <summary>Looks at each target in turn until every one is destroyed.</summary>
+    public static void ShootDown(GameObject[] targets, int frames = 1000)
+    {
+        for (int i = 0; i < frames && targets.Any(t => t != null); i++)
+            Look(targets.First(t => t != null).transform.position);
+    }
+
     /// <summary>Holds the joystick toward the point until the player is there.</summary>
     public static void WalkTo(Vector3 point, float near = 0.5f)
     {
@@ -121,5 +128,19 @@ public class EnemiesTests
         Fight.Until(() => companion.GetCurrentCharacterState() == CharacterStates.Active, 400);
         Assert.Equal(CharacterStates.Active, companion.GetCurrentCharacterState());
         Assert.Equal(companion.maxCharacterHealth, companion.characterHealth);
+    }
+
+    [Fact]
+    public void SecondScenarioWaitsForTheFirstOnesWavesToEnd()
+    {
+        LevelGame.Start("level_1003", data => Fight.Objectives(data, "level_1003"));
+        Func<CharacterMain[]> born = () => UnityEngine.Object.FindObjectsOfType<CharacterMain>().Where(c => c.myFraction == Fraction.Foe).ToArray();
+        Fight.Shoot(() => born().Count(c => c.amIInitialized && c.GetCurrentCharacterState() == CharacterStates.Dead) == 6);
+        GameHost.Frames(4);
+        Assert.Equal(6, born().Length);
+        Assert.Equal(50, MainInGameLogic.GetInstance().mainvariables.progressPercent);
+        Fight.Until(() => born().Length == 7);
+        Assert.True(UnityEngine.Object.FindObjectOfType<NewWaveEventTrigger>().IsEventActivated);
+        Assert.Null(GameObject.Find("Waves"));
     }
 }

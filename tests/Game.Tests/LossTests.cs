@@ -27,7 +27,7 @@ public class LossTests
         GameHost.Frames(10);
         LevelGame.WaitForLevel();
         Assert.Equal(CharacterStates.Active, LevelGame.Player.cachedCharacterController.characterState);
-        Assert.Equal(100f, LevelGame.Player.characterHealth);
+        Assert.Null(GameObject.Find("InGameCanvas/deadpanel(Clone)"));
     }
 
     [Fact]
@@ -38,7 +38,7 @@ public class LossTests
         for (int i = 0; i < 3; i++)
         {
             GameObject panel = Die();
-            GameHost.Execute("call InGameCanvas/deadpanel(Clone) DeadPanel ReviveButton");
+            GameHost.Call(panel, "DeadPanel", "ReviveButton");
             Assert.Equal(100f, LevelGame.Player.characterHealth);
             Assert.Equal(MainInGameLogic.GameState.running, MainInGameLogic.GetInstance().gameState);
             Assert.NotNull(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));

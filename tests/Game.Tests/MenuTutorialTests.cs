@@ -9,7 +9,6 @@ public class MenuTutorialTests
 	{
 		NewGame.Start();
 		Menu.EditSave(data => { data.levels["level_1001"].completed = true; data.levels["level_1002"].enabledLevelToPass = true; data.setSoftMoneyAmount(1000); });
-		GameHost.Execute("call MainMenu/mainmenuTutorial MainMenuTutorial StartTutorial");
 		GameHost.Execute("call MainMenu MainMenuView playButtonPressed");
 		Transform cards = MainMenuView.instance.container.levelSelectionPanel.GetComponent<MainMenu.LevelSelectionPanelRoot>().container.rootElementTransform;
 		ReadMessagesUntil(() => cards.GetChild(1).GetComponent<LevelElement>().container.tutorArrow.activeSelf);

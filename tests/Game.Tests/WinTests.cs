@@ -11,7 +11,7 @@ public class WinTests
     {
         LevelGame.Start("level_1002", data => { Fight.Objectives(data, "level_1002"); data.secondLevelTutorComplete = true; });
         Fight.Shoot(() => MainInGameLogic.GetInstance().gameState == MainInGameLogic.GameState.win, frames: 6000);
-        Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() != null && Object.FindObjectOfType<LevelCompleteModalPanel>().authorityPanel.activeSelf, 1000);
+        Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() != null && Object.FindObjectOfType<LevelCompleteModalPanel>().authorityText.text.StartsWith("+"), 1000);
         return Object.FindObjectOfType<LevelCompleteModalPanel>();
     }
 
@@ -46,7 +46,7 @@ public class WinTests
         LevelCompleteModalPanel panel = Win();
         GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "ReplayButton");
         GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>().button1.onClick.Invoke();
-        GameHost.Frames(60);
+        Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() == null && MainInGameLogic.GetInstance() != null && MainInGameLogic.GetInstance().Initialized);
         Assert.Equal("level_1002", SceneManager.GetActiveScene().name);
         Assert.Equal(4, new GameDataFileWork().LoadGameData().getHardMoneyAmount());
     }
