@@ -49,12 +49,11 @@ public class GameMenuPresenter : MonoBehaviour, IGameMenuPresenter
     }
 
     /// <summary>
-    /// Leaves the level for the main menu's map, with time running again.
+    /// Leaves the level for the main menu's map as the in-game menu does: asked first, then the
+    /// level's money and ammo are saved and time runs again.
     /// </summary>
     public void mainMenuPressed()
     {
-        openScreens.Clear();
-        Time.timeScale = 1;
-        MainProcessLogic.instance.ToMapOnMainMenuScene();
+        MainInGameLogic.GetInstance().GetIngameMenuElementsLogic().OnToMapMenuButton();
     }
 }

@@ -30,7 +30,6 @@ public class AdsTests
     [Fact]
     public void WatchedAdDoublesTheLevelReward()
     {
-        StandIn.Reset();
         LevelGame.Start("level_1003");
         int soft = ShopGame.Save().getSoftMoneyAmount();
         MainInGameLogic.GetInstance().AllEnemiesDead();

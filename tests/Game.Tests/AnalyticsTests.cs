@@ -7,7 +7,7 @@ public class AnalyticsTests
     [Fact]
     public void EventsReachBothServicesAndRepeatVisitsAreLogged()
     {
-        ShopGame.Fresh();
+        NewGame.Start();
         GameHost.Execute("call MainMenu MainMenuPresenter energyBuyPressed");
         Assert.Equal("Получена энергия за хард", AppMetrica.Events.Last().Key);
         Assert.Equal("Получена энергия за хард", Analytics.StandInEvents.Last().Key);

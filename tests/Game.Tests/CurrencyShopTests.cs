@@ -10,18 +10,10 @@ public static class ShopGame
         return new Service.GameDataFileWork().LoadGameData();
     }
 
-    /// <summary>A new game; the last test's game goes first, so that nothing it saves on the way out reaches the
-    /// new save folder.</summary>
-    public static void Fresh(string network = null)
-    {
-        StandIn.Reset();
-        NewGame.Start(network);
-    }
-
     /// <summary>A fresh game whose save edit changes, started again on it.</summary>
     public static void StartWith(System.Action<GameData> edit)
     {
-        Fresh();
+        NewGame.Start();
         StandIn.Reset();
         GameData data = Save();
         edit(data);
@@ -49,7 +41,7 @@ public class CurrencyShopTests
     [Fact]
     public void ShopShowsNoStorePriceRefusesUnpaidAndGrantsPaid()
     {
-        ShopGame.Fresh();
+        NewGame.Start();
         MainMenuView view = MainMenuView.instance;
         GameHost.Execute("call MainMenu MainMenuView currencyButtonPressed hard");
         Assert.True(view.currencyScreen.activeInHierarchy);
@@ -68,7 +60,7 @@ public class CurrencyShopTests
     [Fact]
     public void RemovingAdsIsRefusedUnpaidAndKeptOncePaid()
     {
-        ShopGame.Fresh();
+        NewGame.Start();
         GameHost.Execute("call MainMenu MainMenuView adRemovePressed");
         Assert.False(ShopGame.Save().adDisabled);
         Assert.True(MainMenuView.instance.adRemoveButton.interactable);
@@ -83,7 +75,7 @@ public class CurrencyShopTests
     [Fact]
     public void OfflineTheShopAsksForNoPrice()
     {
-        ShopGame.Fresh("none");
+        NewGame.Start("none");
         GameHost.Execute("call MainMenu MainMenuView currencyButtonPressed soft");
         Assert.Equal(Localization.value("buyMarket"), MainMenuView.instance.inappBuyLabel1.text);
     }

@@ -118,10 +118,10 @@ public class EnemiesTests
         Fight.Until(() => UnityEngine.Object.FindObjectsOfType<CompanionCharacterController>().Length > 0);
         CharacterMain companion = UnityEngine.Object.FindObjectsOfType<CompanionCharacterController>().Single().GetComponent<CharacterMain>();
         Fight.WalkTo(new Vector3(0f, 0f, 12f));
-        Fight.Until(() => false, 60);
+        GameHost.Frames(60);
         Assert.InRange((companion.transform.position - LevelGame.Player.transform.position).magnitude, 0f, 4f);
 
-        companion.GetDamage(1000f, null);
+        companion.GetDamage(1000f, null); // a foe's burst
         Assert.Equal(CharacterStates.Inactive, companion.GetCurrentCharacterState());
         GameHost.Frames(4);
         Assert.Equal("Companion unconscious", GameHost.Execute("text ServiceCanvas/InfoMessageBox/text"));

@@ -6,7 +6,6 @@ public static class NewGame
 {
 	public static string Start(string network = null)
 	{
-		UnityEngine.StandIn.Reset();
 		// The game of the test before closes first, so that its last saves (RealtimeTimer.OnDestroy) go to its own folder.
 		UnityEngine.StandIn.Reset();
 		string dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));

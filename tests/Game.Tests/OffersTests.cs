@@ -56,7 +56,7 @@ public class OffersTests
     [Fact]
     public void FreeAmmoOfferBeforeALevelPaysWithTheAdAndStartsTheLevel()
     {
-        ShopGame.Fresh();
+        NewGame.Start();
         GameData before = ShopGame.Save();
         GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
         GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
@@ -72,7 +72,6 @@ public class OffersTests
     [Fact]
     public void HardMoneyOfferPaysForAMedKitWithTheAd()
     {
-        StandIn.Reset();
         LevelGame.Start("level_1001", data => { data.medKitAmount = 0; data.setHardMoneyAmount(0); });
         LevelGame.Player.SetHealth(40f);
         MainController.instance.ControllerValueChange(MainController.ControllerType.FirstAid, null);
@@ -86,7 +85,7 @@ public class OffersTests
     [Fact]
     public void NoGoldenGunBeforeLevel1002AndDecliningFreeAmmoStartsTheLevelWithoutIt()
     {
-        ShopGame.Fresh();
+        NewGame.Start();
         GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
 
@@ -98,5 +97,17 @@ public class OffersTests
         GameHost.Frames(100);
         Assert.Equal("level_1003", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal(ammo, ShopGame.Save().weapons["gun"].ammo);
+    }
+
+    [Fact]
+    public void LowAmmoOfferGivesAClipWithTheAd()
+    {
+        LevelGame.Start("level_1003", data => data.weapons["gun"].ammo = 12);
+        Assert.Equal("12/0", GameHost.Execute("text InGameCanvas/Controlls/Reload/Text"));
+        GameHost.Find("InGameCanvas/HUD/LowAmmo").GetComponent<LowAmmo>().OnPointerClick(null);
+        Assert.Equal(0f, UnityEngine.Time.timeScale);
+        Press("AmmoGrenadeOffer", "ButtonPressed");
+        Assert.Equal("12/12", GameHost.Execute("text InGameCanvas/Controlls/Reload/Text"));
+        Assert.Equal(1f, UnityEngine.Time.timeScale);
     }
 }

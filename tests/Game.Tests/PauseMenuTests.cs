@@ -26,7 +26,8 @@ public class PauseMenuTests
         LevelGame.Player.SetHealth(50f);
         GameHost.Find("InGameCanvas/Controlls/MedKit").GetComponent<FirstAidController>().OnPointerDown(new PointerEventData(EventSystem.current));
 
-        GameHost.Execute("call InGameCanvas InGameMenuElementsLogic OnToMapMenuButton");
+        GameHost.Execute("call InGameCanvas GameMenuView menuButtonPressed");
+        GameHost.Execute("call InGameCanvas GameMenuView toMainMenuPressed");
         InGameGUIModalWindow window = GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>();
         Assert.Equal("Return to the map?", window.question.text);
         int[] rounds = Array.ConvertAll(GameHost.Execute("text InGameCanvas/Controlls/Reload/Text").Split('/'), int.Parse);

@@ -34,7 +34,7 @@ public class TutorialTests
         Fight.Until(() => tutorial.cans1[0].activeSelf, 20);
         Assert.Equal("Shoot the cans.", Dialogue);
         Fight.ShootDown(tutorial.cans1);
-        Fight.Until(() => tutorial.Arrow2 == null || tutorial.cans2[0] != null && tutorial.cans2[0].activeSelf, 200);
+        Fight.Until(() => tutorial.cans2[0].activeSelf, 200);
         Assert.True(MainController.instance.GetControlActive("Aim"));
         Fight.ShootDown(tutorial.cans2);
         Fight.Until(() => tutorial.Arrow2.activeSelf, 200);
