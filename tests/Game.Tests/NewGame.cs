@@ -8,6 +8,7 @@ public static class NewGame
 	{
 		// The game of the test before closes first, so that its last saves (RealtimeTimer.OnDestroy) go to its own folder.
 		UnityEngine.StandIn.Reset();
+		UnityEngine.Random.InitState(1);
 		string dataDir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dataDir);
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
