@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class GameHost
 {
-	public const float FrameSeconds = 0.05f;
+	const float FrameSeconds = 0.05f;
 
 	/// <summary>Runs the game from its first scene until the main menu has started.</summary>
 	public static void Start()

@@ -13,7 +13,7 @@ public static partial class Scenes
 	/// <summary>In-game names of the weapons a character holds (weaponprefabs/name); gun1 is the golden gun.</summary>
 	static readonly string[] WeaponPrefabNames = { "gun", "gun1", "silencer", "tes9", "uzi", "m16", "ak47", "rifle", "shotgun", "sniperrifle", "rocketlauncher" };
 
-	static partial void RegisterLevels()
+	static void RegisterLevels()
 	{
 		foreach (string level in new[] { "level_1001", "level_1002", "level_1003" })
 		{
@@ -41,14 +41,11 @@ public static partial class Scenes
 		WavesContent(levelName);
 	}
 
-	/// <summary>The level's waves, spawn points, enemies, companions, tutorials and comics.</summary>
-	static partial void WavesContent(string levelName);
-
 	/// <summary>The level's ResourceManager (its Awake runs once the scene is built).</summary>
 	static ResourceManager levelResources;
 
 	/// <summary>Puts an asset into the level's ResourceManager tree under a path such as "gui/panels/deadpanel".</summary>
-	public static void AddResource(string path, UnityEngine.Object asset)
+	static void AddResource(string path, UnityEngine.Object asset)
 	{
 		ResourceManager.ResourceUnorderedItem node = levelResources.resourceItems;
 		string[] parts = path.ToLower().Split('/');
@@ -89,7 +86,6 @@ public static partial class Scenes
 		GameObject dead = Prefab("deadpanel", typeof(DeadPanel));
 		dead.GetComponent<DeadPanel>().reviveButton = UI(dead, "Revive", typeof(Image), typeof(Button)).GetComponent<Button>();
 		UI(dead, "Replay", typeof(Image), typeof(Button));
-		UI(dead, "ToMap", typeof(Image), typeof(Button));
 		AddResource("gui/panels/deadpanel", dead);
 
 		GameObject connection = Prefab("InGameConnectionErrorWindowPrefab", typeof(InGameConnectionErrorWindowScript));

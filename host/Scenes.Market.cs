@@ -8,11 +8,10 @@ public static partial class Scenes
 	/// <summary>The market's entries, in the order the briefing's slots cycle them.</summary>
 	static readonly string[] MarketWeapons = { "gun", "silencer", "tes9", "uzi", "m16", "ak47", "rifle", "shotgun", "sniperrifle" };
 
-	static partial void MarketContent(GameObject menuRoot)
+	static void MarketContent(GameObject menuRoot)
 	{
 		MainMenuView view = menuRoot.GetComponent<MainMenuView>();
-		if (view.container == null)
-			view.container = new MainMenuView.Container();
+		view.container = new MainMenuView.Container();
 
 		// Weapon icons by menu name, under the path ResourceManager.GetIconSpriteByMenuName asks for.
 		ResourceManager resources = Child(menuRoot, "ResourceManager").AddComponent<ResourceManager>();
@@ -26,8 +25,7 @@ public static partial class Scenes
 		resources.resourceItems.resourceList.Add(gui);
 
 		// Market: its screen, the weapon list panel with one entry a weapon, the details panel.
-		if (view.container.marketScreen == null)
-			view.container.marketScreen = HiddenChild(menuRoot, "marketScreen").AddComponent<MarketScreenPanelRoot>().gameObject;
+		view.container.marketScreen = HiddenChild(menuRoot, "marketScreen").AddComponent<MarketScreenPanelRoot>().gameObject;
 		GameObject weaponsPanel = HiddenChild(menuRoot, "weaponsPanel");
 		weaponsPanel.AddComponent<WeaponsPanelRoot>();
 		view.container.weaponsPanel = weaponsPanel;

@@ -9,7 +9,7 @@ public static partial class Scenes
 	static void EntryPoint()
 	{
 		Root("MainProcessLogic", null, typeof(MainProcessLogic), typeof(InAppManager), typeof(BundleLoader), typeof(OpenMainMenuMap), typeof(Monetization), typeof(AmbientAudio));
-		Root("ServiceCanvas", OffersContent, typeof(ServiceCanvas));
+		Root("ServiceCanvas", ServiceCanvasContent, typeof(ServiceCanvas));
 		// VideoPlayer's static constructor hooks the scene loads once a process; a start after another in the same
 		// process (tests) hooks again, as a new process would.
 		System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(VideoPlayer).TypeHandle);
@@ -18,7 +18,7 @@ public static partial class Scenes
 		Root("VideoPlayer", null, typeof(VideoPlayer));
 	}
 
-	/// <summary>The loading screen with its hints, the message boxes and the network error window.</summary>
+	/// <summary>The loading screen with its hints, the message boxes, the network error window and the offer panels.</summary>
 	static void ServiceCanvasContent(GameObject canvas)
 	{
 		LoadingScreen loading = Add<LoadingScreen>(canvas, "LoadingScreen");
@@ -36,6 +36,7 @@ public static partial class Scenes
 		network.buttons = new[] { LabelledButton(network.gameObject, "again"), LabelledButton(network.gameObject, "back") };
 		network.modalPanelObject.SetActive(false);
 		network.modalPanelBackground.SetActive(false);
+		OffersPanelsContent(canvas);
 	}
 
 	static void MainMenu()
@@ -59,8 +60,6 @@ public static partial class Scenes
 		view.energyBuyButton = Add<MaterialUI.MaterialButton>(root, "energyBuyButton").gameObject;
 		Add<MainMenuModalWindow>(root, "MainMenuModalWindow");
 		view.loadingResourcesContainer = new MainMenuView.LoadingResourcesContainer { loadingScreenPrefab = StandIn.NewPrefab("LoadingScreen").AddComponent<LoadingScreen>() };
-		if (view.container == null)
-			view.container = new MainMenuView.Container();
 		MainMenuView.Container screens = view.container;
 
 		screens.mainScreen = Panel<MainScreenPanelRoot>(root, "mainScreen").gameObject;
@@ -174,16 +173,4 @@ public static partial class Scenes
 		Label(button.gameObject, "label");
 		return button;
 	}
-
-	/// <summary>The market's, briefing's, gang's and loot boxes' contents of the MainMenu scene.</summary>
-	static partial void MarketContent(GameObject menuRoot);
-
-	/// <summary>The ServiceCanvas: its own content, then the offer panels.</summary>
-	static void OffersContent(GameObject canvasRoot)
-	{
-		ServiceCanvasContent(canvasRoot);
-		OffersPanelsContent(canvasRoot);
-	}
-
-	static partial void OffersPanelsContent(GameObject canvasRoot);
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static partial void OffersPanelsContent(GameObject canvasRoot)
+	static void OffersPanelsContent(GameObject canvasRoot)
 	{
 		GameObject panels = Child(canvasRoot, "OffersPanels");
 		panels.AddComponent<OffersPanels>().container = new OffersPanels.Container

@@ -1,4 +1,4 @@
-// The levels' waves, enemies, companions, cans, tutorials and comics: the hook WavesContent of Scenes.Level.cs. The
+// The levels' waves, enemies, companions, cans, tutorials and comics: WavesContent, called by Scenes.Level.cs. The
 // player stands at the origin looking along +z; spawn points lie out of the camera's view (more than its field of
 // view off its forward), on the side away from the level's cover box.
 using System;
@@ -10,7 +10,7 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-	static partial void WavesContent(string levelName)
+	static void WavesContent(string levelName)
 	{
 		// The results panel's tutorial step (it acts only in the tutorial run).
 		((GameObject)levelResources.GetResourceItemAsObject("gui/panels/LevelCompletePanel")).AddComponent<LevelCompletePanelTutorial>();

@@ -2,8 +2,6 @@
 // project's components and the named children the code looks up. References that a scene sets in the Inspector and
 // that no job reads for data are blank placeholders named after their fields (Wire).
 using System;
-using System.Collections;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -19,10 +17,8 @@ public static partial class Scenes
 		RegisterLevels();
 	}
 
-	static partial void RegisterLevels();
-
 	/// <summary>A scene root with its components, wired, then activated (Awake and OnEnable run then).</summary>
-	public static GameObject Root(string name, Action<GameObject> content, params Type[] components)
+	static GameObject Root(string name, Action<GameObject> content, params Type[] components)
 	{
 		GameObject root = new GameObject(name, typeof(RectTransform));
 		root.SetActive(false);
@@ -38,7 +34,7 @@ public static partial class Scenes
 
 	/// <summary>Fills a component's unassigned serialized references with blank objects named after the fields;
 	/// a field of one of the game's own component types is pointed at the one the scene already holds.</summary>
-	public static void Wire(object owner, GameObject host, int depth)
+	static void Wire(object owner, GameObject host, int depth)
 	{
 		if (depth < 0)
 			return;

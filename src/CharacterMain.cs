@@ -83,7 +83,7 @@ public class CharacterMain : MonoBehaviour, I_ThisObjCanGetDamage, I_GetObjectTr
         characterHealth = maxCharacterHealth;
 
         amIInitialized = true;
-        StartCoroutine(ImOn());
+        ImOn();
     }
 
     /// <summary>
@@ -267,7 +267,7 @@ public class CharacterMain : MonoBehaviour, I_ThisObjCanGetDamage, I_GetObjectTr
     {
         if (amIInitialized)
         {
-            StartCoroutine(ImOn());
+            ImOn();
         }
     }
 
@@ -306,28 +306,19 @@ public class CharacterMain : MonoBehaviour, I_ThisObjCanGetDamage, I_GetObjectTr
         return ObjectTriggerType.none;
     }
 
-    private IEnumerator ImOn()
+    /// <summary>
+    /// Runs only once the character is initialized, so the level's logic is there.
+    /// </summary>
+    private void ImOn()
     {
-        while (MainInGameLogic.GetInstance() == null)
-        {
-            yield return new WaitForEndOfFrame();
-        }
-        var desructableObjects = MainInGameLogic.GetInstance().mainvariables.destroyableObjects;
-        if (!desructableObjects.ContainsKey(gameObject))
-        {
-            desructableObjects.Add(gameObject, this);
-        }
+        MainInGameLogic.GetInstance().mainvariables.destroyableObjects[gameObject] = this;
     }
 
     private void ImOff()
     {
         if (MainInGameLogic.GetInstance() != null && MainInGameLogic.GetInstance().mainvariables != null)
         {
-            var desructableObjects = MainInGameLogic.GetInstance().mainvariables.destroyableObjects;
-            if (desructableObjects.ContainsKey(gameObject))
-            {
-                desructableObjects.Remove(gameObject);
-            }
+            MainInGameLogic.GetInstance().mainvariables.destroyableObjects.Remove(gameObject);
         }
     }
 }

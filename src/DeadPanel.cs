@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The panel MainInGameLogic puts on the canvas when the player dies: replay the level, go back to
-/// the map, or revive and play on. The revive button is there only when MainInGameLogic allows it.
+/// The panel MainInGameLogic puts on the canvas when the player dies: replay the level, or revive
+/// and play on. The revive button is there only when MainInGameLogic allows it.
 /// </summary>
 public class DeadPanel : MonoBehaviour
 {
@@ -30,10 +30,5 @@ public class DeadPanel : MonoBehaviour
     public void ReplayButton()
     {
         MainInGameLogic.GetInstance().GetIngameMenuElementsLogic().OnReplayPressed();
-    }
-
-    public void ToMapButton()
-    {
-        MainInGameLogic.GetInstance().GetIngameMenuElementsLogic().OnToMapMenuButton();
     }
 }

@@ -4,7 +4,4 @@
 /// </summary>
 public class Impacts
 {
-    public Impacts()
-    {
-    }
 }

@@ -101,20 +101,7 @@ public class MarketView : MonoBehaviour
     /// </summary>
     public void checkWeaponsAvailabilityByLevel(int level)
     {
-        WeaponObject[] unlocked = weaponUnlockables.getCurrentUnlockedWeapons(weaponObjects, level);
-        foreach (WeaponObject weapon in weaponObjects)
-        {
-            weapon.isAvailable = unlocked.Contains(weapon);
-            if (weapon.isAvailable)
-            {
-                weapon.setWeaponAvailableView();
-            }
-            else
-            {
-                weapon.setWeaponUnavailableView();
-            }
-        }
-        checkBuyButtons();
+        setWeaponAvailabilityByLevel(level, true);
     }
 
     /// <summary>
@@ -123,17 +110,26 @@ public class MarketView : MonoBehaviour
     /// </summary>
     public void resetWeaponAvailabilityByLevel(int level)
     {
+        setWeaponAvailabilityByLevel(level, false);
+    }
+
+    private void setWeaponAvailabilityByLevel(int level, bool reportNew)
+    {
         WeaponObject[] unlocked = weaponUnlockables.getCurrentUnlockedWeapons(weaponObjects, level);
         foreach (WeaponObject weapon in weaponObjects)
         {
             weapon.isAvailable = unlocked.Contains(weapon);
-            if (weapon.isAvailable)
+            if (!weapon.isAvailable)
             {
-                weapon.unavailableSprite.SetActive(false);
+                weapon.setWeaponUnavailableView();
+            }
+            else if (reportNew)
+            {
+                weapon.setWeaponAvailableView();
             }
             else
             {
-                weapon.setWeaponUnavailableView();
+                weapon.unavailableSprite.SetActive(false);
             }
         }
         checkBuyButtons();

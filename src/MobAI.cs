@@ -34,8 +34,6 @@ public class MobAI : MonoBehaviour
     /// </summary>
     public float aimHeight = 1.3f;
 
-    public AIMissionItem.DebugMissionInfo debugMissionInfo = new AIMissionItem.DebugMissionInfo();
-
     private NavMeshAgent agent;
     private CharacterMain characterMain;
     private RootCharacterController controller;
@@ -91,7 +89,6 @@ public class MobAI : MonoBehaviour
         }
 
         RunMission();
-        currentMission.GetDebugMissionInfo(ref debugMissionInfo);
     }
 
     void OnDestroy()

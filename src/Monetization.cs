@@ -110,11 +110,6 @@ public class Monetization : MonoBehaviour, IInterstitialAdListener, INonSkippabl
     {
     }
 
-    public void onInterstitialFailedToLoad()
-    {
-        AdFailed();
-    }
-
     public void onInterstitialShown()
     {
     }
@@ -122,10 +117,6 @@ public class Monetization : MonoBehaviour, IInterstitialAdListener, INonSkippabl
     public void onInterstitialClosed()
     {
         AdFinished();
-    }
-
-    public void onInterstitialClicked()
-    {
     }
 
     public void onNonSkippableVideoLoaded()

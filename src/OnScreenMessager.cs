@@ -11,11 +11,7 @@ public static class OnScreenMessager
 {
     public static void PopupMessage(string _msg, Color _color)
     {
-        FlyHUDMessageDispatcher dispatcher = Find<FlyHUDMessageDispatcher>();
-        if (dispatcher != null)
-        {
-            dispatcher.Message(_msg, _color);
-        }
+        Find<FlyHUDMessageDispatcher>(dispatcher => dispatcher.Message(_msg, _color));
     }
 
     /// <summary>
@@ -23,20 +19,12 @@ public static class OnScreenMessager
     /// </summary>
     public static void StaticMessage(string _msg, Color _color)
     {
-        PopUpMessage popUp = Find<PopUpMessage>();
-        if (popUp != null)
-        {
-            popUp.StartShow(_msg, _color);
-        }
+        Find<PopUpMessage>(popUp => popUp.StartShow(_msg, _color));
     }
 
     public static void CloseStaticMessage()
     {
-        PopUpMessage popUp = Find<PopUpMessage>();
-        if (popUp != null)
-        {
-            popUp.Close();
-        }
+        Find<PopUpMessage>(popUp => popUp.Close());
     }
 
     /// <summary>
@@ -44,11 +32,7 @@ public static class OnScreenMessager
     /// </summary>
     public static void InfoMessage(string _msg, bool _pause)
     {
-        InfoMessageBox box = Find<InfoMessageBox>();
-        if (box != null)
-        {
-            box.Message(_msg, _pause);
-        }
+        Find<InfoMessageBox>(box => box.Message(_msg, _pause));
     }
 
     /// <summary>
@@ -56,20 +40,12 @@ public static class OnScreenMessager
     /// </summary>
     public static void InfoMessage(string _msg, Action _onOk)
     {
-        InfoMessageBox box = Find<InfoMessageBox>();
-        if (box != null)
-        {
-            box.Message(_msg, _onOk);
-        }
+        Find<InfoMessageBox>(box => box.Message(_msg, _onOk));
     }
 
     public static void DialogueMessage(string _msg, bool _pause)
     {
-        TalkingMessageBox box = Find<TalkingMessageBox>();
-        if (box != null)
-        {
-            box.Message(_msg, _pause);
-        }
+        Find<TalkingMessageBox>(box => box.Message(_msg, _pause));
     }
 
     /// <summary>
@@ -77,8 +53,8 @@ public static class OnScreenMessager
     /// </summary>
     public static void CloseMessageBox()
     {
-        Close(Find<InfoMessageBox>());
-        Close(Find<TalkingMessageBox>());
+        Find<InfoMessageBox>(Close);
+        Find<TalkingMessageBox>(Close);
     }
 
     /// <summary>
@@ -103,24 +79,25 @@ public static class OnScreenMessager
 
     static void Close(MessageBox _box)
     {
-        if (_box == null || !_box.gameObject.activeSelf)
+        if (_box.gameObject.activeSelf)
         {
-            return;
+            _box.Close();
+            _box.gameObject.SetActive(false);
         }
-        _box.Close();
-        _box.gameObject.SetActive(false);
     }
 
     /// <summary>
-    /// Inactive objects are found too: the boxes are switched off while nothing is shown.
+    /// Hands the scene's T to _use. Inactive objects are found too: the boxes are switched off
+    /// while nothing is shown.
     /// </summary>
-    static T Find<T>() where T : MonoBehaviour
+    static void Find<T>(Action<T> _use) where T : MonoBehaviour
     {
         T found = UnityEngine.Object.FindObjectOfType<T>(true);
         if (found == null)
         {
             Debug.Log("No " + typeof(T).Name + " on scene");
+            return;
         }
-        return found;
+        _use(found);
     }
 }

@@ -173,9 +173,8 @@ public class PlayerCharacterController : RootCharacterController
     {
         GraffityObject nearest = null;
         float closest = paintDistance;
-        foreach (Object found in FindObjectsOfType(typeof(GraffityObject)))
+        foreach (GraffityObject graffity in FindObjectsOfType<GraffityObject>())
         {
-            GraffityObject graffity = (GraffityObject)found;
             float distance = (graffity.transform.position - transform.position).magnitude;
             if (!graffity.isCompleted && distance <= closest)
             {

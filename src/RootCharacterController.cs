@@ -34,11 +34,11 @@ public class RootCharacterController : MonoBehaviour
     public event Action OnDie;
 
     protected CharacterMain characterMain;
-    protected WeaponMotorBornDestroy weaponMotor;
+    private WeaponMotorBornDestroy weaponMotor;
     /// <summary>
     /// One-based index into weaponSet of the weapon in hand; 0 is unarmed.
     /// </summary>
-    protected int currentWeaponIndex;
+    private int currentWeaponIndex;
 
     protected virtual void Start()
     {

@@ -22,7 +22,6 @@ public class WeaponBase : MonoBehaviour
     public Weapon.Abilities abilities { get; private set; }
     public CharacterMain ownerMain { get; private set; }
 
-    private GameObject owner;
     private Action<int, int> displayAmmo;
     private float lastShotTime = -Mathf.Infinity;
     private RaycastHit[] cachedHits = new RaycastHit[32];
@@ -37,7 +36,6 @@ public class WeaponBase : MonoBehaviour
     /// </summary>
     public void Initialize(GameObject _owner, Weapon.Abilities _abilities, Action<int, int> _displayAmmo)
     {
-        owner = _owner;
         ownerMain = _owner.GetComponent<CharacterMain>();
         abilities = _abilities;
         displayAmmo = _displayAmmo;
@@ -93,7 +91,7 @@ public class WeaponBase : MonoBehaviour
         // The player's gun has just run dry.
         if (!isThrowWeapon && ownerMain.myType == CharacterType.MainHero && resource.rounds + resource.allHavingrounds <= 0)
         {
-            EventManager.Invoke(new EventManager.SimpleEvent(EventManager.SimpleEvent.EventType.ShortOfAmmo, owner));
+            EventManager.Invoke(new EventManager.SimpleEvent(EventManager.SimpleEvent.EventType.ShortOfAmmo, ownerMain.gameObject));
         }
     }
 
@@ -237,7 +235,7 @@ public class WeaponBase : MonoBehaviour
         int hitCount = Physics.RaycastNonAlloc(_ray, cachedHits, _distance, -5, QueryTriggerInteraction.Collide);
         for (int i = 0; i < hitCount; i++)
         {
-            if (cachedHits[i].collider == null || cachedHits[i].transform.root == owner.transform.root)
+            if (cachedHits[i].collider == null || cachedHits[i].transform.root == ownerMain.transform.root)
                 continue;
 
             float distance = (_ray.origin - cachedHits[i].point).magnitude;

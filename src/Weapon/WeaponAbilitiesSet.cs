@@ -15,9 +15,6 @@ namespace Weapon {
 
 		public List<Abilities> weaponAbilities = new List<Abilities>();
 
-		public WeaponAbilitiesSet() {
-		}
-
 		public static WeaponAbilitiesSet Load(string _resourceName) {
 			TextAsset asset = Resources.Load(_resourceName) as TextAsset;
 			XmlSerializer formatter = new XmlSerializer(typeof(WeaponAbilitiesSet));

@@ -15,15 +15,6 @@ namespace AppodealAds.Unity.Api
         private static IInterstitialAdListener interstitialListener;
         private static INonSkippableVideoAdListener nonSkippableVideoListener;
 
-        public static void initialize(string appKey, int adTypes)
-        {
-        }
-
-        public static bool isLoaded(int adTypes)
-        {
-            return true;
-        }
-
         public static void setInterstitialCallbacks(IInterstitialAdListener listener)
         {
             interstitialListener = listener;

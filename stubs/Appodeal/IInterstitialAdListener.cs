@@ -4,9 +4,7 @@ namespace AppodealAds.Unity.Common
     public interface IInterstitialAdListener
     {
         void onInterstitialLoaded(bool isPrecache);
-        void onInterstitialFailedToLoad();
         void onInterstitialShown();
         void onInterstitialClosed();
-        void onInterstitialClicked();
     }
 }

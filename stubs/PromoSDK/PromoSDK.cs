@@ -2,14 +2,11 @@
 using UnityEngine;
 
 /// <summary>
-/// No browser here: it keeps the placement it was last asked to open.
+/// No browser here: opening does nothing.
 /// </summary>
 public class PromoSDK : MonoBehaviour
 {
-    public string openedPlacement;
-
     public void OpenBrowser(string placement)
     {
-        openedPlacement = placement;
     }
 }

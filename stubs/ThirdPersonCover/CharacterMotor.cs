@@ -4,23 +4,18 @@ using UnityEngine;
 namespace ThirdPersonCover
 {
     /// <summary>
-    /// Keeps the movement, aim and fire inputs it is given as plain state. Each frame a living
+    /// Keeps the movement, aim and zoom inputs and the fire target it is given as plain state. Each frame a living
     /// motor moves its transform by the movement at Speed units per second.
     /// </summary>
     public class CharacterMotor : MonoBehaviour
     {
         public IKSettings IK = new IKSettings();
         public float Speed = 5f;
-        public float Height = 2f;
 
         public Vector3 Movement;
         public bool IsAiming;
         public bool _wantsToZoom;
-        public bool IsFiring;
-        public int WeaponIndex;
-        public Vector3 LookTarget;
         public Vector3 FireTarget;
-        public Vector3 FireOrigin;
 
         public bool IsAlive = true;
         public bool IsInCover;
@@ -35,17 +30,15 @@ namespace ThirdPersonCover
 
         public bool IsZoomed { get { return _wantsToZoom; } }
         public bool IsIntendingToAim { get { return IsAiming || _wantsToZoom; } }
-        public Vector3 Top { get { return transform.position + Vector3.up * Height; } }
 
         public void InputMovement(Vector3 movement) { Movement = movement; }
         public void InputAim(bool value) { IsAiming = value; }
         public void InputZoom(bool value) { _wantsToZoom = value; }
-        public void InputFire(bool value) { IsFiring = value; }
-        public void InputWeapon(int index, bool value) { WeaponIndex = index; }
+        public void InputWeapon(int index, bool value) { }
 
-        public void SetLookTarget(Vector3 target) { LookTarget = target; }
+        public void SetLookTarget(Vector3 target) { }
         public void SetFireTarget(Vector3 target) { FireTarget = target; }
-        public void FireFrom(Vector3 origin) { FireOrigin = origin; }
+        public void FireFrom(Vector3 origin) { }
 
         public Vector3 GetPivotPosition() { return transform.position; }
         public Quaternion GetPivotRotation() { return transform.rotation; }

@@ -2,22 +2,18 @@
 namespace UnityEngine.UI.Extensions
 {
     /// <summary>
-    /// Keeps the cursor position and the object the cursor is over; a submit clicks the Button on
-    /// the object, if it has one.
+    /// A submit clicks the Button on the object, if it has one.
     /// </summary>
     public class VRInputModule : MonoBehaviour
     {
         public static Vector3 cursorPosition;
-        public static GameObject targetObject;
 
         public static void PointerEnter(GameObject obj)
         {
-            targetObject = obj;
         }
 
         public static void PointerExit(GameObject obj)
         {
-            targetObject = null;
         }
 
         public static void PointerSubmit(GameObject obj)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+    public enum AnalyticsResult { Ok }
 
     /// <summary>Custom events are kept in memory (StandInEvents, stand-in only) instead of being sent.</summary>
     public static class Analytics

@@ -4,15 +4,15 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXPlayer = 1, IPhonePlayer = 8, Android = 11 }
 
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+    public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 
-    public enum SystemLanguage { Belarusian = 3, English = 10, Russian = 30, Ukrainian = 37, Unknown = 42 }
+    public enum SystemLanguage { Belarusian = 3, English = 10, Russian = 30, Ukrainian = 37 }
 
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+    public enum LogType { Error = 0, Log = 3, Exception = 4 }
 
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
+    public enum ThreadPriority { Low = 0 }
 
     public static class Application
     {
@@ -33,7 +33,6 @@ namespace UnityEngine
                 return dir;
             }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/', '\\'); } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static NetworkReachability internetReachability
         {
@@ -44,9 +43,8 @@ namespace UnityEngine
         }
         public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
+        public static ThreadPriority backgroundLoadingPriority { set { } }
 
         public static void OpenURL(string url) { lastOpenedURL = url; }
 

@@ -11,7 +11,7 @@ namespace UnityEngine
     {
         static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        internal static Object Clone(Object original, Transform parent, bool worldSpace, Vector3 pos, Quaternion rot, bool setPosRot)
+        internal static Object Clone(Object original, Transform parent, bool setPosRot, Vector3 pos, Quaternion rot)
         {
             if (!original)
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -39,7 +39,7 @@ namespace UnityEngine
                     t.position = pos;
                     t.rotation = rot;
                 }
-                else if (parent == null || worldSpace)
+                else if (parent == null)
                 {
                     t.position = src.position;
                     t.rotation = src.rotation;
@@ -55,17 +55,12 @@ namespace UnityEngine
             GameObject g = new GameObject(src.m_name, src.m_transform is RectTransform);
             map[src] = g;
             g.m_active = src.m_active;
-            g.m_tag = src.m_tag;
-            g.m_layer = src.m_layer;
             foreach (Component c in src.m_components)
             {
                 if (c.m_destroyed) continue;
                 Component copy;
                 if (c is Transform)
-                {
-                    if (c.GetType() != g.m_transform.GetType()) Runtime.AddComponent(g, c.GetType(), false);
                     copy = g.m_transform;
-                }
                 else
                 {
                     copy = (Component)Activator.CreateInstance(c.GetType(), true);

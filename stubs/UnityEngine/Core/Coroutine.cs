@@ -33,7 +33,7 @@ namespace UnityEngine
         public abstract bool keepWaiting { get; }
         public object Current { get { return null; } }
         public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
+        public void Reset() { }
     }
 
     public class WaitForSecondsRealtime : CustomYieldInstruction
@@ -51,7 +51,6 @@ namespace UnityEngine
                 return wait;
             }
         }
-        public override void Reset() { m_WaitUntilTime = -1f; }
     }
 
     public sealed class WaitUntil : CustomYieldInstruction
@@ -70,31 +69,8 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        internal bool m_isDone;
-        internal float m_progress;
-        internal bool m_allow = true;
-        internal Action m_activate;
-
-        public bool isDone { get { return m_isDone; } }
-        public float progress { get { return m_progress; } }
-        public int priority { get; set; }
-        public bool allowSceneActivation
-        {
-            get { return m_allow; }
-            set { m_allow = value; }
-        }
-        public event Action<AsyncOperation> completed
-        {
-            add { if (m_isDone) value(this); else m_completed += value; }
-            remove { m_completed -= value; }
-        }
-        internal Action<AsyncOperation> m_completed;
-
-        internal void Finish()
-        {
-            m_progress = 1f;
-            m_isDone = true;
-            m_completed?.Invoke(this);
-        }
+        public bool isDone { get; internal set; }
+        public float progress { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -14,18 +14,10 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write(LogType.Log, "", message); }
         public static void Log(object message, Object context) { Write(LogType.Log, "", message); }
-        public static void LogWarning(object message) { Write(LogType.Warning, "Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write(LogType.Warning, "Warning: ", message); }
         public static void LogError(object message) { Write(LogType.Error, "Error: ", message); }
-        public static void LogError(object message, Object context) { Write(LogType.Error, "Error: ", message); }
         public static void LogException(Exception exception) { Write(LogType.Exception, "Exception: ", exception); }
-        public static void LogException(Exception exception, Object context) { Write(LogType.Exception, "Exception: ", exception); }
         public static void Break() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 }

@@ -11,9 +11,6 @@ namespace UnityEngine
         [StandInState] internal bool m_active = true;
         [StandInState] internal bool m_asset;
         [StandInState] internal bool m_keep;
-        [StandInState] internal string m_tag = "Untagged";
-        [StandInState] internal int m_layer;
-        [StandInState] internal int m_scene;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
@@ -24,7 +21,6 @@ namespace UnityEngine
         internal GameObject(string name, bool rectTransform)
         {
             m_name = name;
-            m_scene = Runtime.activeSceneHandle;
             Runtime.gameObjects.Add(this);
             Transform tr = rectTransform ? new RectTransform() : new Transform();
             tr.m_go = this;
@@ -46,11 +42,7 @@ namespace UnityEngine
             }
         }
         [Obsolete("use activeSelf / SetActive")]
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public string tag { get { return m_tag; } set { m_tag = value; } }
-        public int layer { get { return m_layer; } set { m_layer = value; } }
-        public bool CompareTag(string tag) { return m_tag == tag; }
-        public SceneManagement.Scene scene { get { return new SceneManagement.Scene(m_transform.root.m_go.m_scene); } }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -60,7 +52,7 @@ namespace UnityEngine
             if (was != activeInHierarchy) Runtime.ActivationChanged(this, !was);
         }
 
-        public Component AddComponent(Type componentType) { return Runtime.AddComponent(this, componentType, true); }
+        public Component AddComponent(Type componentType) { return Runtime.AddComponent(this, componentType); }
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
@@ -70,12 +62,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components)
-                if (!c.m_destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
 
         public Component[] GetComponents(Type type)
         {
@@ -85,9 +71,7 @@ namespace UnityEngine
             return list.ToArray();
         }
         public T[] GetComponents<T>() { return Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) return null;
@@ -103,13 +87,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
 
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            CollectInChildren(type, includeInactive, list);
-            return list.ToArray();
-        }
         void CollectInChildren(Type type, bool includeInactive, List<Component> list)
         {
             if (!includeInactive && !activeInHierarchy) return;
@@ -117,42 +94,37 @@ namespace UnityEngine
             foreach (Transform ch in m_transform.m_children.ToArray()) ch.m_go.CollectInChildren(type, includeInactive, list);
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            List<Component> list = new List<Component>();
+            CollectInChildren(typeof(T), includeInactive, list);
+            return list.ConvertAll(c => (T)(object)c).ToArray();
+        }
 
-        public Component GetComponentInParent(Type type) { return GetComponentInParent(type, false); }
-        public Component GetComponentInParent(Type type, bool includeInactive)
+        public T GetComponentInParent<T>()
         {
             for (Transform t = m_transform; t != null; t = t.m_parent)
             {
-                if (!includeInactive && !t.m_go.activeInHierarchy) continue;
-                Component c = t.m_go.GetComponent(type);
-                if (c != null) return c;
+                if (!t.m_go.activeInHierarchy) continue;
+                Component c = t.m_go.GetComponent(typeof(T));
+                if (c != null) return (T)(object)c;
             }
-            return null;
+            return default(T);
         }
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T), false); }
-        public T GetComponentInParent<T>(bool includeInactive) { return (T)(object)GetComponentInParent(typeof(T), includeInactive); }
-        public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
+        public T[] GetComponentsInParent<T>()
         {
-            List<Component> list = new List<Component>();
+            List<T> list = new List<T>();
             for (Transform t = m_transform; t != null; t = t.m_parent)
-                if (includeInactive || t.m_go.activeInHierarchy) list.AddRange(t.m_go.GetComponents(type));
+                if (t.m_go.activeInHierarchy) list.AddRange(t.m_go.GetComponents<T>());
             return list.ToArray();
         }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return Array.ConvertAll(GetComponentsInParent(typeof(T), includeInactive), c => (T)(object)c); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName)
         {
             bool found = false;
             foreach (Component c in m_components.ToArray())
-                if (c is MonoBehaviour mb && !mb.m_destroyed) found |= Runtime.SendMessage(mb, methodName, value);
-            if (!found && options == SendMessageOptions.RequireReceiver)
+                if (c is MonoBehaviour mb && !mb.m_destroyed) found |= Runtime.SendMessage(mb, methodName, null);
+            if (!found)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
@@ -172,18 +144,5 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Runtime.gameObjects.ToArray())
-                if (!go.m_destroyed && go.m_tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Runtime.gameObjects.FindAll(go => !go.m_destroyed && go.m_tag == tag && go.activeInHierarchy).ToArray();
-        }
     }
-
-    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
 }

@@ -21,9 +21,6 @@ namespace UnityEngine
             set { if (this is Component c) { if (c.m_go != null) c.m_go.m_name = value; } else m_name = value; }
         }
 
-
-        public int GetInstanceID() { return m_id; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other) { return other is Object o ? this == o : (other == null && !this); }
@@ -46,12 +43,6 @@ namespace UnityEngine
             if (IsNull(obj)) return;
             Runtime.ScheduleDestroy(obj, t);
         }
-        public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (IsNull(obj)) return;
-            Runtime.DestroyNow(obj);
-        }
         public static void DontDestroyOnLoad(Object target)
         {
             if (IsNull(target)) return;
@@ -59,19 +50,12 @@ namespace UnityEngine
             if (go == null) return;
             go = go.transform.root.gameObject;
             go.m_keep = true;
-            go.m_scene = -1;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity, false); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Clone(original, parent, instantiateInWorldSpace, Vector3.zero, Quaternion.identity, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, true, position, rotation, true); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, parent, true, position, rotation, true); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null, true, position, rotation); }
 
         public static Object FindObjectOfType(Type type) { return FindObjectOfType(type, false); }
         public static Object FindObjectOfType(Type type, bool includeInactive)
@@ -90,5 +74,4 @@ namespace UnityEngine
         }
         public static T[] FindObjectsOfType<T>() where T : Object { return Runtime.FindLive(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
     }
-
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.PlayerPrefs (engine), written from the game's calls: kept in
+// Stand-in for Unity's UnityEngine.PlayerPrefs (engine), written from the game's calls: the strings are kept in
 // persistentDataPath/PlayerPrefs.json, written on every change.
 using System.Collections.Generic;
 using System.IO;
@@ -8,17 +8,10 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        sealed class Store
-        {
-            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
-            public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
-        }
-
-        static Store store;
+        static Dictionary<string, string> store;
         static string storePath;
 
-        static Store Prefs
+        static Dictionary<string, string> Prefs
         {
             get
             {
@@ -26,7 +19,7 @@ namespace UnityEngine
                 if (store == null || path != storePath)
                 {
                     storePath = path;
-                    store = File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) ?? new Store() : new Store();
+                    store = File.Exists(path) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path)) : new Dictionary<string, string>();
                 }
                 return store;
             }
@@ -36,15 +29,10 @@ namespace UnityEngine
 
         static void Write() { File.WriteAllText(storePath, JsonSerializer.Serialize(store)); }
 
-        public static void SetInt(string key, int value) { Prefs.floats.Remove(key); Prefs.strings.Remove(key); Prefs.ints[key] = value; Write(); }
-        public static void SetFloat(string key, float value) { Prefs.ints.Remove(key); Prefs.strings.Remove(key); Prefs.floats[key] = value; Write(); }
-        public static void SetString(string key, string value) { Prefs.ints.Remove(key); Prefs.floats.Remove(key); Prefs.strings[key] = value; Write(); }
-        public static int GetInt(string key, int defaultValue = 0) { int v; return Prefs.ints.TryGetValue(key, out v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { float v; return Prefs.floats.TryGetValue(key, out v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { string v; return Prefs.strings.TryGetValue(key, out v) ? v : defaultValue; }
-        public static bool HasKey(string key) { return Prefs.ints.ContainsKey(key) || Prefs.floats.ContainsKey(key) || Prefs.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.ints.Remove(key); Prefs.floats.Remove(key); Prefs.strings.Remove(key); Write(); }
-        public static void DeleteAll() { Prefs.ints.Clear(); Prefs.floats.Clear(); Prefs.strings.Clear(); Write(); }
+        public static void SetString(string key, string value) { Prefs[key] = value; Write(); }
+        public static string GetString(string key, string defaultValue = "") { string v; return Prefs.TryGetValue(key, out v) ? v : defaultValue; }
+        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
+        public static void DeleteAll() { Prefs.Clear(); Write(); }
         public static void Save() { if (Prefs != null) Write(); }
     }
 }

@@ -18,15 +18,12 @@ namespace UnityEngine
             if (obj is GameObject go) go.transform.root.gameObject.m_asset = true;
         }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type systemTypeInstance)
+        public static Object Load(string path)
         {
             TextAsset text = LoadText(path);
-            if (text != null && systemTypeInstance.IsInstanceOfType(text)) return text;
+            if (text != null) return text;
             Object obj;
-            if (registered.TryGetValue(path, out obj) && obj && systemTypeInstance.IsInstanceOfType(obj)) return obj;
-            return null;
+            return registered.TryGetValue(path, out obj) && obj ? obj : null;
         }
 
         static TextAsset LoadText(string path)

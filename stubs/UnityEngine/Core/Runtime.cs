@@ -23,7 +23,6 @@ namespace UnityEngine
         internal static List<InvokeEntry> invokes = new List<InvokeEntry>();
         internal static List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
         internal static int suspend;
-        internal static int activeSceneHandle;
 
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -70,7 +69,7 @@ namespace UnityEngine
             return true;
         }
 
-        internal static Component AddComponent(GameObject go, Type type, bool lifecycle)
+        internal static Component AddComponent(GameObject go, Type type)
         {
             if (go.m_destroyed) return null;
             if (typeof(Transform).IsAssignableFrom(type))
@@ -79,8 +78,7 @@ namespace UnityEngine
                 return ReplaceTransform(go, (Transform)Activator.CreateInstance(type, true));
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && go.GetComponent(req) == null) AddComponent(go, req, lifecycle);
+                if (go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_go = go;
             go.m_components.Add(c);
@@ -88,7 +86,7 @@ namespace UnityEngine
             if (mb != null)
             {
                 behaviours.Add(mb);
-                if (lifecycle) Wake(mb);
+                Wake(mb);
             }
             return c;
         }

@@ -25,8 +25,6 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        static int level = 2;
-        public static int GetQualityLevel() { return level; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
+        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
     }
 }

@@ -10,11 +10,9 @@ namespace UnityEngine
             Time.frameCount++;
             Time.unscaledDeltaTime = seconds;
             Time.m_unscaledTime += seconds;
-            Time.m_realtime += seconds;
             float dt = seconds * Time.timeScale;
             Time.deltaTime = dt;
             Time.m_time += dt;
-            Time.m_sinceLevelLoad += dt;
             SceneManagement.SceneManager.RunPending();
             Runtime.RunStarts();
             double now = Time.m_time;
@@ -35,7 +33,6 @@ namespace UnityEngine
             Runtime.Broadcast("LateUpdate");
             Runtime.RunCoroutines(1);
             Runtime.RunDestroys();
-            Input.EndFrame();
         }
 
         // Destroys every live object (kept ones too), clears pending loads, resets Time.
@@ -45,7 +42,6 @@ namespace UnityEngine
             SceneManagement.SceneManager.Reset();
             Time.Reset();
             Screen.Reset();
-            Input.Reset();
             PlayerPrefs.Reset();
         }
 

@@ -4,10 +4,8 @@ namespace UnityEngine.EventSystems
     /// <summary>Plain values of one pointer event, set by whoever delivers the event.</summary>
     public class PointerEventData : BaseEventData
     {
-        public int pointerId { get; set; }
+        public int pointerId { get; }
         public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-        public Vector2 scrollDelta { get; set; }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }

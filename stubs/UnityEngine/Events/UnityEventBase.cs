@@ -10,7 +10,6 @@ namespace UnityEngine.Events
         protected readonly List<Delegate> listeners = new List<Delegate>();
 
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
-        protected void Remove(Delegate d) { listeners.Remove(d); }
         protected Delegate[] Current() { return listeners.ToArray(); }
 
         public void RemoveAllListeners() { listeners.Clear(); }

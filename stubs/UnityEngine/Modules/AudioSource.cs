@@ -11,7 +11,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; time = 0f; }
+        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { }
     }
 }

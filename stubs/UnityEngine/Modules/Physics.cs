@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
+    public enum QueryTriggerInteraction { Ignore = 1, Collide = 2 }
 
-    /// <summary>Rays against every enabled collider's box on an active object whose layer is in the mask.</summary>
+    /// <summary>Rays against every enabled collider's box on an active object, when the mask has layer 0 (every object's layer here).</summary>
     public static class Physics
     {
         /// <summary>The hits along the ray, nearest first, into the given array; answers how many were stored.</summary>
@@ -14,7 +14,7 @@ namespace UnityEngine
             var hits = new List<RaycastHit>();
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
-                if (!c.enabled || !c.gameObject.activeInHierarchy || (layerMask & (1 << c.gameObject.layer)) == 0)
+                if (!c.enabled || !c.gameObject.activeInHierarchy || (layerMask & 1) == 0)
                     continue;
                 if (c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)
                     continue;

@@ -3,8 +3,8 @@ namespace UnityEngine.Purchasing
 {
     public class ProductDefinition
     {
-        public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
+        public string id { get; }
+        public string storeSpecificId { get; }
 
         public ProductDefinition(string id, string storeSpecificId)
         {
@@ -16,14 +16,14 @@ namespace UnityEngine.Purchasing
     /// <summary>What the store tells of a product; no store here, so no price.</summary>
     public class ProductMetadata
     {
-        public string localizedPriceString { get; private set; }
+        public string localizedPriceString { get; }
     }
 
     public class Product
     {
-        public ProductDefinition definition { get; private set; }
-        public ProductMetadata metadata { get; private set; }
-        public bool availableToPurchase { get; private set; }
+        public ProductDefinition definition { get; }
+        public ProductMetadata metadata { get; }
+        public bool availableToPurchase { get; }
 
         public Product(ProductDefinition definition)
         {

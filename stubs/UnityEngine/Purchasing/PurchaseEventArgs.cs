@@ -3,7 +3,7 @@ namespace UnityEngine.Purchasing
 {
     public class PurchaseEventArgs
     {
-        public Product purchasedProduct { get; private set; }
+        public Product purchasedProduct { get; }
 
         public PurchaseEventArgs(Product purchasedProduct)
         {

@@ -30,7 +30,7 @@ namespace UnityEngine.Purchasing
                 this.products = products;
             }
 
-            public ProductCollection products { get; private set; }
+            public ProductCollection products { get; }
 
             public void InitiatePurchase(Product product)
             {

@@ -10,11 +10,7 @@ namespace UnityEngine.UI
 
         private Material m_Material;
 
-        /// <summary>The material set, else one default material for this graphic.</summary>
-        public virtual Material material
-        {
-            get { return m_Material ?? (m_Material = new Material(Shader.Find("UI/Default"))); }
-            set { m_Material = value; }
-        }
+        /// <summary>One default material for this graphic.</summary>
+        public Material material { get { return m_Material ?? (m_Material = new Material()); } }
     }
 }

@@ -3,39 +3,15 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    /// <summary>A drag or scroll moves the content by the event's delta.</summary>
-    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler
+    /// <summary>The pointer events carry no drag or scroll distance here, so the content stays where it is.</summary>
+    public class ScrollRect : UIBehaviour
     {
-        public RectTransform content;
+        public void OnBeginDrag(PointerEventData eventData) { }
 
-        private bool m_Dragging;
+        public void OnDrag(PointerEventData eventData) { }
 
-        public virtual void OnBeginDrag(PointerEventData eventData)
-        {
-            m_Dragging = true;
-        }
+        public void OnEndDrag(PointerEventData eventData) { }
 
-        public virtual void OnDrag(PointerEventData eventData)
-        {
-            if (m_Dragging)
-                Move(eventData.delta);
-        }
-
-        public virtual void OnEndDrag(PointerEventData eventData)
-        {
-            m_Dragging = false;
-        }
-
-        public virtual void OnScroll(PointerEventData data)
-        {
-            Move(data.scrollDelta);
-        }
-
-        private void Move(Vector2 delta)
-        {
-            if (content == null)
-                return;
-            content.anchoredPosition = content.anchoredPosition + delta;
-        }
+        public void OnScroll(PointerEventData data) { }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine.UI
 
         public ToggleGroup group
         {
-            get { return m_Group; }
             set
             {
                 if (m_Group != null)
