@@ -84,14 +84,14 @@ public static partial class Scenes
 		AddResource("achievementIcons/ok", new Sprite { name = "ok" });
 
 		GameObject dead = Prefab("deadpanel", typeof(DeadPanel));
-		dead.GetComponent<DeadPanel>().reviveButton = UI(dead, "Revive", typeof(Image), typeof(Button)).GetComponent<Button>();
-		UI(dead, "Replay", typeof(Image), typeof(Button));
+		dead.GetComponent<DeadPanel>().reviveButton = OnClick(UI(dead, "Revive", typeof(Image), typeof(Button)).GetComponent<Button>(), dead.GetComponent<DeadPanel>(), "ReviveButton");
+		OnClick(UI(dead, "Replay", typeof(Image), typeof(Button)).GetComponent<Button>(), dead.GetComponent<DeadPanel>(), "ReplayButton");
 		AddResource("gui/panels/deadpanel", dead);
 
 		GameObject connection = Prefab("InGameConnectionErrorWindowPrefab", typeof(InGameConnectionErrorWindowScript));
 		connection.GetComponent<InGameConnectionErrorWindowScript>().text = UI(connection, "Text", typeof(Text)).GetComponent<Text>();
-		UI(connection, "Repeat", typeof(Image), typeof(Button));
-		UI(connection, "Cancel", typeof(Image), typeof(Button));
+		OnClick(UI(connection, "Repeat", typeof(Image), typeof(Button)).GetComponent<Button>(), connection.GetComponent<InGameConnectionErrorWindowScript>(), "Repeat");
+		OnClick(UI(connection, "Cancel", typeof(Image), typeof(Button)).GetComponent<Button>(), connection.GetComponent<InGameConnectionErrorWindowScript>(), "Cancel");
 		AddResource("gui/panels/InGameConnectionErrorWindowPrefab", connection);
 
 		AddResource("gui/panels/LevelCompletePanel", LevelCompletePanel());
@@ -117,10 +117,12 @@ public static partial class Scenes
 			complete.AchieveIcons[i] = UI(row, "Icon", typeof(Image)).GetComponent<Image>();
 		}
 		complete.moneyTotal = UI(rootPanel, "MoneyTotal", typeof(Text)).GetComponent<Text>();
-		complete.doubleButton = UI(rootPanel, "DoubleButton", typeof(Image), typeof(Button)).GetComponent<Button>();
-		complete.replayButton = UI(rootPanel, "ReplayButton", typeof(Image), typeof(Button)).GetComponent<Button>();
-		complete.continueButton = UI(rootPanel, "ContinueButton", typeof(Image), typeof(Button)).GetComponent<Button>();
+		complete.doubleButton = OnClick(UI(rootPanel, "DoubleButton", typeof(Image), typeof(Button)).GetComponent<Button>(), complete, "DoubleButton");
+		complete.replayButton = OnClick(UI(rootPanel, "ReplayButton", typeof(Image), typeof(Button)).GetComponent<Button>(), complete, "ReplayButton");
+		complete.continueButton = OnClick(UI(rootPanel, "ContinueButton", typeof(Image), typeof(Button)).GetComponent<Button>(), complete, "ContinueButton");
 		Wire(complete, rootPanel, 1);
+		// Shown only when the bonus is earned.
+		complete.bonusPanel.SetActive(false);
 		return panel;
 	}
 
@@ -227,10 +229,11 @@ public static partial class Scenes
 	static void PauseMenu(GameObject canvas)
 	{
 		GameMenuView view = canvas.GetComponent<GameMenuView>();
-		view.pauseButton = UI(canvas, "PauseButton", typeof(Image), typeof(Button)).GetComponent<Button>();
+		InGameMenuElementsLogic menu = canvas.GetComponent<InGameMenuElementsLogic>();
+		view.pauseButton = OnClick(UI(canvas, "PauseButton", typeof(Image), typeof(Button)).GetComponent<Button>(), view, "menuButtonPressed");
 		view.gameMenuScreen = UI(canvas, "GameMenu", Vector2.zero, new Vector2(1280, 720), typeof(Image), typeof(Animator));
-		UI(view.gameMenuScreen, "Replay", typeof(Image), typeof(Button));
-		UI(view.gameMenuScreen, "ToMap", typeof(Image), typeof(Button));
+		OnClick(UI(view.gameMenuScreen, "Replay", typeof(Image), typeof(Button)).GetComponent<Button>(), menu, "OnReplayPressed");
+		OnClick(UI(view.gameMenuScreen, "ToMap", typeof(Image), typeof(Button)).GetComponent<Button>(), view, "toMainMenuPressed");
 		view.gameMenuScreen.SetActive(false);
 		view.settingsScreen = UI(canvas, "SettingsScrollView", Vector2.zero, new Vector2(1280, 720), typeof(Image), typeof(Animator));
 		view.settingsScreen.SetActive(false);

@@ -16,7 +16,7 @@ public static partial class Scenes
 		// Weapon icons by menu name, under the path ResourceManager.GetIconSpriteByMenuName asks for.
 		ResourceManager resources = Child(menuRoot, "ResourceManager").AddComponent<ResourceManager>();
 		ResourceManager.ResourceUnorderedItem icons = new ResourceManager.ResourceUnorderedItem("weaponIcons", null);
-		foreach (string weapon in MarketWeapons)
+		foreach (string weapon in MarketWeapons.Append("gun1"))
 			icons.resourceList.Add(new ResourceManager.ResourceUnorderedItem(weapon, new Sprite { name = weapon }));
 		ResourceManager.ResourceUnorderedItem controls = new ResourceManager.ResourceUnorderedItem("controls", null);
 		controls.resourceList.Add(icons);
@@ -57,6 +57,10 @@ public static partial class Scenes
 		briefing.grenadesBuyModalWindow = ModalWindow<BuyGrenadesModalWindow>(menuRoot, "grenadesBuyModalWindow");
 		Wire(briefing.grenadesBuyModalWindow.modalPanelObject.AddComponent<GrenadePurchaseWindow>(), briefing.grenadesBuyModalWindow.modalPanelObject, 2);
 		Wire(briefing, briefing.gameObject, 2);
+		OnClick(briefing.getMoreGrenades, briefing, "buyGrenadePressed");
+		OnClick(briefing.getMoreGang, briefing, "buyGangPressed");
+		OnClick(briefing.gangPlus, briefing, "gangAmountChanged", "plus");
+		OnClick(briefing.gangMinus, briefing, "gangAmountChanged", "minus");
 
 		// Gang screen: one cell a GameLogicSettings.gangCells entry.
 		GameObject teamPanel = HiddenChild(menuRoot, "TeamRoot");
@@ -69,7 +73,10 @@ public static partial class Scenes
 			disabledColor = new Color(0.5f, 0.5f, 0.5f, 1f)
 		};
 		foreach (TeamCell cell in team.container.teamcell)
+		{
 			Wire(cell, cell.gameObject, 2);
+			OnClick(cell.container.button, cell, "Click");
+		}
 
 		// Level-up: new-level panel (a number sprite per level from 2), loot boxes, new-items panel.
 		NewLevelPanel newLevel = HiddenChild(menuRoot, "newLevelPanel").AddComponent<NewLevelPanel>();
@@ -105,6 +112,7 @@ public static partial class Scenes
 		weapon.childView.AddComponent<Image>();
 		Child(entry, "levelOpenLablelWeapon").AddComponent<Text>();
 		Wire(weapon, entry, 1);
+		OnClick(weapon.buyButton, weapon, "WeaponBuy");
 		return weapon;
 	}
 

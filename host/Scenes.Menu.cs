@@ -1,6 +1,7 @@
 // The EntryPoint and MainMenu scenes.
 using MainMenu;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -8,7 +9,7 @@ public static partial class Scenes
 {
 	static void EntryPoint()
 	{
-		Root("MainProcessLogic", null, typeof(MainProcessLogic), typeof(InAppManager), typeof(BundleLoader), typeof(OpenMainMenuMap), typeof(Monetization), typeof(AmbientAudio));
+		Root("MainProcessLogic", null, typeof(MainProcessLogic), typeof(InAppManager), typeof(BundleLoader), typeof(OpenMainMenuMap), typeof(Monetization), typeof(AmbientAudio), typeof(CountryLocationSevice));
 		Root("ServiceCanvas", ServiceCanvasContent, typeof(ServiceCanvas));
 		// VideoPlayer's static constructor hooks the scene loads once a process; a start after another in the same
 		// process (tests) hooks again, as a new process would.
@@ -31,9 +32,10 @@ public static partial class Scenes
 		info.gameObject.SetActive(false);
 		Add<TalkingMessageBox>(canvas, "TalkingMessageBox").gameObject.SetActive(false);
 
-		NetworkErrorModalWindow network = Add<NetworkErrorModalWindow>(canvas, "NetworkErrorModalWindow");
+		NetworkErrorModalWindow network = Child(canvas, "NetworkErrorModalWindow").AddComponent<NetworkErrorModalWindow>();
 		network.title = Label(network.gameObject, "title");
 		network.buttons = new[] { LabelledButton(network.gameObject, "again"), LabelledButton(network.gameObject, "back") };
+		Wire(network, network.gameObject, 2);
 		network.modalPanelObject.SetActive(false);
 		network.modalPanelBackground.SetActive(false);
 		OffersPanelsContent(canvas);
@@ -41,6 +43,7 @@ public static partial class Scenes
 
 	static void MainMenu()
 	{
+		Root("EventSystem", null, typeof(EventSystem));
 		Root("MainMenu", MainMenuContent, typeof(MainMenuView));
 	}
 
@@ -57,7 +60,6 @@ public static partial class Scenes
 		root.GetComponentInChildren<ResourceManager>(true).resourceItems.resourceList.Add(icons);
 		view.marketButton = Add<Button>(root, "marketButton");
 		Add<Outline>(view.marketButton.gameObject, "Outline");
-		view.energyBuyButton = Add<MaterialUI.MaterialButton>(root, "energyBuyButton").gameObject;
 		Add<MainMenuModalWindow>(root, "MainMenuModalWindow");
 		view.loadingResourcesContainer = new MainMenuView.LoadingResourcesContainer { loadingScreenPrefab = StandIn.NewPrefab("LoadingScreen").AddComponent<LoadingScreen>() };
 		MainMenuView.Container screens = view.container;
@@ -67,12 +69,15 @@ public static partial class Scenes
 		Label(view.settingsScreen, "title").key = "settings";
 		screens.energyPanel = Child(root, "energyPanel");
 		Label(screens.energyPanel, "title").key = "energy";
+		view.energyBuyButton = OnClick(Add<Button>(screens.energyPanel, "energyBuyButton"), view, "energyBuyPressed").gameObject;
+		view.energyBuyButton.AddComponent<MaterialUI.MaterialButton>();
 		screens.energyPanel.SetActive(false);
 
 		CampaignSelectionPanelRoot campaigns = Panel<CampaignSelectionPanelRoot>(root, "campaignSelectionPanel");
 		screens.campaignSelectionPanel = campaigns.gameObject;
 		HorizontalScrollSnap snap = campaigns.container.rootElementTransform.gameObject.AddComponent<HorizontalScrollSnap>();
 		snap.OnSelectionPageChangedEvent.AddListener(campaigns.OnCurrentPageChange);
+		OnClick(campaigns.container.startButton, campaigns, "OnStartPressed");
 		for (int i = 1; i <= 2; i++)
 		{
 			GameObject card = Child(campaigns.container.rootElementTransform.gameObject, "Campaign" + i);
@@ -91,6 +96,7 @@ public static partial class Scenes
 
 		BriefingScreenPanelRoot briefing = Panel<BriefingScreenPanelRoot>(root, "briefingScreen");
 		screens.briefingScreen = view.briefingScreen = briefing.gameObject;
+		OnClick(briefing.container.startButton, briefing, "PlayPressed");
 		briefing.container.stars = Images(briefing.gameObject, "star", 3);
 		briefing.container.filledStar = new Sprite { name = "filledStar" };
 		briefing.container.emptyStar = new Sprite { name = "emptyStar" };
@@ -111,7 +117,13 @@ public static partial class Scenes
 		tutor.marketButton = view.marketButton;
 		tutor.marketPanel = screens.marketScreen;
 		tutor.toGameButtonFromBriefing = briefing.container.startButton;
-		tutor.backButton = view.backButton.AddComponent<Button>();
+		tutor.backButton = OnClick(view.backButton.AddComponent<Button>(), view, "backButtonPressed");
+		OnClick(view.marketButton, view, "marketButtonPressed");
+		OnClick(screens.downPanelMarketButton, view, "marketButtonPressed");
+		OnClick(view.adRemoveButton, view, "adRemovePressed");
+		OnClick(tutor.mainWeapCategory, view, "weaponWheelScreenPressed", "main");
+		OnClick(tutor.secondWeapCategory, view, "weaponWheelScreenPressed", "secondary");
+		OnClick(tutor.specialWeapCategory, view, "weaponWheelScreenPressed", "special");
 		tutor.weaponScroller = screens.weaponsPanel;
 		foreach (GameObject arrow in new[] { tutor.marketArrow, tutor.secondCategoryArrow, tutor.backButtonArrow, tutor.beginMissionArrow })
 			arrow.SetActive(false);
@@ -127,8 +139,8 @@ public static partial class Scenes
 	static GameObject LevelCard(string name)
 	{
 		GameObject card = StandIn.NewPrefab(name);
-		card.AddComponent<Button>();
 		LevelElement element = card.AddComponent<LevelElement>();
+		OnClick(card.AddComponent<Button>(), element, "OnTap");
 		Wire(element, card, 2);
 		element.container.tutorArrow.SetActive(false);
 		element.container.CompleteStars = Images(card, "CompleteStar", 3);
@@ -150,6 +162,13 @@ public static partial class Scenes
 		T panel = Add<T>(parent, name);
 		panel.gameObject.SetActive(false);
 		return panel;
+	}
+
+	/// <summary>A button's onClick as the scene wires it in the Inspector: target's method, with its argument if any.</summary>
+	static Button OnClick(Button button, Component target, string method, object argument = null)
+	{
+		button.onClick.AddPersistentListener(target, method, argument);
+		return button;
 	}
 
 	static Image[] Images(GameObject parent, string name, int count)

@@ -10,8 +10,8 @@ using Xunit;
 public class CountryTests
 {
     /// <summary>Runs GetCountry against a local server that answers the IP lookup with ip (404 when null) and the
-    /// geolocation lookup with the country code.</summary>
-    static CountryLocationSevice.Status Check(string ip, string country)
+    /// geolocation lookup with the country code; the player's device has the given network.</summary>
+    static string Check(string ip, string country, string network = null)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -37,15 +37,14 @@ public class CountryTests
             Environment.SetEnvironmentVariable("GAME_WWW_HOST", "http://127.0.0.1:" + port);
             try
             {
-                StandIn.Reset();
-                CountryLocationSevice service = new GameObject("CountryLocationSevice").AddComponent<CountryLocationSevice>();
-                service.GetCountry();
-                for (int i = 0; i < 500 && service.status == CountryLocationSevice.Status.working; i++)
+                NewGame.Start(network);
+                GameHost.Execute("call MainProcessLogic CountryLocationSevice GetCountry");
+                for (int i = 0; i < 500 && GameHost.Execute("get MainProcessLogic CountryLocationSevice status") == "working"; i++)
                 {
-                    StandIn.Frame();
+                    GameHost.Frames(1);
                     Thread.Sleep(10);
                 }
-                return service.status;
+                return GameHost.Execute("get MainProcessLogic CountryLocationSevice status");
             }
             finally
             {
@@ -58,13 +57,14 @@ public class CountryTests
     [Fact]
     public void IrelandIsInTheEu()
     {
-        Assert.Equal(CountryLocationSevice.Status.EU, Check("203.0.113.7\n", "IE"));
+        Assert.Equal("EU", Check("203.0.113.7\n", "IE"));
     }
 
     [Fact]
-    public void OtherCountryIsNotEuAndFailedLookupIsError()
+    public void OtherCountryIsNotEuAndFailedLookupOrNoNetworkIsError()
     {
-        Assert.Equal(CountryLocationSevice.Status.NotEU, Check("203.0.113.7\n", "IR"));
-        Assert.Equal(CountryLocationSevice.Status.Error, Check(null, "DE"));
+        Assert.Equal("NotEU", Check("203.0.113.7\n", "IR"));
+        Assert.Equal("Error", Check(null, "DE"));
+        Assert.Equal("Error", Check("203.0.113.7\n", "IR", "none"));
     }
 }

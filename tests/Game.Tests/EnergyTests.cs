@@ -14,8 +14,7 @@ public class EnergyTests
 		Assert.Equal(3, Menu.Saved.energy);
 
 		GameHost.Execute("call MainMenu MainMenuView energyButtonPressed");
-		Assert.True(MainMenuView.instance.energyBuyButton.GetComponent<MaterialUI.MaterialButton>().interactable);
-		GameHost.Execute("call MainMenu MainMenuView energyBuyPressed");
+		GameHost.Execute("click MainMenu/energyPanel/energyBuyButton");
 		Assert.Equal("4/5", GameHost.Execute("text MainMenu/sliderValueLabel"));
 		Assert.False(MainMenuView.instance.container.energyPanel.activeSelf);
 		Assert.Equal((4, 2), (Menu.Saved.energy, Menu.Saved.getHardMoneyAmount()));
@@ -26,10 +25,12 @@ public class EnergyTests
 	{
 		NewGame.Start();
 		GameHost.Execute("call MainMenu MainMenuView energyButtonPressed");
-		Assert.False(MainMenuView.instance.energyBuyButton.GetComponent<MaterialUI.MaterialButton>().interactable);
+		Assert.Equal("False", GameHost.Execute("get MainMenu/energyPanel/energyBuyButton Button interactable"));
 		Menu.EditSave(data => { data.energy = 2; data.setHardMoneyAmount(0); });
 		GameHost.Execute("call MainMenu MainMenuView energyButtonPressed");
-		Assert.False(MainMenuView.instance.energyBuyButton.GetComponent<MaterialUI.MaterialButton>().interactable);
+		GameHost.Execute("click MainMenu/energyPanel/energyBuyButton");
+		Assert.Throws<InvalidOperationException>(() => GameHost.Execute("call MainMenu MainMenuView energyBuyPressed"));
+		Assert.Equal((2, 0), (Menu.Saved.energy, Menu.Saved.getHardMoneyAmount()));
 		GameHost.Execute("call MainMenu MainMenuView addEnergy 9");
 		Assert.Equal("5/5", GameHost.Execute("text MainMenu/sliderValueLabel"));
 	}
@@ -43,7 +44,7 @@ public class EnergyTests
 		EnergyErrorWindow window = MainMenuView.instance.energyModalWindow;
 		Assert.True(window.modalPanelObject.activeSelf);
 		Assert.Equal("Not enough energy", window.question.text);
-		window.button1.onClick.Invoke();
+		GameHost.Execute("click MainMenu/energyModalWindow/button1");
 		Assert.False(window.modalPanelObject.activeSelf);
 	}
 }

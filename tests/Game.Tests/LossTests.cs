@@ -22,8 +22,8 @@ public class LossTests
         Assert.False(panel.transform.Find("Revive").gameObject.activeSelf);
         Assert.Null(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));
 
-        GameHost.Call(panel, "DeadPanel", "ReplayButton");
-        GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>().button1.onClick.Invoke();
+        GameHost.Execute("click InGameCanvas/deadpanel(Clone)/Replay");
+        GameHost.Execute("click InGameCanvas/InGameGUIModalWindow/button1");
         GameHost.Frames(10);
         LevelGame.WaitForLevel();
         Assert.Equal(CharacterStates.Active, LevelGame.Player.cachedCharacterController.characterState);
@@ -37,8 +37,8 @@ public class LossTests
         MainInGameLogic.GetInstance().mainvariables.progressPercent = 55;
         for (int i = 0; i < 3; i++)
         {
-            GameObject panel = Die();
-            GameHost.Call(panel, "DeadPanel", "ReviveButton");
+            Die();
+            GameHost.Execute("click InGameCanvas/deadpanel(Clone)/Revive");
             Assert.Equal(100f, LevelGame.Player.characterHealth);
             Assert.Equal(MainInGameLogic.GameState.running, MainInGameLogic.GetInstance().gameState);
             Assert.NotNull(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));

@@ -1,7 +1,6 @@
 using System;
 using Service;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class PauseMenuTests
@@ -10,7 +9,7 @@ public class PauseMenuTests
     public void PauseSettingsBackThenToTheMapKeepsTheMoneyAndAmmoSpent()
     {
         LevelGame.Start("level_1003", data => data.medKitAmount = 0);
-        GameHost.Execute("call InGameCanvas GameMenuView menuButtonPressed");
+        GameHost.Execute("click InGameCanvas/PauseButton");
         Assert.Equal(0f, Time.timeScale);
         GameHost.Execute("call InGameCanvas GameMenuView settingsButtonPressed");
         Assert.NotNull(GameObject.Find("InGameCanvas/SettingsScrollView"));
@@ -21,17 +20,16 @@ public class PauseMenuTests
         Assert.Null(GameObject.Find("InGameCanvas/GameMenu"));
         Assert.Equal(1f, Time.timeScale);
 
-        GameHost.Find("InGameCanvas/Controlls/FireControl").GetComponent<ActionController>().OnPointerDown(new PointerEventData(EventSystem.current));
+        GameHost.Execute("down InGameCanvas/Controlls/FireControl 1140 160");
         GameHost.Frames(1);
         LevelGame.Player.SetHealth(50f);
-        GameHost.Find("InGameCanvas/Controlls/MedKit").GetComponent<FirstAidController>().OnPointerDown(new PointerEventData(EventSystem.current));
+        GameHost.Execute("click InGameCanvas/Controlls/MedKit");
 
-        GameHost.Execute("call InGameCanvas GameMenuView menuButtonPressed");
-        GameHost.Execute("call InGameCanvas GameMenuView toMainMenuPressed");
-        InGameGUIModalWindow window = GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>();
-        Assert.Equal("Return to the map?", window.question.text);
+        GameHost.Execute("click InGameCanvas/PauseButton");
+        GameHost.Execute("click InGameCanvas/GameMenu/ToMap");
+        Assert.Equal("Return to the map?", GameHost.Execute("text InGameCanvas/InGameGUIModalWindow/question"));
         int[] rounds = Array.ConvertAll(GameHost.Execute("text InGameCanvas/Controlls/Reload/Text").Split('/'), int.Parse);
-        window.button1.onClick.Invoke();
+        GameHost.Execute("click InGameCanvas/InGameGUIModalWindow/button1");
         GameHost.Frames(60);
         Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         GameData saved = new GameDataFileWork().LoadGameData();
@@ -46,14 +44,12 @@ public class PauseMenuTests
         LevelGame.Start("level_1003");
         Environment.SetEnvironmentVariable("GAME_NETWORK", "none");
         GameHost.Frames(220);
-        GameObject window = GameHost.Find("InGameCanvas/InGameConnectionErrorWindowPrefab(Clone)");
         Assert.Equal("No connection to the network", GameHost.Execute("text InGameCanvas/InGameConnectionErrorWindowPrefab(Clone)/Text"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Null(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));
 
         Environment.SetEnvironmentVariable("GAME_NETWORK", null);
-        GameHost.Call(window, "InGameConnectionErrorWindowScript", "Repeat");
-        GameHost.Frames(1);
+        GameHost.Execute("click InGameCanvas/InGameConnectionErrorWindowPrefab(Clone)/Repeat");
         Assert.Equal(1f, Time.timeScale);
         Assert.NotNull(GameObject.Find("InGameCanvas/Controlls/JoystickArea"));
     }

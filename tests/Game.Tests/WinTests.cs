@@ -1,6 +1,5 @@
 using Service;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -30,8 +29,7 @@ public class WinTests
         Assert.True(saved.levels["level_1002"].completed);
         Assert.True(saved.levels["level_1003"].enabledLevelToPass);
 
-        EventSystem.current.SetSelectedGameObject(panel.doubleButton.gameObject);
-        GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "DoubleButton");
+        GameHost.Execute("click InGameCanvas/LevelCompletePanel(Clone)/RootPanel/DoubleButton");
         GameHost.Frames(60);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         saved = new GameDataFileWork().LoadGameData();
@@ -44,8 +42,8 @@ public class WinTests
     public void ReplayAfterEveryObjectiveKeepsTheBonusHardMoney()
     {
         LevelCompleteModalPanel panel = Win();
-        GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "ReplayButton");
-        GameHost.Find("InGameCanvas/InGameGUIModalWindow").GetComponent<InGameGUIModalWindow>().button1.onClick.Invoke();
+        GameHost.Execute("click InGameCanvas/LevelCompletePanel(Clone)/RootPanel/ReplayButton");
+        GameHost.Execute("click InGameCanvas/InGameGUIModalWindow/button1");
         Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() == null && MainInGameLogic.GetInstance() != null && MainInGameLogic.GetInstance().Initialized);
         Assert.Equal("level_1002", SceneManager.GetActiveScene().name);
         Assert.Equal(4, new GameDataFileWork().LoadGameData().getHardMoneyAmount());

@@ -65,6 +65,7 @@ namespace UnityEngine
                 {
                     copy = (Component)Activator.CreateInstance(c.GetType(), true);
                     copy.m_go = g;
+                    copy.m_fromScene = c.m_fromScene;
                     g.m_components.Add(copy);
                     if (copy is MonoBehaviour mb) Runtime.behaviours.Add(mb);
                 }

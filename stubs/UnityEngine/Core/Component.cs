@@ -6,6 +6,8 @@ namespace UnityEngine
     public class Component : Object
     {
         [StandInState] internal GameObject m_go;
+        // Set in the scene or a prefab (added while the host builds a scene), not added by the game's code at run time.
+        [StandInState] internal bool m_fromScene;
 
         public GameObject gameObject { get { return m_go; } }
         public Transform transform { get { return m_go != null ? m_go.m_transform : null; } }

@@ -72,6 +72,7 @@ namespace UnityEngine
             live.CopyTo(typed);
             return typed;
         }
-        public static T[] FindObjectsOfType<T>() where T : Object { return Runtime.FindLive(typeof(T), false).ConvertAll(o => (T)o).ToArray(); }
+        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType<T>(false); }
+        public static T[] FindObjectsOfType<T>(bool includeInactive) where T : Object { return Runtime.FindLive(typeof(T), includeInactive).ConvertAll(o => (T)o).ToArray(); }
     }
 }

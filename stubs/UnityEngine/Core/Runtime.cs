@@ -81,6 +81,7 @@ namespace UnityEngine
                 if (go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_go = go;
+            c.m_fromScene = suspend > 0;
             go.m_components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)

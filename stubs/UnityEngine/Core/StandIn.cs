@@ -66,6 +66,12 @@ namespace UnityEngine
             return go;
         }
 
+        // Stand-in only: whether the scene (or a prefab) holds this component, rather than the game's code adding it at run time.
+        public static bool FromScene(Component component)
+        {
+            return component.m_fromScene;
+        }
+
         // Stand-in only: the app goes to the background (true) or comes back (false).
         public static void Pause(bool paused)
         {

@@ -1,13 +1,13 @@
-// Stand-in for Unity's UnityEngine.EventSystems handler interfaces (engine), written from the game's calls: the game's
-// handlers are called directly here, so the interfaces only mark them.
+// Stand-in for Unity's UnityEngine.EventSystems handler interfaces (engine), written from the game's calls: the host
+// delivers the player's pointer events through them, as Unity's EventSystem does.
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { }
-    public interface IPointerUpHandler : IEventSystemHandler { }
-    public interface IDragHandler : IEventSystemHandler { }
-    public interface IBeginDragHandler : IEventSystemHandler { }
-    public interface IEndDragHandler : IEventSystemHandler { }
-    public interface IScrollHandler : IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+    public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
 }

@@ -14,7 +14,8 @@ namespace UnityEngine
 
         protected static Vector3 Abs(Vector3 v) { return new Vector3(Mathf.Abs(v.x), Mathf.Abs(v.y), Mathf.Abs(v.z)); }
 
-        /// <summary>Ray against this collider's box; the hit is where the ray enters it (or its origin, if inside).</summary>
+        /// <summary>Ray against this collider's box; the hit is where the ray enters it. A ray that starts inside the box (or on
+        /// it) does not hit it.</summary>
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default(RaycastHit);
@@ -35,6 +36,8 @@ namespace UnityEngine
                 if (tNear > tFar)
                     return false;
             }
+            if (tNear <= 0f)
+                return false;
             hitInfo = new RaycastHit { point = o + d * tNear, distance = tNear, collider = this };
             return true;
         }

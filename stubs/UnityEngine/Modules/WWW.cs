@@ -7,7 +7,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// A real HTTP GET, started by the constructor. Env GAME_WWW_HOST (e.g. http://127.0.0.1:5055) replaces the
-    /// scheme and host of the URL; without it the request fails at once (no network here). Yield it to wait.
+    /// scheme and host of the URL; without it, or with GAME_NETWORK=none, the request fails at once (no network).
+    /// Yield it to wait.
     /// </summary>
     public class WWW : CustomYieldInstruction, IDisposable
     {
@@ -20,6 +21,11 @@ namespace UnityEngine
         public WWW(string url)
         {
             string host = Environment.GetEnvironmentVariable("GAME_WWW_HOST");
+            if (Application.internetReachability == NetworkReachability.NotReachable)
+            {
+                Finish(null, "Cannot resolve destination host: no network (GAME_NETWORK=none)");
+                return;
+            }
             if (string.IsNullOrEmpty(host))
             {
                 Finish(null, "Cannot connect to destination host: no network (GAME_WWW_HOST not set)");

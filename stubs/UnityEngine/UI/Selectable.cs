@@ -5,6 +5,6 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        public bool interactable = true;
+        public bool interactable { get; set; } = true;
     }
 }
