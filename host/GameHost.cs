@@ -49,7 +49,7 @@ public static class GameHost
 			case "text":
 				return Find(words[1]).GetComponent<Text>().text;
 			case "get":
-				Component component = SceneComponent(Find(words[1]), words[2]);
+				Component component = ComponentOf(Find(words[1]), words[2], false);
 				MemberInfo member = component.GetType().GetMember(words[3], BindingFlags.Public | BindingFlags.Instance).First();
 				object value = member is FieldInfo field ? field.GetValue(component) : ((PropertyInfo)member).GetValue(component);
 				return value == null ? "null" : value.ToString();
@@ -138,13 +138,15 @@ public static class GameHost
 		}
 	}
 
-	/// <summary>A component the scene holds (not one the game's code added at run time), by type name.</summary>
-	static Component SceneComponent(GameObject target, string componentName)
+	/// <summary>A component by the name of its type or of a base type; with fromScene, one the scene holds (not one
+	/// the game's code added at run time).</summary>
+	static Component ComponentOf(GameObject target, string componentName, bool fromScene)
 	{
-		Component component = target.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == componentName && StandIn.FromScene(c));
-		if (component == null)
-			throw new ArgumentException("no " + componentName + " in the scene at " + target.name);
-		return component;
+		foreach (Component component in target.GetComponents<Component>())
+			for (Type type = component.GetType(); type != null; type = type.BaseType)
+				if (type.Name == componentName && (!fromScene || StandIn.FromScene(component)))
+					return component;
+		throw new ArgumentException("no " + componentName + (fromScene ? " in the scene" : "") + " at " + target.name);
 	}
 
 	/// <summary>Calls a public method of a scene component by name, the arguments converted to its parameters (a
@@ -152,7 +154,7 @@ public static class GameHost
 	/// are wired to is refused while none of them is active and interactable.</summary>
 	public static object Call(GameObject target, string componentName, string methodName, params string[] args)
 	{
-		Component component = SceneComponent(target, componentName);
+		Component component = ComponentOf(target, componentName, true);
 		Button[] wired = UnityEngine.Object.FindObjectsOfType<Button>(true).Where(button => button.onClick.CallsPersistent(component, methodName)).ToArray();
 		if (wired.Length > 0 && !wired.Any(button => button.isActiveAndEnabled && button.interactable))
 			throw new InvalidOperationException(componentName + "." + methodName + ": its button is hidden or not interactable");

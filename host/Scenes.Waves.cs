@@ -189,11 +189,9 @@ public static partial class Scenes
 			canvas.AddComponent<IntroObject>();
 			PageAnimationController controller = canvas.AddComponent<PageAnimationController>();
 			controller.hScroll = controller.horizontalScroll = Child(canvas, "Pages").AddComponent<HorizontalScrollSnap>();
-			controller.nextButton = Child(canvas, "NextButton");
-			controller.nextButton.AddComponent<Button>();
-			controller.playButton = Child(canvas, "PlayButton");
-			controller.playButton.AddComponent<Button>();
-			Child(canvas, "SkipButton").AddComponent<Button>();
+			controller.nextButton = OnClick(Child(canvas, "NextButton").AddComponent<Button>(), controller, "nextButtonClicked").gameObject;
+			controller.playButton = OnClick(Child(canvas, "PlayButton").AddComponent<Button>(), enabler, "PlayButtonClicked").gameObject;
+			OnClick(Child(canvas, "SkipButton").AddComponent<Button>(), enabler, "SkipComics");
 			string[][] lines = { new[] { "comics1_1", "comics1_2" }, new[] { "comics2_1", "comics2_2" } };
 			controller.backgrounds = new Animator[lines.Length];
 			controller.foregrounds = new Animator[lines.Length];
