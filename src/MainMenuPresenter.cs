@@ -789,6 +789,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
         gameData.lastMissionSelected = _missionNum;
         string levelName = SceneLoader.GenerateLevelName(_campaignNum, _missionNum);
         AchievementsGenerator.SetupAchievementsBeforeGameForCurrentGameLevel(gameData, levelName);
+        DecrementEnergy();
         saveCurrentData();
         view.loadGame(levelName, !gameData.adDisabled);
     }

@@ -38,7 +38,6 @@ public class CampaignTests
 		Assert.Equal(new[] { true, false, false }, StandIn.Find("MainMenu/briefingScreen/difficultySelection").GetComponent<DifficultySelectionPanel>().container.elements.Select(e => e.activeSelf));
 
 		GameHost.Execute("call MainMenu/briefingScreen/difficultySelection DifficultySelectionPanel StartPressed 0");
-		GameHost.Execute("call MainMenu MainMenuView removeEnergy");
 		GameData saved = Menu.Saved;
 		Assert.Equal((4, 0, 1, 1), (saved.energy, saved.getDifficultyLevel(), saved.lastCampaignSelected, saved.lastMissionSelected));
 		Assert.NotEmpty(saved.targetAchievements);
