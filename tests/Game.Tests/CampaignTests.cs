@@ -37,9 +37,9 @@ public class CampaignTests
 		GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot SelectDifficultyPressed MainMenu/briefingScreen/difficultySelection");
 		Assert.Equal(new[] { true, false, false }, StandIn.Find("MainMenu/briefingScreen/difficultySelection").GetComponent<DifficultySelectionPanel>().container.elements.Select(e => e.activeSelf));
 
-		GameHost.Execute("call MainMenu/briefingScreen/difficultySelection DifficultySelectionPanel StartPressed 0");
+		GameHost.Execute("call MainMenu/briefingScreen/difficultySelection DifficultySelectionPanel StartPressed 1");
 		GameData saved = Menu.Saved;
-		Assert.Equal((4, 0, 1, 1), (saved.energy, saved.getDifficultyLevel(), saved.lastCampaignSelected, saved.lastMissionSelected));
+		Assert.Equal((4, 1, 1, 1), (saved.energy, saved.getDifficultyLevel(), saved.lastCampaignSelected, saved.lastMissionSelected));
 		Assert.NotEmpty(saved.targetAchievements);
 		Assert.True(ServiceCanvas.instance.container.loadingScreen.gameObject.activeSelf);
 		GameHost.Frames(40);
