@@ -1259,6 +1259,7 @@ public class MainMenuView : MonoBehaviour, IMainMenuView
             {
                 OffersPanels.instance.Show(OffersPanels.instance.container.sniperRifleOffer);
             }
+            ((MainMenuPresenter)presenter).GoldGunOffer();
             var ref4Tutorial = MainProcessLogic.instance.GetComponent<OpenMainMenuMap>();
             if (ref4Tutorial != null)
             {

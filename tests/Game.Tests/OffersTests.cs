@@ -13,15 +13,18 @@ public class OffersTests
     [Fact]
     public void GoldenGunIsOfferedEverySecondTimeAfterLevel1002AndComesWithTheAd()
     {
-        ShopGame.StartWith(data => data.levels["level_1002"].completed = true);
-        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        // The menu asks when it opens and each time the market closes.
+        NewGame.Start();
+        Menu.EditSave(data => data.levels["level_1002"].completed = true);
         Assert.Equal(0f, UnityEngine.Time.timeScale);
         Press("GoldGunOffer", "HidePressed");
         Assert.Equal(1f, UnityEngine.Time.timeScale);
-        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        GameHost.Execute("call MainMenu MainMenuView marketButtonPressed");
+        GameHost.Execute("call MainMenu MainMenuView backButtonPressed");
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
 
-        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
+        GameHost.Execute("call MainMenu MainMenuView marketButtonPressed");
+        GameHost.Execute("call MainMenu MainMenuView backButtonPressed");
         Press("GoldGunOffer", "ButtonPressed");
         Assert.Equal(1, ShopGame.Save().weapons["gun"].customization);
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
@@ -86,7 +89,6 @@ public class OffersTests
     public void NoGoldenGunBeforeLevel1002AndDecliningFreeAmmoStartsTheLevelWithoutIt()
     {
         NewGame.Start();
-        GameHost.Execute("call MainMenu MainMenuPresenter GoldGunOffer");
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
 
         int ammo = ShopGame.Save().weapons["gun"].ammo;
