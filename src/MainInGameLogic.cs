@@ -37,6 +37,7 @@ public class MainInGameLogic : MonoBehaviour
 	{
 		gameState = GameState.running;
 		startLevelTime = Time.time;
+		ApplicationMetrica.BeginGameLevel("Повторный заход ", Extensions.GetLevelName());
 
 		Initialize();
 	}

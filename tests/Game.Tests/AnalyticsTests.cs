@@ -12,10 +12,17 @@ public class AnalyticsTests
         Assert.Equal("Получена энергия за хард", AppMetrica.Events.Last().Key);
         Assert.Equal("Получена энергия за хард", Analytics.StandInEvents.Last().Key);
 
-        ApplicationMetrica.BeginGameLevel("Повторный заход ", "level_1001");
+        PlayTheFirstLevel();
         Assert.DoesNotContain(AppMetrica.Events, e => e.Key == "Повторный заход level_1001");
         NewGame.Restart();
-        ApplicationMetrica.BeginGameLevel("Повторный заход ", "level_1001");
+        PlayTheFirstLevel();
         Assert.Contains(AppMetrica.Events, e => e.Key == "Повторный заход level_1001");
+    }
+
+    static void PlayTheFirstLevel()
+    {
+        GameHost.Execute("call MainMenu MainMenuView briefingButtonPressed");
+        GameHost.Execute("call MainMenu MainMenuView playButtonPressed");
+        LevelGame.WaitForLevel();
     }
 }
