@@ -427,11 +427,12 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         // changeSoftMoneyValue gets the positive cost, and the same pattern is used for every
         // purchase here, so the method is expected to take the cost off the balance.
         gameData.changeSoftMoneyValue(grenadeCostSoft);
-        // No balance check happens here. The soft button was enabled only if the balance was high
-        // enough when the window opened.
+        // No balance check happens here. The window stays open, and its soft button is checked
+        // against the balance again after each buy.
         changeGrenadesAmount();
 
         updateView();
+        grenadeModalWindowActivate();
     }
 
     void changeGrenadesAmount()

@@ -35,10 +35,13 @@ public class BriefingPurchaseTests
 	[Fact]
 	public void BriefingPurchasesStopAtTheMoneyAndTheLimits()
 	{
-		MenuSave.StartWith(data => { data.weapons["gun"].ammo = 120; data.grenadeAmount = 100; data.gangAmount = 1; });
+		MenuSave.StartWith(data => { data.weapons["gun"].ammo = 120; data.grenadeAmount = 99; data.gangAmount = 1; data.setSoftMoneyAmount(150); });
 		BriefingManager briefing = MainMenuView.instance.briefingView;
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
 		Assert.False(briefing.ammoModalWindow.modalPanelObject.activeSelf);
+		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGrenadePressed");
+		Press("MainMenu/grenadesBuyModalWindow", 0);
+		Assert.False(briefing.grenadesBuyModalWindow.button1.interactable);
 		Assert.False(briefing.getMoreGrenades.interactable);
 
 		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGangPressed");
