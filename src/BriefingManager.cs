@@ -181,6 +181,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         showSpecialWeaponSlot();
         showGrenadeSlot();
         showMedkitSlot();
+        showGangSlot();
         //Showing the weapon slots
 
         saveSelectedWeapons();

@@ -16,6 +16,7 @@ public class BriefingPurchaseTests
 	public void AmmoGrenadesAndGangAreBoughtInTheBriefingAndSaved()
 	{
 		MenuSave.StartWith(data => data.setSoftMoneyAmount(2000));
+		Assert.False(MainMenuView.instance.briefingView.gangPlus.interactable);
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
 		Press("MainMenu/ammoModalWindow", 0);
 		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGrenadePressed");
@@ -37,6 +38,7 @@ public class BriefingPurchaseTests
 	{
 		MenuSave.StartWith(data => { data.weapons["gun"].ammo = 120; data.grenadeAmount = 99; data.gangAmount = 1; data.setSoftMoneyAmount(150); });
 		BriefingManager briefing = MainMenuView.instance.briefingView;
+		Assert.Equal("0/1", GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
 		Assert.False(briefing.ammoModalWindow.modalPanelObject.activeSelf);
 		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGrenadePressed");
