@@ -584,7 +584,7 @@ public class GameData
 
         public int getCurrentXpReq()
         {
-            return xpTargets[getCurrentLevel()];
+            return xpTargets[Mathf.Min(getCurrentLevel(), xpTargets.Length - 1)];
         }
 
         public int getCurrentLevel()

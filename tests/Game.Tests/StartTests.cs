@@ -30,6 +30,10 @@ public class StartTests
 		Assert.Equal("1200", MainMenuView.instance.marketView.softMoneyLabel.text);
 		Assert.Equal("2", GameHost.Execute("text MainMenu/xpLevelLabel"));
 		Assert.Equal("110 / 200", GameHost.Execute("text MainMenu/debugXPLabel"));
+
+		// The last XP level: the next target is the last one.
+		Menu.EditSave(data => data.xp.setXp(9000));
+		Assert.Equal(("9", "9000 / 9000"), (GameHost.Execute("text MainMenu/xpLevelLabel"), GameHost.Execute("text MainMenu/debugXPLabel")));
 	}
 
 	[Fact]
