@@ -1080,7 +1080,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
 
     #region tutorial
     /// <summary>
-    /// Selects the first secondary weapon that is bought and available. If there is none, the
+    /// Selects the first non-pistol secondary weapon that is bought and available. If there is none, the
     /// selection stays as it was.
     /// </summary>
     public void SetSecondaryAllowedNonGuninSlot()
@@ -1088,7 +1088,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         for (int i = 0; i < this.secondaryWeaponArray.Length; i++)
         {
             WeaponObject obj = this.secondaryWeaponArray[i];
-            if (obj.bought && obj.isAvailable)
+            if (obj.bought && obj.isAvailable && obj.weaponName != "gun")
             {
                 this.secondaryWeaponSelected = i;
                 this.showSecondaryWeaponSlot();

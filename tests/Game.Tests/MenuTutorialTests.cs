@@ -28,6 +28,7 @@ public class MenuTutorialTests
 		Assert.True(tutor.toGameButtonFromBriefing.interactable);
 		Assert.False(MainMenuView.instance.container.mainmenuTutorial.running);
 		Assert.True(Menu.Saved.mainMenuTutorialComplete);
+		Assert.Contains("tes9", Menu.Saved.selectedWeapons);
 	}
 
 	/// <summary>The player reads each tutorial message and taps it away (its OK closes it), until the next step shows.</summary>
