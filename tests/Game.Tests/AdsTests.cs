@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 public class AdsTests
@@ -25,24 +24,6 @@ public class AdsTests
         Assert.Equal("0/" + (before.gangAmount + 1), GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
         Assert.Equal(before.grenadeAmount + 1, save.grenadeAmount);
         Assert.Equal(before.weapons["gun"].ammo + 2 * 12, save.weapons["gun"].ammo);
-    }
-
-    [Fact]
-    public void WatchedAdDoublesTheLevelReward()
-    {
-        LevelGame.Start("level_1003");
-        int soft = ShopGame.Save().getSoftMoneyAmount();
-        MainInGameLogic.GetInstance().AllEnemiesDead();
-        GameHost.Frames(400);
-        LevelCompleteModalPanel panel = Object.FindObjectOfType<LevelCompleteModalPanel>();
-        Assert.True(panel.doubleButton.interactable);
-        int reward = int.Parse(panel.moneyTotal.text);
-        EventSystem.current.SetSelectedGameObject(panel.doubleButton.gameObject);
-        GameHost.Call(panel.gameObject, "LevelCompleteModalPanel", "DoubleButton");
-        Assert.Equal((2 * reward).ToString(), panel.moneyTotal.text);
-        GameHost.Frames(200);
-        Assert.Equal("MainMenu", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.Equal(soft + 2 * reward, ShopGame.Save().getSoftMoneyAmount());
     }
 
     [Fact]

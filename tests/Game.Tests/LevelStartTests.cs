@@ -47,5 +47,11 @@ public class LevelStartTests
         Assert.Equal("0/1", GameHost.Execute("text InGameCanvas/HUD/OnScreenAchievementsRoot/CompleteLevel/Progress"));
         Assert.Equal(100f, LevelGame.Player.characterHealth);
         Assert.Equal(3, MainInGameLogic.GetInstance().cachedGameData.medKitAmount);
+
+        // Skipped comics are gone, and the tutorial starts at once.
+        Assert.Null(GameObject.Find("Comics"));
+        Assert.Equal(1f, Time.timeScale);
+        Fight.Until(() => UnityEngine.Object.FindObjectOfType<Tutorial>().container.Arrow1.activeSelf);
+        Assert.Equal("Walk to the arrow.", GameHost.Execute("text ServiceCanvas/TalkingMessageBox/text"));
     }
 }

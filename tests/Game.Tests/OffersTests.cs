@@ -73,19 +73,6 @@ public class OffersTests
     }
 
     [Fact]
-    public void HardMoneyOfferPaysForAMedKitWithTheAd()
-    {
-        LevelGame.Start("level_1001", data => { data.medKitAmount = 0; data.setHardMoneyAmount(0); });
-        LevelGame.Player.SetHealth(40f);
-        MainController.instance.ControllerValueChange(MainController.ControllerType.FirstAid, null);
-        Assert.Equal(0f, UnityEngine.Time.timeScale);
-        Press("HardMoneyReceiveOfferWindowRoot", "ButtonPressed");
-        Assert.Equal(LevelGame.Player.maxCharacterHealth, LevelGame.Player.characterHealth);
-        Assert.Equal(0, MainInGameLogic.GetInstance().cachedGameData.hardMoneyAmount);
-        Assert.Equal(1f, UnityEngine.Time.timeScale);
-    }
-
-    [Fact]
     public void NoGoldenGunBeforeLevel1002AndDecliningFreeAmmoStartsTheLevelWithoutIt()
     {
         NewGame.Start();

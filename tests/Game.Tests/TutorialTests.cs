@@ -83,15 +83,4 @@ public class TutorialTests
         Assert.True(MainProcessLogic.instance.postBox.gameData.secondLevelTutorComplete);
         Assert.False(GameHost.Find("InGameCanvas/Controlls/Graffity").GetComponent<Animation>().enabled);
     }
-
-    [Fact]
-    public void SkippingTheComicsStartsTheTutorialAtOnce()
-    {
-        LevelGame.Start("level_1001");
-        GameHost.Execute("call Comics ComicsEnabler SkipComics");
-        Assert.Null(GameObject.Find("Comics"));
-        Assert.Equal(1f, Time.timeScale);
-        Fight.Until(() => Object.FindObjectOfType<Tutorial>().container.Arrow1.activeSelf);
-        Assert.Equal("Walk to the arrow.", Dialogue);
-    }
 }
