@@ -6,20 +6,21 @@ public class AdsTests
     [Fact]
     public void WatchedAdsPayInTheShopAndTheBriefing()
     {
-        ShopGame.StartWith(data => data.energy = 3);
-        GameData before = ShopGame.Save();
+        NewGame.Start();
+        Menu.EditSave(data => data.energy = 3);
+        GameData before = Menu.Saved;
         GameHost.Execute("call MainMenu MainMenuView currencyButtonPressed soft");
         int reward = int.Parse(MainMenuView.instance.currencyRecieveLabel1.text);
         GameHost.Execute("call MainMenu MainMenuView currencyBuyPressed 0");
-        Assert.Equal(before.getSoftMoneyAmount() + reward, ShopGame.Save().getSoftMoneyAmount());
+        Assert.Equal(before.getSoftMoneyAmount() + reward, Menu.Saved.getSoftMoneyAmount());
 
         GameHost.Execute("call MainMenu MainMenuView RewardEnergyButtonPressed");
-        Assert.Equal(before.energy + 1, ShopGame.Save().energy);
+        Assert.Equal(before.energy + 1, Menu.Saved.energy);
 
         GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseGang");
         GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseGrenades");
         GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseAmmoAds secondary");
-        GameData save = ShopGame.Save();
+        GameData save = Menu.Saved;
         Assert.Equal(before.gangAmount + 1, save.gangAmount);
         Assert.Equal("0/" + (before.gangAmount + 1), GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
         Assert.Equal(before.grenadeAmount + 1, save.grenadeAmount);
@@ -29,10 +30,11 @@ public class AdsTests
     [Fact]
     public void AdsGiveNothingAtFullEnergyOrFullAmmo()
     {
-        ShopGame.StartWith(data => data.weapons["gun"].ammo = 120);
+        NewGame.Start();
+        Menu.EditSave(data => data.weapons["gun"].ammo = 120);
         GameHost.Execute("call MainMenu MainMenuView RewardEnergyButtonPressed");
         GameHost.Execute("call MainMenu/briefingView BriefingManager purchaseAmmoAds secondary");
-        GameData save = ShopGame.Save();
+        GameData save = Menu.Saved;
         Assert.Equal(save.energyMax, save.energy);
         Assert.Equal(120, save.weapons["gun"].ammo);
     }

@@ -15,7 +15,8 @@ public class BriefingPurchaseTests
 	[Fact]
 	public void AmmoGrenadesAndGangAreBoughtInTheBriefingAndSaved()
 	{
-		MenuSave.StartWith(data => data.setSoftMoneyAmount(2000));
+		NewGame.Start();
+		Menu.EditSave(data => data.setSoftMoneyAmount(2000));
 		Assert.False(MainMenuView.instance.briefingView.gangPlus.interactable);
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
 		Press("MainMenu/ammoModalWindow", 0);
@@ -24,7 +25,7 @@ public class BriefingPurchaseTests
 		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGangPressed");
 		Press("MainMenu/gangBuyModalWindow", 0);
 
-		GameData save = MenuSave.Save();
+		GameData save = Menu.Saved;
 		Assert.Equal(48, save.weapons["gun"].ammo);
 		Assert.Equal(1, save.grenadeAmount);
 		Assert.Equal(1, save.gangAmount);
@@ -36,7 +37,8 @@ public class BriefingPurchaseTests
 	[Fact]
 	public void BriefingPurchasesStopAtTheMoneyAndTheLimits()
 	{
-		MenuSave.StartWith(data => { data.weapons["gun"].ammo = 120; data.grenadeAmount = 99; data.gangAmount = 1; data.setSoftMoneyAmount(150); });
+		NewGame.Start();
+		Menu.EditSave(data => { data.weapons["gun"].ammo = 120; data.grenadeAmount = 99; data.gangAmount = 1; data.setSoftMoneyAmount(150); });
 		BriefingManager briefing = MainMenuView.instance.briefingView;
 		Assert.Equal("0/1", GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
@@ -54,6 +56,6 @@ public class BriefingPurchaseTests
 		GameHost.Execute("call MainMenu/briefingView BriefingManager gangAmountChanged plus");
 		Assert.False(briefing.gangPlus.interactable);
 		Assert.Equal("1/1", GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
-		Assert.Equal(1, MenuSave.Save().gangSelected);
+		Assert.Equal(1, Menu.Saved.gangSelected);
 	}
 }

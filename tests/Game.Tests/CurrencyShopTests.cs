@@ -2,25 +2,9 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Games for the shop, ads and offers tests, and the paying store.</summary>
+/// <summary>The paying store for the shop tests.</summary>
 public static class ShopGame
 {
-    public static GameData Save()
-    {
-        return new Service.GameDataFileWork().LoadGameData();
-    }
-
-    /// <summary>A fresh game whose save edit changes, started again on it.</summary>
-    public static void StartWith(System.Action<GameData> edit)
-    {
-        NewGame.Start();
-        StandIn.Reset();
-        GameData data = Save();
-        edit(data);
-        new Service.GameDataFileWork().SaveGameData(data);
-        NewGame.Restart();
-    }
-
     /// <summary>Presses a shop button while the store pays.</summary>
     public static void CallPaid(string line)
     {
@@ -47,14 +31,14 @@ public class CurrencyShopTests
         Assert.True(view.currencyScreen.activeInHierarchy);
         Assert.Equal(Localization.value("buyMarketNonAvailable"), view.inappBuyLabel1.text);
         Assert.Equal("+ 10", view.currencyRecieveLabel2.text);
-        int hard = ShopGame.Save().getHardMoneyAmount();
+        int hard = Menu.Saved.getHardMoneyAmount();
 
         GameHost.Execute("call MainMenu MainMenuView currencyBuyPressed 1");
         Assert.Equal(Localization.value("purchase_error"), GameHost.Execute("text ServiceCanvas/InfoMessageBox/text"));
-        Assert.Equal(hard, ShopGame.Save().getHardMoneyAmount());
+        Assert.Equal(hard, Menu.Saved.getHardMoneyAmount());
 
         ShopGame.CallPaid("call MainMenu MainMenuView currencyBuyPressed 1");
-        Assert.Equal(hard + 10, ShopGame.Save().getHardMoneyAmount());
+        Assert.Equal(hard + 10, Menu.Saved.getHardMoneyAmount());
     }
 
     [Fact]
@@ -62,11 +46,11 @@ public class CurrencyShopTests
     {
         NewGame.Start();
         GameHost.Execute("call MainMenu MainMenuView adRemovePressed");
-        Assert.False(ShopGame.Save().adDisabled);
+        Assert.False(Menu.Saved.adDisabled);
         Assert.True(MainMenuView.instance.adRemoveButton.interactable);
 
         ShopGame.CallPaid("call MainMenu MainMenuView adRemovePressed");
-        Assert.True(ShopGame.Save().adDisabled);
+        Assert.True(Menu.Saved.adDisabled);
         Assert.Equal(Localization.value("ad_removed"), MainMenuView.instance.inAppAdRemovedWindow.question.text);
         NewGame.Restart();
         Assert.False(MainMenuView.instance.adRemoveButton.interactable);

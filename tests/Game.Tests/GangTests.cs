@@ -11,7 +11,8 @@ public class GangTests
 	[Fact]
 	public void GangCellsOpenByLevelAndHireOrReviveForSoftMoney()
 	{
-		MenuSave.StartWith(data => { data.xp.setXp(3200); data.setSoftMoneyAmount(15000); data.team[1] = 2; });
+		NewGame.Start();
+		Menu.EditSave(data => { data.xp.setXp(3200); data.setSoftMoneyAmount(15000); data.team[1] = 2; });
 		MainMenuView.instance.OpenPanel(StandIn.Find("MainMenu/TeamRoot"));
 		Assert.True(Cell(2).lockImage.enabled);
 		Assert.False(Cell(2).button.interactable);
@@ -22,7 +23,7 @@ public class GangTests
 		GameHost.Execute("call MainMenu/TeamRoot TeamRoot UpdateView");
 		GameHost.Execute("call MainMenu/TeamRoot/cell0 TeamCell Click");
 
-		GameData save = MenuSave.Save();
+		GameData save = Menu.Saved;
 		Assert.Equal(new[] { 1, 1, 0 }, save.team);
 		Assert.Equal(15000 - 10000 + 10000 - 5000, save.getSoftMoneyAmount());
 		Assert.False(Cell(0).button.interactable);

@@ -18,7 +18,8 @@ public class LevelUpTests
 	[Fact]
 	public void ANewLevelShowsItsPanelThenLootBoxesWhoseRewardsAreSavedThenTheNewItems()
 	{
-		MenuSave.StartWith(data => data.xp.setXp(10));
+		NewGame.Start();
+		Menu.EditSave(data => data.xp.setXp(10));
 		Assert.True(StandIn.Find("MainMenu/newLevelPanel").activeSelf);
 
 		GameHost.Execute("call MainMenu/newLevelPanel NewLevelPanel OnOkPressed");
@@ -31,7 +32,7 @@ public class LevelUpTests
 		Assert.False(StandIn.Find("MainMenu/newItemsPanel").activeSelf);
 		Assert.False(StandIn.Find("MainMenu/lootBoxScreen").activeSelf);
 
-		GameData save = MenuSave.Save();
+		GameData save = Menu.Saved;
 		Assert.Equal(5000, save.getSoftMoneyAmount());
 		Assert.Equal(4, save.getHardMoneyAmount());
 		Assert.Equal(2, save.grenadeAmount);
@@ -41,7 +42,8 @@ public class LevelUpTests
 	[Fact]
 	public void EnergyAndAmmoBoxesFillUpToTheMaximumAndOnlyMainAndSpecialWeapons()
 	{
-		MenuSave.StartWith(data => { data.xp.setXp(200); data.energy = 2; data.weapons["uzi"].isBought = true; });
+		NewGame.Start();
+		Menu.EditSave(data => { data.xp.setXp(200); data.energy = 2; data.weapons["uzi"].isBought = true; });
 		GameHost.Execute("call MainMenu/newLevelPanel NewLevelPanel OnOkPressed");
 		Box(0).rewardType = LootBoxTypes.RewardType.energy;
 		Box(1).rewardType = LootBoxTypes.RewardType.ammo;
@@ -49,7 +51,7 @@ public class LevelUpTests
 		Open(0);
 		Open(1);
 
-		GameData save = MenuSave.Save();
+		GameData save = Menu.Saved;
 		Assert.Equal(save.energyMax, save.energy);
 		Assert.Equal(120 + 2 * 30, save.weapons["uzi"].ammo);
 		Assert.Equal(36, save.weapons["gun"].ammo);

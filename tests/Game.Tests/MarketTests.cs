@@ -1,27 +1,6 @@
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-
-/// <summary>The save, and a game started on a save the test changes.</summary>
-public static class MenuSave
-{
-	public static GameData Save()
-	{
-		return new Service.GameDataFileWork().LoadGameData();
-	}
-
-	/// <summary>A fresh game whose save the test changes; then the game goes to the main menu again, as after a level.</summary>
-	public static void StartWith(Action<GameData> change)
-	{
-		NewGame.Start();
-		IMainMenuPresenter presenter = MainMenuView.instance.presenter;
-		change(presenter.getGameData());
-		presenter.saveGameData(presenter.getGameData());
-		MainProcessLogic.instance.OnEntrySceneEnd();
-		GameHost.Frames(100);
-	}
-}
 
 public class MarketTests
 {
@@ -34,13 +13,14 @@ public class MarketTests
 	[Fact]
 	public void BuyingAWeaponForSoftMoneySelectsItIntoItsSlotAndSellsItsAmmo()
 	{
-		MenuSave.StartWith(data => { data.levels["level_1001"].completed = true; data.setSoftMoneyAmount(1000); });
+		NewGame.Start();
+		Menu.EditSave(data => { data.levels["level_1001"].completed = true; data.setSoftMoneyAmount(1000); });
 		OpenCategory("secondary");
 		Assert.Equal("200", GameHost.Execute("text MainMenu/weaponsPanel/tes9/buyCost"));
 		Assert.False(StandIn.Find("MainMenu/weaponsPanel/uzi").activeSelf);
 
 		GameHost.Execute("call MainMenu/weaponsPanel/tes9 WeaponObject WeaponBuy");
-		GameData save = MenuSave.Save();
+		GameData save = Menu.Saved;
 		Assert.True(save.weapons["tes9"].isBought);
 		Assert.Equal(800, save.getSoftMoneyAmount());
 		Assert.Equal(20, save.weapons["tes9"].ammo);
@@ -49,7 +29,7 @@ public class MarketTests
 
 		GameHost.Execute("call MainMenu/weaponsPanel/tes9 WeaponObject OnClick");
 		GameHost.Execute("call MainMenu/marketView MarketView buyAmmoButtonClicked");
-		Assert.Equal(40, MenuSave.Save().weapons["tes9"].ammo);
+		Assert.Equal(40, Menu.Saved.weapons["tes9"].ammo);
 		Assert.Equal("740", GameHost.Execute("text MainMenu/marketView/softMoneyLabel"));
 	}
 
@@ -63,18 +43,18 @@ public class MarketTests
 		Assert.False(StandIn.Find("MainMenu/weaponsPanel/silencer/buyButton").GetComponent<Button>().interactable);
 
 		GameHost.Execute("call MainMenu/weaponsPanel/tes9 WeaponObject WeaponBuy");
-		Assert.False(MenuSave.Save().weapons["tes9"].isBought);
+		Assert.False(Menu.Saved.weapons["tes9"].isBought);
 		Assert.False(StandIn.Find("MainMenu/weaponsPanel/tes9/newWeaponLabel").activeSelf);
-		Assert.True(MenuSave.Save().weapons["tes9"].wasWatched);
+		Assert.True(Menu.Saved.weapons["tes9"].wasWatched);
 
 		GameHost.Execute("call MainMenu/marketView MarketView buyButtonHardClicked");
-		Assert.True(MenuSave.Save().weapons["tes9"].isBought);
-		Assert.Equal(1, MenuSave.Save().getHardMoneyAmount());
+		Assert.True(Menu.Saved.weapons["tes9"].isBought);
+		Assert.Equal(1, Menu.Saved.getHardMoneyAmount());
 
 		GameHost.Execute("call MainMenu MainMenuView weaponWheelScreenPressed main");
 		GameHost.Execute("call MainMenu/weaponsPanel/uzi WeaponObject OnClick");
 		GameHost.Execute("call MainMenu/marketView MarketView buyButtonHardClicked");
-		Assert.False(MenuSave.Save().weapons["uzi"].isBought);
-		Assert.Equal(1, MenuSave.Save().getHardMoneyAmount());
+		Assert.False(Menu.Saved.weapons["uzi"].isBought);
+		Assert.Equal(1, Menu.Saved.getHardMoneyAmount());
 	}
 }

@@ -26,7 +26,7 @@ public class OffersTests
         GameHost.Execute("call MainMenu MainMenuView marketButtonPressed");
         GameHost.Execute("call MainMenu MainMenuView backButtonPressed");
         Press("GoldGunOffer", "ButtonPressed");
-        Assert.Equal(1, ShopGame.Save().weapons["gun"].customization);
+        Assert.Equal(1, Menu.Saved.weapons["gun"].customization);
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
         Assert.Equal(1f, UnityEngine.Time.timeScale);
     }
@@ -34,7 +34,8 @@ public class OffersTests
     [Fact]
     public void SniperRifleForRatingTheGameComesOnReturnFromTheStore()
     {
-        ShopGame.StartWith(data =>
+        NewGame.Start();
+        Menu.EditSave(data =>
         {
             data.xp = new GameData.XP(400);
             for (int i = 0; i < 3; i++)
@@ -48,10 +49,10 @@ public class OffersTests
         Press("SniperRifleOffer", "ButtonPressed");
         Assert.Contains("play.google.com", Application.lastOpenedURL);
         StandIn.Pause(true);
-        Assert.False(ShopGame.Save().weapons["sniperrifle"].isBought);
+        Assert.False(Menu.Saved.weapons["sniperrifle"].isBought);
         StandIn.Pause(false);
         GameHost.Frames(2);
-        Assert.True(ShopGame.Save().weapons["sniperrifle"].isBought);
+        Assert.True(Menu.Saved.weapons["sniperrifle"].isBought);
         Assert.Null(GameObject.Find(Panels + "SniperRifleOffer(Clone)"));
         Assert.Equal(1f, UnityEngine.Time.timeScale);
     }
@@ -60,14 +61,14 @@ public class OffersTests
     public void FreeAmmoOfferBeforeALevelPaysWithTheAdAndStartsTheLevel()
     {
         NewGame.Start();
-        GameData before = ShopGame.Save();
+        GameData before = Menu.Saved;
         GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
         GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
         Assert.Equal(0f, UnityEngine.Time.timeScale);
         Press("AmmoGrenadeOffer", "ButtonPressed");
         Assert.Equal(1f, UnityEngine.Time.timeScale);
-        Assert.Equal(before.grenadeAmount + 1, ShopGame.Save().grenadeAmount);
-        Assert.True(ShopGame.Save().weapons["gun"].ammo > before.weapons["gun"].ammo);
+        Assert.Equal(before.grenadeAmount + 1, Menu.Saved.grenadeAmount);
+        Assert.True(Menu.Saved.weapons["gun"].ammo > before.weapons["gun"].ammo);
         GameHost.Frames(100);
         Assert.Equal("level_1003", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
@@ -78,14 +79,14 @@ public class OffersTests
         NewGame.Start();
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
 
-        int ammo = ShopGame.Save().weapons["gun"].ammo;
+        int ammo = Menu.Saved.weapons["gun"].ammo;
         GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
         GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
         Press("AmmoGrenadeOffer", "HidePressed");
         Assert.Equal(1f, UnityEngine.Time.timeScale);
         GameHost.Frames(100);
         Assert.Equal("level_1003", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
-        Assert.Equal(ammo, ShopGame.Save().weapons["gun"].ammo);
+        Assert.Equal(ammo, Menu.Saved.weapons["gun"].ammo);
     }
 
     [Fact]
