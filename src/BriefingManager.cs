@@ -181,6 +181,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         showSpecialWeaponSlot();
         showGrenadeSlot();
         showMedkitSlot();
+        showGangSlot();
         //Showing the weapon slots
 
         saveSelectedWeapons();
@@ -427,11 +428,12 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         // changeSoftMoneyValue gets the positive cost, and the same pattern is used for every
         // purchase here, so the method is expected to take the cost off the balance.
         gameData.changeSoftMoneyValue(grenadeCostSoft);
-        // No balance check happens here. The soft button was enabled only if the balance was high
-        // enough when the window opened.
+        // No balance check happens here. The window stays open, and its soft button is checked
+        // against the balance again after each buy.
         changeGrenadesAmount();
 
         updateView();
+        grenadeModalWindowActivate();
     }
 
     void changeGrenadesAmount()
@@ -1078,7 +1080,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
 
     #region tutorial
     /// <summary>
-    /// Selects the first secondary weapon that is bought and available. If there is none, the
+    /// Selects the first non-pistol secondary weapon that is bought and available. If there is none, the
     /// selection stays as it was.
     /// </summary>
     public void SetSecondaryAllowedNonGuninSlot()
@@ -1086,7 +1088,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         for (int i = 0; i < this.secondaryWeaponArray.Length; i++)
         {
             WeaponObject obj = this.secondaryWeaponArray[i];
-            if (obj.bought && obj.isAvailable)
+            if (obj.bought && obj.isAvailable && obj.weaponName != "gun")
             {
                 this.secondaryWeaponSelected = i;
                 this.showSecondaryWeaponSlot();
