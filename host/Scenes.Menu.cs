@@ -28,9 +28,11 @@ public static partial class Scenes
 		canvas.GetComponent<ServiceCanvas>().container = new ServiceCanvas.Container { loadingScreen = loading };
 
 		InfoMessageBox info = Add<InfoMessageBox>(canvas, "InfoMessageBox");
-		info.container.OkButton = info.okButton.gameObject;
+		info.container.OkButton = OnClick(info.okButton, info, "Close").gameObject;
 		info.gameObject.SetActive(false);
-		Add<TalkingMessageBox>(canvas, "TalkingMessageBox").gameObject.SetActive(false);
+		TalkingMessageBox talking = Add<TalkingMessageBox>(canvas, "TalkingMessageBox");
+		OnClick(talking.okButton, talking, "Close");
+		talking.gameObject.SetActive(false);
 
 		NetworkErrorModalWindow network = Child(canvas, "NetworkErrorModalWindow").AddComponent<NetworkErrorModalWindow>();
 		network.title = Label(network.gameObject, "title");

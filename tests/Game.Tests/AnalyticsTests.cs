@@ -8,7 +8,9 @@ public class AnalyticsTests
     public void EventsReachBothServicesAndRepeatVisitsAreLogged()
     {
         NewGame.Start();
-        GameHost.Execute("call MainMenu MainMenuPresenter energyBuyPressed");
+        GameHost.Execute("call MainMenu MainMenuView removeEnergy");
+        GameHost.Execute("call MainMenu MainMenuView energyButtonPressed");
+        GameHost.Execute("click MainMenu/energyPanel/energyBuyButton");
         Assert.Equal("Получена энергия за хард", AppMetrica.Events.Last().Key);
         Assert.Equal("Получена энергия за хард", Analytics.StandInEvents.Last().Key);
 

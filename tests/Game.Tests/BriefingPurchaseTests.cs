@@ -4,12 +4,10 @@ using Xunit;
 
 public class BriefingPurchaseTests
 {
-	static void Press(string windowPath, int button)
+	static void Press(string windowPath)
 	{
-		AbstractModalWindowOld window = StandIn.Find(windowPath).GetComponent<AbstractModalWindowOld>();
-		Assert.True(window.modalPanelObject.activeSelf);
-		window.GetButton(button).onClick.Invoke();
-		GameHost.Frames(2);
+		Assert.True(StandIn.Find(windowPath + "/modalPanelObject").activeSelf);
+		GameHost.Execute("click " + windowPath + "/button1");
 	}
 
 	[Fact]
@@ -19,11 +17,11 @@ public class BriefingPurchaseTests
 		Menu.EditSave(data => data.setSoftMoneyAmount(2000));
 		Assert.False(MainMenuView.instance.briefingView.gangPlus.interactable);
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
-		Press("MainMenu/ammoModalWindow", 0);
-		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGrenadePressed");
-		Press("MainMenu/grenadesBuyModalWindow", 0);
-		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGangPressed");
-		Press("MainMenu/gangBuyModalWindow", 0);
+		Press("MainMenu/ammoModalWindow");
+		GameHost.Execute("click MainMenu/briefingView/getMoreGrenades");
+		Press("MainMenu/grenadesBuyModalWindow");
+		GameHost.Execute("click MainMenu/briefingView/getMoreGang");
+		Press("MainMenu/gangBuyModalWindow");
 
 		GameData save = Menu.Saved;
 		Assert.Equal(48, save.weapons["gun"].ammo);
@@ -43,17 +41,17 @@ public class BriefingPurchaseTests
 		Assert.Equal("0/1", GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
 		GameHost.Execute("call MainMenu/briefingView BriefingManager showWeaponDetails secondary");
 		Assert.False(briefing.ammoModalWindow.modalPanelObject.activeSelf);
-		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGrenadePressed");
-		Press("MainMenu/grenadesBuyModalWindow", 0);
+		GameHost.Execute("click MainMenu/briefingView/getMoreGrenades");
+		Press("MainMenu/grenadesBuyModalWindow");
 		Assert.False(briefing.grenadesBuyModalWindow.button1.interactable);
 		Assert.False(briefing.getMoreGrenades.interactable);
 
-		GameHost.Execute("call MainMenu/briefingView BriefingManager buyGangPressed");
+		GameHost.Execute("click MainMenu/briefingView/getMoreGang");
 		Assert.False(briefing.gangBuyModalWindow.button1.interactable);
 		Assert.False(briefing.gangBuyModalWindow.button2.interactable);
-		briefing.gangBuyModalWindow.button3.onClick.Invoke();
+		GameHost.Execute("click MainMenu/gangBuyModalWindow/button3");
 
-		GameHost.Execute("call MainMenu/briefingView BriefingManager gangAmountChanged plus");
+		GameHost.Execute("click MainMenu/briefingView/gangPlus");
 		Assert.False(briefing.gangPlus.interactable);
 		Assert.Equal("1/1", GameHost.Execute("text MainMenu/briefingView/gangAmountLabel"));
 		Assert.Equal(1, Menu.Saved.gangSelected);

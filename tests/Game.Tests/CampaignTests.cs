@@ -18,15 +18,16 @@ public class CampaignTests
 		GameHost.Execute("call MainMenu/campaignSelectionPanel/rootElementTransform HorizontalScrollSnap NextScreen");
 		Assert.False(MainMenuView.instance.container.campaignSelectionPanel.GetComponent<MainMenu.CampaignSelectionPanelRoot>().container.startButton.interactable);
 		GameHost.Execute("call MainMenu/campaignSelectionPanel/rootElementTransform HorizontalScrollSnap PreviousScreen");
-		GameHost.Execute("call MainMenu/campaignSelectionPanel CampaignSelectionPanelRoot OnStartPressed");
+		GameHost.Execute("click MainMenu/campaignSelectionPanel/startButton");
 
 		Transform cards = MainMenuView.instance.container.levelSelectionPanel.GetComponent<MainMenu.LevelSelectionPanelRoot>().container.rootElementTransform;
 		Assert.Equal(6, cards.childCount);
 		LevelElement[] levels = cards.GetComponentsInChildren<LevelElement>().Take(3).ToArray();
 		Assert.Equal(new[] { "Mission 1: Training", "Mission 2: Our Block", "Mission 3: The Warehouse" }, levels.Select(l => l.container.title.text));
 		Assert.Equal(new[] { true, true, false }, levels.Select(l => l.GetComponent<Button>().interactable));
-		GameHost.Call(levels[0].gameObject, "LevelElement", "OnTap");
-		GameHost.Frames(2);
+		GameHost.Execute("click MainMenu/levelSelectionPanel/rootElementTransform/LevelCard(Clone)#3");
+		Assert.False(MainMenuView.instance.container.briefingScreen.activeSelf);
+		GameHost.Execute("click MainMenu/levelSelectionPanel/rootElementTransform/LevelCard(Clone)#1");
 
 		BriefingScreenPanelRoot briefing = MainMenuView.instance.container.briefingScreen.GetComponent<BriefingScreenPanelRoot>();
 		Assert.True(briefing.gameObject.activeSelf);

@@ -114,7 +114,7 @@ public class EnemiesTests
     public void CompanionFollowsIsKnockedOutAndRevives()
     {
         LevelGame.Start("level_1001", data => data.team[0] = 1);
-        GameHost.Call(GameObject.Find("Comics"), "ComicsEnabler", "SkipComics");
+        GameHost.Execute("click Comics/ComicsCanvas/SkipButton");
         Fight.Until(() => UnityEngine.Object.FindObjectsOfType<CompanionCharacterController>().Length > 0);
         CharacterMain companion = UnityEngine.Object.FindObjectsOfType<CompanionCharacterController>().Single().GetComponent<CharacterMain>();
         Fight.WalkTo(new Vector3(0f, 0f, 12f));

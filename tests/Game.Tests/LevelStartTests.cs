@@ -40,7 +40,7 @@ public class LevelStartTests
         GameHost.Execute("call MainMenu MainMenuView briefingButtonPressed");
         GameHost.Execute("call MainMenu MainMenuView playButtonPressed");
         LevelGame.WaitForLevel();
-        GameHost.Execute("call Comics ComicsEnabler SkipComics");
+        GameHost.Execute("click Comics/ComicsCanvas/SkipButton");
 
         Assert.Equal("level_1001", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.Equal("12/24", GameHost.Execute("text InGameCanvas/Controlls/Reload/Text"));

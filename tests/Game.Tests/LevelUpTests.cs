@@ -11,8 +11,7 @@ public class LevelUpTests
 
 	static void Open(int index)
 	{
-		Box(index).GetComponent<Button>().onClick.Invoke();
-		GameHost.Frames(2);
+		GameHost.Execute("click MainMenu/lootBoxRoot/lootBox" + index);
 	}
 
 	[Fact]

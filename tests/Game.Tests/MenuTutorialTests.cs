@@ -12,17 +12,17 @@ public class MenuTutorialTests
 		GameHost.Execute("call MainMenu MainMenuView playButtonPressed");
 		Transform cards = MainMenuView.instance.container.levelSelectionPanel.GetComponent<MainMenu.LevelSelectionPanelRoot>().container.rootElementTransform;
 		ReadMessagesUntil(() => cards.GetChild(1).GetComponent<LevelElement>().container.tutorArrow.activeSelf);
-		GameHost.Call(cards.GetChild(1).gameObject, "LevelElement", "OnTap");
+		GameHost.Execute("click MainMenu/levelSelectionPanel/rootElementTransform/LevelCard(Clone)#2");
 		MainMenu.MainMenuTutorial.Container tutor = MainMenuView.instance.container.mainmenuTutorial.container;
 		ReadMessagesUntil(() => tutor.marketArrow.activeSelf);
-		GameHost.Execute("call MainMenu MainMenuView marketButtonPressed");
+		GameHost.Execute("click MainMenu/marketButton");
 		ReadMessagesUntil(() => tutor.secondCategoryArrow.activeSelf);
 		GameHost.Execute("call MainMenu MainMenuView weaponWheelScreenPressed secondary");
 		ReadMessagesUntil(() => tutor.TES9.interactable);
-		GameHost.Execute("call MainMenu/weaponsPanel/tes9 WeaponObject WeaponBuy");
+		GameHost.Execute("click MainMenu/weaponsPanel/tes9/buyButton");
 		ReadMessagesUntil(() => tutor.backButtonArrow.activeSelf);
-		GameHost.Execute("call MainMenu MainMenuView backButtonPressed");
-		GameHost.Execute("call MainMenu MainMenuView backButtonPressed");
+		GameHost.Execute("click MainMenu/backButton");
+		GameHost.Execute("click MainMenu/backButton");
 		ReadMessagesUntil(() => tutor.beginMissionArrow.activeSelf);
 
 		Assert.True(tutor.toGameButtonFromBriefing.interactable);

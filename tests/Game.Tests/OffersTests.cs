@@ -10,6 +10,15 @@ public class OffersTests
         GameHost.Execute("call " + Panels + offer + "(Clone) " + offer + " " + method);
     }
 
+    /// <summary>The third level's briefing, opened through the campaign and its card on a save where that level is open.</summary>
+    static void ThirdLevelBriefing()
+    {
+        Menu.EditSave(data => data.levels["level_1003"].enabledLevelToPass = true);
+        GameHost.Execute("call MainMenu MainMenuView OpenPanel MainMenu/campaignSelectionPanel true");
+        GameHost.Execute("click MainMenu/campaignSelectionPanel/startButton");
+        GameHost.Execute("click MainMenu/levelSelectionPanel/rootElementTransform/LevelCard(Clone)#3");
+    }
+
     [Fact]
     public void GoldenGunIsOfferedEverySecondTimeAfterLevel1002AndComesWithTheAd()
     {
@@ -48,10 +57,9 @@ public class OffersTests
         Press("SniperRifleOffer", "LikedIt");
         Press("SniperRifleOffer", "ButtonPressed");
         Assert.Contains("play.google.com", Application.lastOpenedURL);
-        StandIn.Pause(true);
+        GameHost.Execute("focus false");
         Assert.False(Menu.Saved.weapons["sniperrifle"].isBought);
-        StandIn.Pause(false);
-        GameHost.Frames(2);
+        GameHost.Execute("focus true");
         Assert.True(Menu.Saved.weapons["sniperrifle"].isBought);
         Assert.Null(GameObject.Find(Panels + "SniperRifleOffer(Clone)"));
         Assert.Equal(1f, UnityEngine.Time.timeScale);
@@ -61,9 +69,9 @@ public class OffersTests
     public void FreeAmmoOfferBeforeALevelPaysWithTheAdAndStartsTheLevel()
     {
         NewGame.Start();
+        ThirdLevelBriefing();
         GameData before = Menu.Saved;
-        GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
-        GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
+        GameHost.Execute("click MainMenu/briefingScreen/startButton");
         Assert.Equal(0f, UnityEngine.Time.timeScale);
         Press("AmmoGrenadeOffer", "ButtonPressed");
         Assert.Equal(1f, UnityEngine.Time.timeScale);
@@ -80,8 +88,8 @@ public class OffersTests
         Assert.Null(GameObject.Find(Panels + "GoldGunOffer(Clone)"));
 
         int ammo = Menu.Saved.weapons["gun"].ammo;
-        GameHost.Execute("call MainMenu MainMenuPresenter LevelSelected 1 3");
-        GameHost.Execute("call MainMenu/briefingScreen BriefingScreenPanelRoot PlayPressed");
+        ThirdLevelBriefing();
+        GameHost.Execute("click MainMenu/briefingScreen/startButton");
         Press("AmmoGrenadeOffer", "HidePressed");
         Assert.Equal(1f, UnityEngine.Time.timeScale);
         GameHost.Frames(100);
@@ -94,7 +102,7 @@ public class OffersTests
     {
         LevelGame.Start("level_1003", data => data.weapons["gun"].ammo = 12);
         Assert.Equal("12/0", GameHost.Execute("text InGameCanvas/Controlls/Reload/Text"));
-        GameHost.Find("InGameCanvas/HUD/LowAmmo").GetComponent<LowAmmo>().OnPointerClick(null);
+        GameHost.Execute("click InGameCanvas/HUD/LowAmmo");
         Assert.Equal(0f, UnityEngine.Time.timeScale);
         Press("AmmoGrenadeOffer", "ButtonPressed");
         Assert.Equal("12/12", GameHost.Execute("text InGameCanvas/Controlls/Reload/Text"));

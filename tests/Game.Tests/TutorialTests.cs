@@ -15,14 +15,14 @@ public class TutorialTests
         Assert.Null(GameObject.Find("InGameCanvas"));
         Text label = GameHost.Find("Comics/ComicsCanvas/Pages/Page0/DialogLabel").GetComponent<Text>();
         Assert.Equal(Localization.value("comics1_1"), label.text);
-        GameHost.Execute("call Comics/ComicsCanvas PageAnimationController nextButtonClicked");
+        GameHost.Execute("click Comics/ComicsCanvas/NextButton");
         Assert.Equal(Localization.value("comics1_2"), label.text);
-        GameHost.Execute("call Comics/ComicsCanvas PageAnimationController nextButtonClicked");
+        GameHost.Execute("click Comics/ComicsCanvas/NextButton");
         Assert.Equal(Localization.value("comics2_1"), GameHost.Execute("text Comics/ComicsCanvas/Pages/Page1/DialogLabel"));
         Assert.NotNull(GameObject.Find("Comics/ComicsCanvas/NextButton"));
-        GameHost.Execute("call Comics/ComicsCanvas PageAnimationController nextButtonClicked");
+        GameHost.Execute("click Comics/ComicsCanvas/NextButton");
         Assert.Null(GameObject.Find("Comics/ComicsCanvas/NextButton"));
-        GameHost.Execute("call Comics ComicsEnabler PlayButtonClicked");
+        GameHost.Execute("click Comics/ComicsCanvas/PlayButton");
         Assert.Null(GameObject.Find("Comics"));
         Assert.NotNull(GameObject.Find("InGameCanvas"));
         Assert.Equal(1f, Time.timeScale);
@@ -65,7 +65,7 @@ public class TutorialTests
         foreach (string box in new[] { "TalkingMessageBox", "TalkingMessageBox", "TalkingMessageBox", "InfoMessageBox" })
         {
             Fight.Until(() => Time.timeScale == 0f, 100);
-            GameHost.Call(GameHost.Find("ServiceCanvas/" + box), box, "Close");
+            GameHost.Execute("click ServiceCanvas/" + box);
         }
         Tutorial2ndLevel.Container tutorial = Object.FindObjectOfType<Tutorial2ndLevel>().container;
         for (int i = 0; i < tutorial.marker.Length; i++)
