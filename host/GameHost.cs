@@ -41,6 +41,8 @@ public static class GameHost
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return null;
+		if (words[0] == "call" || words[0] == "click" || words[0] == "down" || words[0] == "drag" || words[0] == "up")
+			StandIn.RunStarts();
 		switch (words[0])
 		{
 			case "frames":

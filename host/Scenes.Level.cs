@@ -234,6 +234,8 @@ public static partial class Scenes
 		view.gameMenuScreen = UI(canvas, "GameMenu", Vector2.zero, new Vector2(1280, 720), typeof(Image), typeof(Animator));
 		OnClick(UI(view.gameMenuScreen, "Replay", typeof(Image), typeof(Button)).GetComponent<Button>(), menu, "OnReplayPressed");
 		OnClick(UI(view.gameMenuScreen, "ToMap", typeof(Image), typeof(Button)).GetComponent<Button>(), view, "toMainMenuPressed");
+		view.settingsButton = OnClick(UI(view.gameMenuScreen, "Settings", typeof(Image), typeof(Button)).GetComponent<Button>(), view, "settingsButtonPressed");
+		view.backButton = OnClick(UI(canvas, "BackButton", typeof(Image), typeof(Button)).GetComponent<Button>(), view, "backButtonPressed");
 		view.gameMenuScreen.SetActive(false);
 		view.settingsScreen = UI(canvas, "SettingsScrollView", Vector2.zero, new Vector2(1280, 720), typeof(Image), typeof(Animator));
 		view.settingsScreen.SetActive(false);

@@ -179,6 +179,7 @@ public class TeamRoot : MonoBehaviour
         Debug.Log(string.Format("bought for {0}", GameLogicSettings.gangCells[_container.index]));
         
         MainMenuView.instance.presenter.saveGameData(MainMenuView.instance.presenter.getGameData());
+        MainMenuView.instance.updateCurrency();
 
         UpdateView();
     }

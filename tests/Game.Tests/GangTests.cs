@@ -22,6 +22,7 @@ public class GangTests
 		GameHost.Execute("call MainMenu MainMenuView addSoftMoneyDebug");
 		GameHost.Execute("call MainMenu/TeamRoot TeamRoot UpdateView");
 		GameHost.Execute("call MainMenu/TeamRoot/cell0 TeamCell Click");
+		Assert.Equal("10000", GameHost.Execute("text MainMenu/marketView/softMoneyLabel"));
 
 		GameData save = Menu.Saved;
 		Assert.Equal(new[] { 1, 1, 0 }, save.team);

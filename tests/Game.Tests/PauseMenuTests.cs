@@ -11,12 +11,12 @@ public class PauseMenuTests
         LevelGame.Start("level_1003", data => data.medKitAmount = 0);
         GameHost.Execute("click InGameCanvas/PauseButton");
         Assert.Equal(0f, Time.timeScale);
-        GameHost.Execute("call InGameCanvas GameMenuView settingsButtonPressed");
+        GameHost.Execute("click InGameCanvas/GameMenu/Settings");
         Assert.NotNull(GameObject.Find("InGameCanvas/SettingsScrollView"));
         Assert.Null(GameObject.Find("InGameCanvas/GameMenu"));
-        GameHost.Execute("call InGameCanvas GameMenuView backButtonPressed");
+        GameHost.Execute("click InGameCanvas/BackButton");
         Assert.NotNull(GameObject.Find("InGameCanvas/GameMenu"));
-        GameHost.Execute("call InGameCanvas GameMenuView backButtonPressed");
+        GameHost.Execute("click InGameCanvas/BackButton");
         Assert.Null(GameObject.Find("InGameCanvas/GameMenu"));
         Assert.Equal(1f, Time.timeScale);
 

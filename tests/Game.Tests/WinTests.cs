@@ -10,6 +10,8 @@ public class WinTests
     {
         LevelGame.Start("level_1002", data => { Fight.Objectives(data, "level_1002"); data.secondLevelTutorComplete = true; });
         Fight.Shoot(() => MainInGameLogic.GetInstance().gameState == MainInGameLogic.GameState.win, frames: 6000);
+        Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() != null);
+        GameHost.Execute("click InGameCanvas/LevelCompletePanel(Clone)/RootPanel/ContinueButton");
         Fight.Until(() => Object.FindObjectOfType<LevelCompleteModalPanel>() != null && Object.FindObjectOfType<LevelCompleteModalPanel>().authorityText.text.StartsWith("+"), 1000);
         return Object.FindObjectOfType<LevelCompleteModalPanel>();
     }

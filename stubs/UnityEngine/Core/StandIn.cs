@@ -35,6 +35,12 @@ namespace UnityEngine
             Runtime.RunDestroys();
         }
 
+        // The pending Starts, which Unity runs before a frame's input is read.
+        public static void RunStarts()
+        {
+            Runtime.RunStarts();
+        }
+
         // Destroys every live object (kept ones too), clears pending loads, resets Time.
         public static void Reset()
         {
