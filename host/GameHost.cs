@@ -41,8 +41,6 @@ public static class GameHost
 		string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
 			return null;
-		if (words[0] == "call" || words[0] == "click" || words[0] == "down" || words[0] == "drag" || words[0] == "up")
-			StandIn.RunStarts();
 		switch (words[0])
 		{
 			case "frames":
@@ -56,16 +54,19 @@ public static class GameHost
 				object value = member is FieldInfo field ? field.GetValue(component) : ((PropertyInfo)member).GetValue(component);
 				return value == null ? "null" : value.ToString();
 			case "call":
+				StandIn.RunStarts();
 				object result = Call(Find(words[1]), words[2], words[3], words.Skip(4).ToArray());
 				Frames(2);
 				return result == null ? null : result.ToString();
 			case "click":
+				StandIn.RunStarts();
 				Click(Find(words[1]));
 				Frames(2);
 				return null;
 			case "down":
 			case "drag":
 			case "up":
+				StandIn.RunStarts();
 				Pointer(words[0], Find(words[1]), new Vector2(float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture), float.Parse(words[3], System.Globalization.CultureInfo.InvariantCulture)));
 				return null;
 			case "focus":
