@@ -218,8 +218,14 @@ public class BundleLoader : MonoBehaviour
 			wwwmessage = wwwmessage.Replace("\n", " ");
 			string[] splitted = wwwmessage.Split(' ');
 			string versionNumber = splitted[0];
+			if (splitted.Length < 2 || !int.TryParse(versionNumber, out bundleVersionNumber))
+			{
+				Error("Wrong bundleVersion answer.\n" + wwwmessage + "\nload from gdata");
+				bundleVersionNumber = gameData.bundleVersionNumber;
+				versionTaken = true;
+				yield break;
+			}
 			Defaults.bundleUrlRoot = splitted[1];
-			bundleVersionNumber = Convert.ToInt32(versionNumber);
 			Debug.Log("Version number is " + bundleVersionNumber);
 
 			//save new version to loadgamedata file, if new
