@@ -109,7 +109,7 @@ public abstract class AbstractModalWindow : MonoBehaviour
         // too.
         for (int i=0; i<buttons.Length; i++)
             buttons[i].onClick.RemoveAllListeners();
-        // Without an Animator, only the background is hidden and the panel object stays active.
+        // Without an Animator, the panel object is hidden at once.
         if (modalPanelObject.GetComponent<Animator>())
         {
             animator.Play("ZoominPanelOut");
@@ -120,6 +120,8 @@ public abstract class AbstractModalWindow : MonoBehaviour
                 modalPanelObject.SetActive(false);
             }, TimeType.RealTime));
         }
+        else
+            disablePanel();
 	}
 
 	protected virtual void disablePanel() {

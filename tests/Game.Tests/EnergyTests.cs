@@ -46,5 +46,13 @@ public class EnergyTests
 		Assert.Equal("Not enough energy", window.question.text);
 		GameHost.Execute("click MainMenu/energyModalWindow/button1");
 		Assert.False(window.modalPanelObject.activeSelf);
+
+		// Offline, the connection error shows instead, and its button closes it.
+		Environment.SetEnvironmentVariable("GAME_NETWORK", "none");
+		GameHost.Execute("call MainMenu MainMenuView briefingButtonPressed");
+		NetworkErrorModalWindow network = UnityEngine.Object.FindObjectOfType<NetworkErrorModalWindow>();
+		Assert.True(network.modalPanelObject.activeSelf);
+		GameHost.Execute("click ServiceCanvas/NetworkErrorModalWindow/again");
+		Assert.False(network.modalPanelObject.activeSelf);
 	}
 }
