@@ -923,8 +923,8 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	}
 
 	/// <summary>
-	/// Level 0 is low, 1 is mid and 2 is the initial resolution. Any other value leaves the default
-	/// Resolution.
+	/// Level 0 is low, 1 is mid and 2 is the initial resolution, applied full screen. Any other
+	/// value leaves the default Resolution.
 	/// </summary>
 	private void resolutionApply(int value)
 	{
@@ -938,6 +938,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 		if (value == 2) {
 			resValue = initialResolution;		
 		}
+		Screen.SetResolution (resValue.width, resValue.height, true);
 	}
 
 	public void energyBuyPressed()

@@ -16,6 +16,7 @@ public class SettingsTests
 		MainMenuView.instance.autoAimToggle.isOn = false;
 		GameHost.Execute("call MainMenu MainMenuView autoAimPressed");
 		Assert.Equal("Настройки", GameHost.Execute("text MainMenu/settingsScreen/title"));
+		Assert.Equal((640, 360), (UnityEngine.Screen.width, UnityEngine.Screen.height));
 		GameHost.Execute("call MainMenu MainMenuView backButtonPressed");
 
 		NewGame.Restart();
