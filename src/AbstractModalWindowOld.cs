@@ -54,6 +54,8 @@ public class AbstractModalWindowOld: MonoBehaviour
 		button1.gameObject.SetActive (true);
 		button2.gameObject.SetActive (true);
 		button3.gameObject.SetActive (true);
+		button1.interactable = true;
+		button2.interactable = true;
 		
 		showModalPanel();
 	}
@@ -79,6 +81,8 @@ public class AbstractModalWindowOld: MonoBehaviour
 		button1.gameObject.SetActive (true);
 		button2.gameObject.SetActive (true);
 		button3.gameObject.SetActive (true);
+		button1.interactable = true;
+		button2.interactable = true;
 		
 		showModalPanel();
 	}
@@ -135,8 +139,8 @@ public class AbstractModalWindowOld: MonoBehaviour
 
 	public void choice1Button(UnityEngine.Events.UnityAction event1, Sprite image, string text) 
 	{
-		// Only button 1 is rebound here. Buttons 2 and 3 keep whatever state and listeners the
-		// previous call left.
+		// Only button 1 is rebound here. Buttons 2 and 3 are hidden, as the previous call may have
+		// shown them.
 		button1.onClick.RemoveAllListeners ();
 		button1.onClick.AddListener (event1);
 		button1.onClick.AddListener (hideModalPanel);
@@ -147,6 +151,8 @@ public class AbstractModalWindowOld: MonoBehaviour
 		questionImage.gameObject.SetActive (true);
 
 		button1.gameObject.SetActive (true);
+		button2.gameObject.SetActive (false);
+		button3.gameObject.SetActive (false);
 		
 		showModalPanel();
 	}
