@@ -53,6 +53,7 @@ public class GameData
     public int energy;
     public int energyMax;
     public double energyTimerLastTimeChecked;
+    [System.Runtime.Serialization.OptionalField] public double weaponDemoTimerLastTimeChecked;
 
 	//Single Level and Campaign
 

@@ -316,7 +316,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 
 	public void saveWeaponDemoTimerLastTimeChecked(double time)
 	{
-		gameData.energyTimerLastTimeChecked = time;
+		gameData.weaponDemoTimerLastTimeChecked = time;
 		saveCurrentData ();
 	}
 
