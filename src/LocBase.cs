@@ -15,9 +15,14 @@ public class LocBase : MonoBehaviour
 
     void Awake()
     {
-        // Subscribed but never removed, so the static event keeps references to destroyed labels.
+        // Subscribed until the label is destroyed.
         Localization.onLanguageChange += languageChanged;
         languageChanged();
+    }
+
+    void OnDestroy()
+    {
+        Localization.onLanguageChange -= languageChanged;
     }
 
     public void languageChanged()
@@ -25,9 +30,11 @@ public class LocBase : MonoBehaviour
         try
         {
             textComponent = GetComponent<Text>();
+            // What follows the old translation (the suffix and any runtime value) is kept.
+            string rest = !string.IsNullOrEmpty(translation) && textComponent.text.StartsWith(translation, System.StringComparison.Ordinal) ? textComponent.text.Substring(translation.Length) : string.Empty;
             // Stores the bare translation so subclasses can add suffixes to it later.
             translation = Localization.value(key, string.Empty);
-            textComponent.text = translation;
+            textComponent.text = translation + rest;
         }
         catch
         {
