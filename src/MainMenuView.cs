@@ -945,8 +945,7 @@ public class MainMenuView : MonoBehaviour, IMainMenuView
 
     public void loadGame (string _levelName, bool isAdsEnabled)
     {
-        // isAdsEnabled is not used. The second argument is this component's isActiveAndEnabled.
-        ServiceCanvas.instance.container.loadingScreen.loadLevel(_levelName, isActiveAndEnabled);
+        ServiceCanvas.instance.container.loadingScreen.loadLevel(_levelName, isAdsEnabled);
     }
 
     public void hideLoading ()
