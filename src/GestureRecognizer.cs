@@ -53,8 +53,9 @@ public class GestureRecognizer : MonoBehaviour
     {
         // Note: frame independent operation.
         var orthoSize = distance < 0 ? this.bigMapCamera.orthographicSize * (1f + Mathf.Abs(distance)) : this.bigMapCamera.orthographicSize / (1f + Mathf.Abs(distance));
-        // Mathf.Clamp expects min <= max, and both limits here are negative.
-        orthoSize = Mathf.Clamp(orthoSize, CameraOrthosize.min, CameraOrthosize.max);
+        // Mathf.Clamp expects min <= max, and both limits here are negative; CalcuclateMinMax may
+        // set min above max, so the lower of the two is passed first.
+        orthoSize = Mathf.Clamp(orthoSize, Mathf.Min(CameraOrthosize.min, CameraOrthosize.max), Mathf.Max(CameraOrthosize.min, CameraOrthosize.max));
 
         bigMapCamera.orthographicSize = orthoSize;
     }
