@@ -642,7 +642,7 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	public void RewardEnergy()
 	{
 		Action rewardAction = () => {
-			gameData.energy++;
+			addEnergy (1);
 			view.updateCurrency ();
 			saveCurrentData ();
 		};
