@@ -134,6 +134,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
 
         grenadeAmount = gameData.grenadeAmount;
         gangAmount = gameData.gangAmount;
+        gangSelected = gameData.gangSelected;
         //Initialize amounts of grenades and gang memeber
     }
     //Initialize method are called in mainMenuView
