@@ -32,7 +32,7 @@ public class LanguageDropdownListener : MonoBehaviour
 
 	}
 	
-	void Destroy()
+	void OnDestroy()
 	{
 		dropdown.onValueChanged.RemoveAllListeners();
 	}

@@ -93,6 +93,7 @@ public class LootBoxItem : MonoBehaviour
 
 		// The first shake starts one second after the closed view is set. Update restarts it after
 		// each pause.
+		originalRotation = transform.rotation;
 		Invoke("startShake",1);
 
 		openParticle.SetActive(false);

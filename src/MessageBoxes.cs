@@ -140,6 +140,7 @@ public class InfoMessageBox : MessageBox, IPointerClickHandler
         // timeScale.
         actionOnOk = _action;
         container.OkButton.SetActive(true);
+        okButton = container.OkButton.GetComponent<Button>();
         container.text.text = _msg;
         gameObject.SetActive(true);
         return gameObject;
