@@ -27,8 +27,12 @@ public static partial class Scenes
 			SecondLevelTutorial();
 		else
 		{
-			// The second scenario waits for its zone, which the end of the first one's waves activates.
-			NewWaveEventTrigger trigger = Waves("Waves2", foe, new Vector3(-25f, 0f, -12f), new Vector3(-5f, 0f, -25f)).gameObject.AddComponent<NewWaveEventTrigger>();
+			// The second scenario waits for its zone, which the end of the first one's waves activates; its bots are born
+			// at its two points in turn, and each of its waves ends once its bots are born.
+			ScenarioManager waves2 = Waves("Waves2", foe, new Vector3(-25f, 0f, -12f), new Vector3(-5f, 0f, -25f));
+			waves2.waitForKillAll = false;
+			waves2.Waves.ForEach(wave => wave.SpawnPointsInOrder = true);
+			NewWaveEventTrigger trigger = waves2.gameObject.AddComponent<NewWaveEventTrigger>();
 			waves.endWavesEvent.AddListener(sender => trigger.Activate());
 		}
 	}

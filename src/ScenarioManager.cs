@@ -10,8 +10,8 @@ public class ScenarioManager : MonoBehaviour
     public class Wave
     {
         /// <summary>
-        /// Index into spawnPoints when SpawnPointsInOrder is set. It is never reset, so a wave can
-        /// spawn in order at most spawnPoints.Count bots.
+        /// Index into spawnPoints when SpawnPointsInOrder is set. It wraps to the first point after
+        /// the last, so a wave may have more bots than spawn points.
         /// </summary>
         [HideInInspector] public int spawnPointCounter;               // Счетчик для последовательного расположения мобов
         public bool SpawnPointsInOrder;
@@ -167,12 +167,15 @@ public class ScenarioManager : MonoBehaviour
                             {
                                 botsSpawned++;
                                 myBotMain.myWaveName = currentWave.ToString();
-                                // The closure captures currentWave. A kill from an earlier wave
-                                // that arrives late still raises botsDead for whichever wave is
-                                // running now, since the counters are fields.
+                                // The closure captures currentWave and its number. A kill from an
+                                // earlier wave that arrives late is not counted for the wave
+                                // running now.
+                                int bornWaveNum = currentWaveNum;
                                 myBotMain.OnDieCharacterEvent += (characterMain) =>
                                 {
                                     Debug.Log("fromNW botDead " + (++debCounter));
+                                    if (bornWaveNum != currentWaveNum)
+                                        return;
                                     botsDead++;
 
                                     // Uses >=, so extra deaths cannot keep the wave open. With
@@ -244,7 +247,7 @@ public class ScenarioManager : MonoBehaviour
         else
         {
             SpawnPointScript cSPS = spawnPoints[_wave.spawnPointCounter].GetComponent<SpawnPointScript>();   //Берем в порядке указанном в материнском обьекте
-            _wave.spawnPointCounter++;
+            _wave.spawnPointCounter = (_wave.spawnPointCounter + 1) % spawnPoints.Count;
             return cSPS;
         }
         return null;

@@ -21,8 +21,8 @@ public class ScenarioManagerSaved : MonoBehaviour
     public class Wave
     {
         /// <summary>
-        /// Index for in-order spawning. It is never reset, so it bounds the bots spawned in order
-        /// to spawnPoints.Count.
+        /// Index for in-order spawning. It wraps to the first point after the last, so a wave may
+        /// have more bots than spawn points.
         /// </summary>
         [HideInInspector] public int spawnPointCounter;               // Счетчик для последовательного расположения мобов
         public bool SpawnPointsInOrder;
@@ -202,7 +202,7 @@ public class ScenarioManagerSaved : MonoBehaviour
         else
         {
             SpawnPointScript cSPS = spawnPoints[_wave.spawnPointCounter].GetComponent<SpawnPointScript>();   //Берем в порядке указанном в материнском обьекте
-            _wave.spawnPointCounter++;
+            _wave.spawnPointCounter = (_wave.spawnPointCounter + 1) % spawnPoints.Count;
             return cSPS;
         }
         return null;

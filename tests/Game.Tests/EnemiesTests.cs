@@ -133,7 +133,7 @@ public class EnemiesTests
     [Fact]
     public void SecondScenarioWaitsForTheFirstOnesWavesToEnd()
     {
-        LevelGame.Start("level_1003", data => Fight.Objectives(data, "level_1003"));
+        LevelGame.Start("level_1003", data => { Fight.Objectives(data, "level_1003"); data.grenadeAmount = 1; });
         Func<CharacterMain[]> born = () => UnityEngine.Object.FindObjectsOfType<CharacterMain>().Where(c => c.myFraction == Fraction.Foe).ToArray();
         Fight.Shoot(() => born().Count(c => c.amIInitialized && c.GetCurrentCharacterState() == CharacterStates.Dead) == 6);
         GameHost.Frames(4);
@@ -142,5 +142,19 @@ public class EnemiesTests
         Fight.Until(() => born().Length == 7);
         Assert.True(UnityEngine.Object.FindObjectOfType<NewWaveEventTrigger>().IsEventActivated);
         Assert.Null(GameObject.Find("Waves"));
+
+        // Its bots come at its two points in turn, the third at the first again.
+        Fight.Until(() => born().Length == 9);
+        Assert.Equal(9, born().Length);
+        // Its first wave ends once they are born; a grenade that kills two of them with the first of its second wave
+        // does not end the second before the rest of its bots are born.
+        Fight.Until(() => born().Length == 10);
+        Fight.WalkTo(new Vector3(-15f, 0f, -7f));
+        Fight.Look(Fight.Foes().OrderBy(f => (f.transform.position - LevelGame.Player.transform.position).sqrMagnitude).First().transform.position);
+        GameHost.Execute("down InGameCanvas/Controlls/Throw 1140 310");
+        GameHost.Execute("up InGameCanvas/Controlls/Throw 1140 310");
+        Assert.Equal(9, born().Count(c => c.GetCurrentCharacterState() == CharacterStates.Dead));
+        Fight.Until(() => born().Length == 12);
+        Assert.Equal(12, born().Length);
     }
 }
