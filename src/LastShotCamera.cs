@@ -38,6 +38,7 @@ public class LastShotCamera : MonoBehaviour
             Time.timeScale = 1f;
             Destroy(gameObject);
             MainController.instance.GetPlayerCamera_camera().enabled = true;
+            MainController.instance.GetPlayerCameraObject().GetComponent<CameraFoVService>().enabled = true;
             MainController.instance.TurnOnControlls();
         }, TimeType.RealTime);
     }
