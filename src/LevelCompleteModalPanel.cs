@@ -368,7 +368,7 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
                 break;
             case MainInGameLogic.WhatToDoAchievement.CompleteLevelLessThan20Left:
             case MainInGameLogic.WhatToDoAchievement.CompleteLevelMoreThan80Left:
-                strProgress = string.Format("{0}%", (MainController.instance.GetPlayer().
+                strProgress = string.Format("{0}%", Mathf.RoundToInt(100f * MainController.instance.GetPlayer().
                     GetComponent<CharacterMain>().characterHealth /
                     MainController.instance.GetPlayer().
                     GetComponent<CharacterMain>().maxCharacterHealth));
@@ -537,7 +537,8 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
     {
         int numberOfObjectives = cachedGameDataObjectives.Count;
         int numberOfNotCompletedObjectivesCompletedNow = 0;
-        int completedObjectives = 0;
+        // Objectives completed on earlier runs count whether or not this run repeats them.
+        int completedObjectives = cachedGameDataObjectives.Count(objective => objective.Value);
 
         foreach (var item in completedAchievements)
         {
@@ -547,10 +548,6 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
                 if (cachedGameDataObjectives[item] == false)
                 {
                     numberOfNotCompletedObjectivesCompletedNow++;
-                }
-                else
-                {
-                    completedObjectives++;
                 }
             }
         }
