@@ -164,8 +164,9 @@ using System.Linq;
 		//let there be some standard bonus for completing any level.
 		
 		
-		//select the current level from the datacontainer
-		List<GameData.PacketAchievementData> list = GetAchievementDataConatiner(_refLevelName).achievements;
+		//select the current level from the datacontainer; a level with no entry in the table gets no objectives
+		AchievementGeneratorDataContainer container = GetAchievementDataConatiner(_refLevelName);
+		List<GameData.PacketAchievementData> list = container != null ? container.achievements : new List<GameData.PacketAchievementData>();
 		
 		// The objectives are added in table order after ClearAchievements, so nothing from the
 		// previous level carries over and the 400 complete-level bonus is always reset first.

@@ -42,6 +42,9 @@ public class BossHealthChange : MonoBehaviour
 		oldValue = MaxHealth;
 		ordersToChangeHearts.Add (MaxHealth);
 
+		// The queue coroutine OnEnable started gives way, so one coroutine reads the queue.
+		if (smoothChange != null)
+			StopCoroutine(smoothChange);
 		smoothChange = SmoothHeartsChange();
 		StartCoroutine(smoothChange);
 

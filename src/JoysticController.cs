@@ -149,6 +149,9 @@ public class JoysticController : Controller
 
         SetEnabled(_state);
 
+        // An object that started inactive has not run Start yet.
+        if (joystickBody == null)
+            InitJoysticBodyTransforms();
         // Passes null, which is acceptable because OnPointerUp does not read the event data.
         OnPointerUp(null);
     }
