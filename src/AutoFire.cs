@@ -306,6 +306,8 @@ public class AutoFire : MonoBehaviour
         {
             AimMarker.SetMarker(AimMarker.MarkerType.normal);
             MainController.instance.miscContainer.distanceFarLabel.SetActive(false);
+            // The hint is shown again when auto-fire comes back on.
+            cachedDistanceHintState = DistanceHintState.none;
         }
     }
 

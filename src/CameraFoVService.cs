@@ -42,7 +42,10 @@ public class CameraFoVService : MonoBehaviour
             {
                 Transform object2Delete = deleteQueue[0];
 
-                if(!IsTransformInFov(object2Delete)){
+                // An object that other code has destroyed already leaves the queue.
+                if (object2Delete == null)
+                    deleteQueue.RemoveAt(0);
+                else if(!IsTransformInFov(object2Delete)){
                     deleteQueue.RemoveAt(0); 
                     // The small delay gives the object a moment after leaving view before it is
                     // destroyed.

@@ -122,8 +122,8 @@ public class InGameMenuElementsLogic : MonoBehaviour {
             }
             MainProcessLogic.instance.ToMapOnMainMenuScene();
         MainProcessLogic.instance.CloseGame();
-        // An ad is shown only when ads are not disabled in game data.
-        if (!MainProcessLogic.instance.postBox.gameData.adDisabled)
+        // An ad is shown only when the caller asks for one and ads are not disabled in game data.
+        if (needToShowAd && !MainProcessLogic.instance.postBox.gameData.adDisabled)
         {
                 Monetization.instance.ShowAd(3, () => {}, null);
         }

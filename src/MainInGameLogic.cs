@@ -406,8 +406,6 @@ public class MainInGameLogic : MonoBehaviour
 
 		public void SetcurrentAchievementValue( WhatToDoAchievement _item, float value )
 		{
-			DispayItemAchievement( _item );
-
 			if (false == currentAchievements.ContainsKey( _item) ) 
 			{
 				currentAchievements.Add(_item, value);
@@ -416,6 +414,8 @@ public class MainInGameLogic : MonoBehaviour
 				{
 					if (targetAchievements[_item] <= currentAchievements[_item]) 
 					{
+						isAchievementComplete[_item] = true;
+
 						if (null != OnAchieveComplete)
 						{
 							OnAchieveComplete(_item);
@@ -427,6 +427,8 @@ public class MainInGameLogic : MonoBehaviour
 			{
 				currentAchievements[_item] = value;
 			}
+
+			DispayItemAchievement( _item );
 		}
 
 		public void CompleteAchievement( WhatToDoAchievement _item )

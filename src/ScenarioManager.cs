@@ -58,6 +58,7 @@ public class ScenarioManager : MonoBehaviour
     /// domain lives.
     /// </summary>
     private static int scenarioManagerOnSceneCounter = 0;
+    private int scenarioManagerNum;
 
     [SerializeField]
     public List<Wave> Waves;                                                      // Список волн
@@ -70,9 +71,9 @@ public class ScenarioManager : MonoBehaviour
         {
             _currentWave = value;
             // Each manager's waves get IDs in their own block of 1000, e.g. the second manager to
-            // start (counter 2) gives wave 3 the ID 2003. The counter is incremented after this
-            // first assignment in Start, so the initial ID uses the previous count.
-            waveID = scenarioManagerOnSceneCounter * 1000 + value;
+            // start (number 2) gives wave 3 the ID 2003. The number is taken after this first
+            // assignment in Start, so the initial ID is 0.
+            waveID = scenarioManagerNum * 1000 + value;
         }
 
     }
@@ -107,7 +108,7 @@ public class ScenarioManager : MonoBehaviour
     {
         currentWaveNum = 0;
         eventTrigger = GetComponent<NewWaveEventTrigger>();
-        scenarioManagerOnSceneCounter++;        
+        scenarioManagerNum = ++scenarioManagerOnSceneCounter;
         isWaveContinues = false;
         StartCoroutine(EventsProcessing());
     }

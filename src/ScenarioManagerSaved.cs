@@ -57,6 +57,7 @@ public class ScenarioManagerSaved : MonoBehaviour
     public ScenarioEvent endWavesEvent;                                             // дергается событие при убийстве всех мобов из волны
 
     private static int scenarioManagerOnSceneCounter = 0;
+    private int scenarioManagerNum;
 
     [SerializeField]
     public List<Wave> Waves;                                                      // Список волн
@@ -68,9 +69,9 @@ public class ScenarioManagerSaved : MonoBehaviour
         set
         {
             _currentWave = value;
-            // Each manager's waves get IDs in their own block of 1000, e.g. counter 2 with wave 3
+            // Each manager's waves get IDs in their own block of 1000, e.g. manager 2 with wave 3
             // gives 2003.
-            waveID = scenarioManagerOnSceneCounter * 1000 + value;
+            waveID = scenarioManagerNum * 1000 + value;
         }
 
     }
@@ -95,7 +96,7 @@ public class ScenarioManagerSaved : MonoBehaviour
     {
         currentWaveNum = 0;
         eventTrigger = GetComponent<NewWaveEventTrigger>();
-        scenarioManagerOnSceneCounter++;
+        scenarioManagerNum = ++scenarioManagerOnSceneCounter;
         isWaveContinues = false;
         StartCoroutine(EventsProcessing());
     }

@@ -55,7 +55,10 @@ public class WeaponMotorBornDestroy
         
         currentWeaponName = weaponSet[index].inGameWeaponName;
         
-        MainController.instance.SetAmmoVisible(true);
+        if (characterMain.myType == CharacterType.MainHero)
+        {
+            MainController.instance.SetAmmoVisible(true);
+        }
         characterMain.GetComponent<RootCharacterController>().Aim(false);
         
         return cachedGunComponent;
