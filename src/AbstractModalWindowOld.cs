@@ -133,6 +133,8 @@ public class AbstractModalWindowOld: MonoBehaviour
 		button1.gameObject.SetActive (true);
 		button2.gameObject.SetActive (true);
 		button3.gameObject.SetActive (false);
+		button1.interactable = true;
+		button2.interactable = true;
 		
 		showModalPanel();
 	}
@@ -153,6 +155,7 @@ public class AbstractModalWindowOld: MonoBehaviour
 		button1.gameObject.SetActive (true);
 		button2.gameObject.SetActive (false);
 		button3.gameObject.SetActive (false);
+		button1.interactable = true;
 		
 		showModalPanel();
 	}
@@ -166,6 +169,9 @@ public class AbstractModalWindowOld: MonoBehaviour
 		questionImage.gameObject.SetActive (false);
 
 		button1.gameObject.SetActive (true);
+		button2.gameObject.SetActive (false);
+		button3.gameObject.SetActive (false);
+		button1.interactable = true;
 
 		showModalPanel();
 	}
@@ -181,6 +187,9 @@ public class AbstractModalWindowOld: MonoBehaviour
 
 
 		button1.gameObject.SetActive (true);
+		button2.gameObject.SetActive (false);
+		button3.gameObject.SetActive (false);
+		button1.interactable = true;
 		
 		showModalPanel();
 	}	
@@ -207,6 +216,7 @@ public class AbstractModalWindowOld: MonoBehaviour
 		button2.gameObject.SetActive (true);
 		button3.gameObject.SetActive (false);
 		button1.interactable = isSoftButtonAvailiable;
+		button2.interactable = true;
 		
 		showModalPanel();
 	}

@@ -913,10 +913,10 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 		initialResolution.height = gameData.initialResolutionHeight;
         Debug.Log(initialResolution.width.ToString());
 	    Debug.Log(initialResolution.height.ToString());
-		// The mid size is 1.5 times the initial size and the low size is half, using integer
-		// maths. For example, 1280x720 gives 1920x1080 and 640x360.
-		midResolution.height = initialResolution.height * 3 / 2;
-		midResolution.width = initialResolution.width * 3 / 2;
+		// The mid size is two thirds of the initial size, as in a level, and the low size is half,
+		// using integer maths. For example, 1280x720 gives 853x480 and 640x360.
+		midResolution.height = initialResolution.height * 2 / 3;
+		midResolution.width = initialResolution.width * 2 / 3;
 		lowResolution.height = initialResolution.height / 2;
 		lowResolution.width = initialResolution.width / 2;
 		resolutionApply (gameData.getResolutionLevel());

@@ -29,6 +29,8 @@ public class SettingsTests
 		Assert.Equal("Сложная", view.difficultyLabel.text);
 		Assert.Equal((0f, false, 1f), (view.musicToggle.value, view.musicAudio.enabled, view.soundToggle.value));
 		Assert.False(view.autoAimToggle.isOn);
+		GameHost.Execute("call MainMenu MainMenuView changeResolutionPressed 1");
+		Assert.Equal((853, 480), (UnityEngine.Screen.width, UnityEngine.Screen.height));
 
 		GameHost.Execute("call MainMenu MainMenuView toggleSoundState 0");
 		Assert.Equal((0f, false), (view.soundToggle.value, Menu.Saved.getSoundState()));
