@@ -406,9 +406,9 @@ public class MainInGameLogic : MonoBehaviour
 
 		public void SetcurrentAchievementValue( WhatToDoAchievement _item, float value )
 		{
-			if (false == currentAchievements.ContainsKey( _item) ) 
+			if (false == currentAchievements.ContainsKey( _item) || (isAchievementComplete.ContainsKey(_item) && false == isAchievementComplete[_item])) 
 			{
-				currentAchievements.Add(_item, value);
+				currentAchievements[_item] = value;
 
 				if (targetAchievements.ContainsKey(_item)) 
 				{
