@@ -626,7 +626,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
         adPurchaseType = AdPurchaseType.gang;
         AppodealAds.Unity.Api.Appodeal.setNonSkippableVideoCallbacks(this);
         AppodealAds.Unity.Api.Appodeal.setInterstitialCallbacks(this);
-        if (AppodealAds.Unity.Api.Appodeal.show(128))
+        if (AppodealAds.Unity.Api.Appodeal.show(Appodeal.NON_SKIPPABLE_VIDEO))
         {
         }
         //using Appodeal
@@ -683,7 +683,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
             };
         //calculate and save ammo 
 
-        Monetization.instance.ShowAd(128,ammoAction);
+        Monetization.instance.ShowAd(Appodeal.NON_SKIPPABLE_VIDEO,ammoAction);
         
 
     }
@@ -1041,8 +1041,8 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
 
     public void onNonSkippableVideoFailedToLoad()
     {
-        // When a non-skippable video fails to load, this falls back to showing ad type 3.
-        Appodeal.show(3);
+        // When a non-skippable video fails to load, this falls back to showing an interstitial.
+        Appodeal.show(Appodeal.INTERSTITIAL);
     }
 
     public void onNonSkippableVideoShown()

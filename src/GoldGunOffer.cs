@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using AppodealAds.Unity.Api;
 
 public class GoldGunOffer : AbstractOfferPanelRoot
 {
@@ -25,7 +26,7 @@ public class GoldGunOffer : AbstractOfferPanelRoot
 
     public void ButtonPressed()
     {
-        Monetization.instance.ShowAd(128, delegate { OnAdFinish(); });
+        Monetization.instance.ShowAd(Appodeal.NON_SKIPPABLE_VIDEO, delegate { OnAdFinish(); });
     }
 
     void OnAdFinish()

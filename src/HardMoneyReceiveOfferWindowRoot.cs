@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using AppodealAds.Unity.Api;
 
 public class HardMoneyReceiveOfferWindowRoot : AbstractOfferPanelRoot
 {
@@ -44,7 +45,7 @@ public class HardMoneyReceiveOfferWindowRoot : AbstractOfferPanelRoot
         switch (hardMoneyOfferWindowType)
         {
             case OfferType.Ad:
-                Monetization.instance.ShowAd(128, delegate { OnAddFinish(); });
+                Monetization.instance.ShowAd(Appodeal.NON_SKIPPABLE_VIDEO, delegate { OnAddFinish(); });
                 break;
         }
     }

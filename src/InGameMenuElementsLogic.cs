@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
+using AppodealAds.Unity.Api;
 
 public class InGameMenuElementsLogic : MonoBehaviour {
     [Serializable]
@@ -71,7 +72,7 @@ public class InGameMenuElementsLogic : MonoBehaviour {
             }, TimeType.RealTime));
             // The ad request and the delayed load run independently; _yesAction runs only from the
             // ad callback.
-            Monetization.instance.ShowAd(3, ()=> {
+            Monetization.instance.ShowAd(Appodeal.INTERSTITIAL, ()=> {
                 if (_yesAction != null)
                 {
                     _yesAction();
@@ -125,7 +126,7 @@ public class InGameMenuElementsLogic : MonoBehaviour {
         // An ad is shown only when the caller asks for one and ads are not disabled in game data.
         if (needToShowAd && !MainProcessLogic.instance.postBox.gameData.adDisabled)
         {
-                Monetization.instance.ShowAd(3, () => {}, null);
+                Monetization.instance.ShowAd(Appodeal.INTERSTITIAL, () => {}, null);
         }
         });
         UnityAction uActionNo = new UnityAction(() => {

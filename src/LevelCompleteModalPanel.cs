@@ -6,6 +6,7 @@ using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.EventSystems;
 using System.Linq;
+using AppodealAds.Unity.Api;
 
 /// <summary>
 /// Level results panel. It animates the objective rewards, coin total and experience, offers an
@@ -463,7 +464,7 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
         };
         // The x2 reward runs only from the ad's reward callback, which then continues exactly as
         // the Continue button does.
-        Monetization.instance.ShowAd(128, onRewardResieved);
+        Monetization.instance.ShowAd(Appodeal.NON_SKIPPABLE_VIDEO, onRewardResieved);
     }
 
     private void SetLevelScore(int score)
