@@ -62,7 +62,7 @@ public class AllySpawner : MonoBehaviour
         {
             // Only team entries equal to 1 are spawned. A killed ally's entry is set to 2 in
             // AllyIsKilled.
-            if (team[i] != 1)
+            if (team[i] != (int)GameLogicSettings.teamState.HIRED)
                 continue;
             // Child i of this object marks the position for ally i, so the child order must match
             // the team and prefab arrays.
@@ -78,7 +78,7 @@ public class AllySpawner : MonoBehaviour
     void AllyIsKilled(int _index)
     {
         Debug.Log(string.Format("Ally dead {0} are left", MainInGameLogic.GetInstance().cachedGameData.gangSelected), true);
-        MainInGameLogic.GetInstance().cachedGameData.team[_index] = 2;
+        MainInGameLogic.GetInstance().cachedGameData.team[_index] = (int)GameLogicSettings.teamState.WOUNDED;
     }
 
     void DestroyDebugComponents()

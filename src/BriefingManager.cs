@@ -537,7 +537,7 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
     {
         int medkitAmount = MainMenuView.instance.presenter.getGameData().medKitAmount;
         // A value of 3 or more gets the "(max)" suffix. For example, 3 shows as "3(max)".
-        container.medkitAmountTextComponent.text = medkitAmount >= 3 ? medkitAmount.ToString() + "(max)" : medkitAmount.ToString();
+        container.medkitAmountTextComponent.text = medkitAmount >= Defaults.MaxMedKitAmount ? medkitAmount.ToString() + "(max)" : medkitAmount.ToString();
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ public class CompanionCharacterController : RootCharacterController
         }
         TurnRegDoll(true);
         SetPlayerState(CharacterStates.Inactive);
-        StartCoroutine(InactiveAction(15f, startHealth));
+        StartCoroutine(InactiveAction(GameLogicSettings.CompanionUnconsciousDelay, startHealth));
     }
 
 

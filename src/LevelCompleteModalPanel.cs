@@ -107,7 +107,7 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
         // The saved objective states must be copied before SetLevelScore marks this run's
         // objectives as done, otherwise nothing would count as newly completed.
         CacheObjectives();
-        MainInGameLogic.GetInstance().AddXP(15);
+        MainInGameLogic.GetInstance().AddXP(GameLogicSettings.XP_FOR__FINISH_LEVEL);
         // Rewards are computed and saved at once, before the animation runs, so progress is kept
         // even if the panel closes early.
         receivedMoneyFromLevel = CalcAllReceived();

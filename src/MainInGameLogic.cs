@@ -251,10 +251,10 @@ public class MainInGameLogic : MonoBehaviour
 			yield return new WaitForSeconds(2f);
 		}
 
-		bool canRevive = mainvariables.progressPercent > 50 && reviveUsedCount < 3;
+		bool canRevive = mainvariables.progressPercent > 50 && reviveUsedCount < GameLogicSettings.MAX_REVIVE_COUNT;
 
 		GameObject prefab = ResourceManager.instance.GetResourceItemAsObject("gui/panels/deadpanel") as GameObject;
-		GameObject diePanel = GameObject.Instantiate(prefab) as GameObject;
+		GameObject diePanel = GameObject.Instantiate(prefab);
 		Transform rootCanvas = MainProcessLogic.GetMainInGameCanvas();
 
 		diePanel.transform.parent = rootCanvas;

@@ -89,15 +89,15 @@ public class TeamRoot : MonoBehaviour
             {
                 // Team states: 0 is not hired, 1 is hired, 2 is wounded. Any other value leaves
                 // the cell unchanged.
-                if (gameData.team[i] == 0)
+                if (gameData.team[i] == (int)GameLogicSettings.teamState.NONE)
                 {
                     UpdateNone(container.teamcell[i].container);
                 }
-                if (gameData.team[i] == 1)
+                if (gameData.team[i] == (int)GameLogicSettings.teamState.HIRED)
                 {
                     UpdateHired(container.teamcell[i].container);
                 }
-                if (gameData.team[i] == 2)
+                if (gameData.team[i] == (int)GameLogicSettings.teamState.WOUNDED)
                 {
                     UpdateWounded(container.teamcell[i].container);
                 }
