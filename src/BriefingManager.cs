@@ -1088,8 +1088,8 @@ public class BriefingManager : MonoBehaviour,IInterstitialAdListener, INonSkippa
     {
         for (int i = 0; i < this.secondaryWeaponArray.Length; i++)
         {
-            WeaponObject obj = this.secondaryWeaponArray[i];
-            if (obj.bought && obj.isAvailable && obj.weaponName != "gun")
+            WeaponObject weapon = this.secondaryWeaponArray[i];
+            if (weapon.bought && weapon.isAvailable && weapon.weaponName != "gun")
             {
                 this.secondaryWeaponSelected = i;
                 this.showSecondaryWeaponSlot();

@@ -79,18 +79,18 @@ public class CampaignElement : MonoBehaviour
     {
         if (campaignAvailable == true)
         {
-            int campaignLevelsComplete = MainMenuView.instance.presenter.getGameData().GetAllCampaignLevels(GetMyIndex()).Count;
+            int campaignLevelsCount = MainMenuView.instance.presenter.getGameData().GetAllCampaignLevels(GetMyIndex()).Count;
             // Guards the division below: with no levels the divisor becomes 100, so the percentage
             // rounds to 0.
-            if (campaignLevelsComplete < 1)
+            if (campaignLevelsCount < 1)
             {
-                campaignLevelsComplete = 100;
+                campaignLevelsCount = 100;
             }
-            // Despite the variable names, this counts completed levels and the value above counts
-            // all campaign levels; e.g. 3 of 12 gives 0.25, shown as 25% and 75%.
-            int levelsTotal = MainMenuView.instance.presenter.getGameData().GetCompletedLevels(GetMyIndex()).Count;
+            // This counts completed levels and the value above counts all campaign levels; e.g. 3 of
+            // 12 gives 0.25, shown as 25% and 75%.
+            int completedLevelsCount = MainMenuView.instance.presenter.getGameData().GetCompletedLevels(GetMyIndex()).Count;
 
-            float percent = (1.0f * levelsTotal) / campaignLevelsComplete;
+            float percent = (1.0f * completedLevelsCount) / campaignLevelsCount;
             int boundPercent = Mathf.RoundToInt(percent * 100);
 
             container.ourPercentTextComp.text = boundPercent.ToString() + "%";

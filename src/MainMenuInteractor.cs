@@ -36,7 +36,7 @@ public class MainMenuInteractor : IMainMenuInteractor
     {
         GameData data = new GameData();
         
-        int oldVer = data.version;
+        int currentVersion = data.version;
 
         if (File.Exists(Application.persistentDataPath 
                         + "/FileName.dat"))
@@ -57,7 +57,7 @@ public class MainMenuInteractor : IMainMenuInteractor
             }
         }
 
-        if (!data.created || data.version != oldVer)
+        if (!data.created || data.version != currentVersion)
         {
             data = new GameData();
             Debug.Log("created new Data File", true);
@@ -65,7 +65,7 @@ public class MainMenuInteractor : IMainMenuInteractor
         }
         else
         {
-            Debug.Log("Data File ver. " + oldVer, true);
+            Debug.Log("Data File ver. " + currentVersion, true);
         }
 
         return data;

@@ -17,14 +17,14 @@ public class WeaponUnlockables : MonoBehaviour {
 	/// </summary>
 	public WeaponObject[] getCurrentUnlockedWeapons(WeaponObject[] list, int level) {
 
-		List<WeaponObject> empty = new List<WeaponObject>();
+		List<WeaponObject> unlocked = new List<WeaponObject>();
 
 		foreach (WeaponObject weapon in list) {
 			if (weapon.levelToUnlock <= level) {
-				empty.Add(weapon);
+				unlocked.Add(weapon);
 			}
 		}
 
-		return empty.ToArray();	   	
+		return unlocked.ToArray();	   	
 	}	
 }

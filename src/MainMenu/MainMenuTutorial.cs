@@ -186,9 +186,9 @@ namespace MainMenu
 			{
 				buttonStates = new Dictionary<Button, bool> ();
 
-				var gos = _root.GetComponentsInChildren<Button> (true);
+				var buttons = _root.GetComponentsInChildren<Button> (true);
 
-				foreach (var item in gos)
+				foreach (var item in buttons)
                 {
 					// Add throws on a duplicate key, so Setup must run on a fresh dictionary, as
 					// it does here.
