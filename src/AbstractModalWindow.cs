@@ -25,8 +25,6 @@ public abstract class AbstractModalWindow : MonoBehaviour
     /// </summary>
     public static AbstractModalWindow GetInstance(Type _type)
     {
-        var canvas = ServiceCanvas.instance;
-
         AbstractModalWindow result = FindObjectOfType(_type) as AbstractModalWindow;
         if (result == null)
         {

@@ -67,7 +67,6 @@ public class ApplicationMetrica : MonoBehaviour
             else
             {
                 // Логирование поторного захода.
-                var v = _msg + _levelName;
                 // The event is logged only on a second or later visit; the first visit just
                 // records the level.
                 LoggedEvent(_msg + _levelName);

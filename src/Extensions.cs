@@ -25,8 +25,7 @@ public static class Extensions
     {
         if (_go == null)
             return Mathf.Infinity;
-        float returnFloat = (_me.transform.position - _go.transform.position).magnitude;
-        return returnFloat;
+        return (_me.transform.position - _go.transform.position).magnitude;
     }
 
     /// <summary>
@@ -89,9 +88,6 @@ public static class Extensions
         // product is zero and AngleAxis gets a zero axis.
         Vector3 xRotationVector = Vector3.Cross(Vector3.up, origin);
         Vector3 yRotationVector = Vector3.Cross(origin, xRotationVector);
-
-        Vector3 zAxis = xRotationVector;
-        Vector3 xAxis = yRotationVector;
 
         Quaternion rot = Quaternion.AngleAxis(_rotationAngles.x, xRotationVector) * Quaternion.AngleAxis(_rotationAngles.y, yRotationVector);
 

@@ -513,20 +513,16 @@ public class GameData
 
     public List<Level> GetAllCampaignLevels(int _campaignIndex)
     {
-        List<Level> levelList = new List<Level>();
-		levelList = 
-			levels.Where(x => IsCampaignNumberPresentInGameDataLevels(x.Key, _campaignIndex))
+		return levels.Where(x => IsCampaignNumberPresentInGameDataLevels(x.Key, _campaignIndex))
 			.Select(x => x.Value).ToList();
-		return levelList;    
 	}
 
     public List<Level> GetCompletedLevels(int _campaignIndex)
     {
-        List<Level> prices = GetAllCampaignLevels(_campaignIndex);
-        List<Level> completed = new List<Level>();
+        List<Level> campaignLevels = GetAllCampaignLevels(_campaignIndex);
 
         //to simplificate getting more lvls than available, getting above
-        completed = prices.Where(x => x.completed).ToList();
+        List<Level> completed = campaignLevels.Where(x => x.completed).ToList();
 
         return completed;
     }

@@ -7,9 +7,7 @@ public static class GetLocalizedLabel
     /// </summary>
     public static string getLabel(string key)
     {
-        string curLanguage = Localization.language;
-        string cur = Localization.value(key, curLanguage);
-        return cur;
+        return Localization.value(key, Localization.language);
 
     }
 }

@@ -38,8 +38,7 @@ public class LoadingSceneObject : MonoBehaviour
 
         try
         {
-            Action wl = MainProcessLogic.instance.postBox.loadingSceneScenario;
-            wl();
+            MainProcessLogic.instance.postBox.loadingSceneScenario();
             // Replaced with a no-op after running so a later loading screen does not repeat the
             // same scenario.
             MainProcessLogic.instance.postBox.loadingSceneScenario = () => { };

@@ -136,8 +136,6 @@ public class LootBoxItem : MonoBehaviour
     /// </summary>
     void AddLoot()
     {
-		GameData gData = MainMenuView.instance.presenter.getGameData ();
-
 		IMainMenuPresenter presenter = MainMenuView.instance.presenter;
 		          
             switch (rewardType)

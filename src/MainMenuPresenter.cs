@@ -193,8 +193,8 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 
 	private void resetWeaponObjectsViewed()
 	{
-		foreach (WeaponObject objs in marketView.weaponObjects) {
-			objs.setWasWatched (false);
+		foreach (WeaponObject weaponObject in marketView.weaponObjects) {
+			weaponObject.setWasWatched (false);
 		}
 	}
 
@@ -210,7 +210,6 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 
 	public void addXp(int value)
 	{
-		int currentLevel = gameData.xp.getCurrentLevel ();
 		gameData.xp.addXp (value);
 		saveCurrentData ();
 		calculateXp ();
@@ -219,7 +218,6 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	private void calculateXp()
 	{
 		int currentLevel = gameData.xp.getCurrentLevel ();
-		float currentXpData = gameData.xp.getPercentInToLevel();
 		float xpBarData = gameData.xp.getPercentInToLevel();
 		view.updateXp (xpBarData, currentLevel, gameData.xp.getCurrentXp (), gameData.xp.getCurrentXpReq ());
 		marketView.checkWeaponsAvailabilityByLevel (gameData.xp.getCurrentLevel ());
@@ -817,9 +815,9 @@ public class MainMenuPresenter : MonoBehaviour, IMainMenuPresenter {
 	{
 		// Only the last method added to the delegate is run. It is removed first and the shortened
 		// delegate is stored back, so each back press unwinds one registered action.
-		int invList = _backAction.GetInvocationList().Length;
+		int invocationCount = _backAction.GetInvocationList().Length;
 		//last invocation is removing from delegat and invoke
-		Action ActionToRemove = (Action)_backAction.GetInvocationList()[invList-1];
+		Action ActionToRemove = (Action)_backAction.GetInvocationList()[invocationCount-1];
 		// When the last method is removed, the delegate becomes null, and backPressed then falls
 		// back to closing panels.
 		_backAction -= ActionToRemove;

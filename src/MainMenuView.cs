@@ -507,10 +507,7 @@ public class MainMenuView : MonoBehaviour, IMainMenuView
     /// </summary>
     public void showEnergyError(UnityAction _action)
     {
-        UnityAction Oh;
-
-        Oh = (_action != null) ? _action : delegate { return; } ;
-        energyErrorModalWindowActivate(Oh);
+        energyErrorModalWindowActivate((_action != null) ? _action : delegate { return; });
     }
 
 

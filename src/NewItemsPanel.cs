@@ -20,9 +20,7 @@ public class NewItemsPanel : MonoBehaviour {
 
     public void CloseButton()
     {
-        var main_menu_view = MainMenuView.instance;
-
-        main_menu_view.CheckLevelUp();
+        MainMenuView.instance.CheckLevelUp();
         CloseWindow();
     }
 

@@ -76,9 +76,8 @@ public class NewLevelPanel : MonoBehaviour
 
     private void RotateChilds()
     {       
-        var delta_time = Time.unscaledDeltaTime;        
         // Turns about 3 degrees per second.
-        container.lights.Rotate(Vector3.forward * delta_time * 3);
+        container.lights.Rotate(Vector3.forward * Time.unscaledDeltaTime * 3);
 
     }
     /// <summary>

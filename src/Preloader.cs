@@ -10,7 +10,6 @@ public class Preloader : MonoBehaviour
 
 	void Start ()
 	{
-		var platform = Application.platform;
 		Debug.Log("Run in not android or from big APK");
 		SceneManager.LoadSceneAsync("EntryPoint");
 

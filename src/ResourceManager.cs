@@ -65,24 +65,22 @@ public class ResourceManager : MonoBehaviour
             {
                 if (rObject == null)
                 {
-                    ItemResponse ret = new ItemResponse()
+                    return new ItemResponse()
                     {
                         responseType = ItemResponse.ResponseType.NullObject,
                         errMsg = "NullObject",
                         data = null
                     };
-                    return ret;
                 }
                 else
                 {
-                    ItemResponse ret = new ItemResponse()
+                    return new ItemResponse()
                     {
                         responseType = ItemResponse.ResponseType.Ok,
                         errMsg = string.Empty,
                         data = this,
                         resourceType = rObject.GetType()
                     };
-                    return ret;
                 }
 
             }
@@ -233,10 +231,9 @@ public class ResourceManager : MonoBehaviour
         string customVersion = gameData.weapons[_name].customization < 1 ? string.Empty : gameData.weapons[_name].customization.ToString();
 
         Sprite ret = null;
-        ResourceManager.ItemResponse res;
 
         string spriteName = Defaults.ICON_RESOURCEROOTNAME + _name + customVersion;
-        res = ResourceManager.instance.GetResource(spriteName);
+        ResourceManager.ItemResponse res = ResourceManager.instance.GetResource(spriteName);
         if (res.responseType == ResourceManager.ItemResponse.ResponseType.Ok)
         {
             // The result is null if the asset is not a Sprite.

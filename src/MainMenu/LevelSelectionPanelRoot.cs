@@ -90,9 +90,8 @@ namespace MainMenu
         {
             GameData _gameData = MainMenuView.instance.presenter.getGameData();
 
-            var _data = _gameData.levels;
-            IEnumerable<KeyValuePair<string, GameData.Level>> _getter =
-                _data.Where(x =>
+            IEnumerable<KeyValuePair<string, GameData.Level>> _campaignLevels =
+                _gameData.levels.Where(x =>
                 {
                     string _levelName = x.Key;
                     if (_gameData.LevelNamePresentInGameData(_levelName))
@@ -108,7 +107,7 @@ namespace MainMenu
                     return false;
                 });
 
-            foreach (var element in _getter)
+            foreach (var element in _campaignLevels)
             {
                 var _enabled = element.Value.enabledLevelToPass;
                 var _name = element.Key;
@@ -124,7 +123,7 @@ namespace MainMenu
             
             for (int i = 0; i < 3; i++)
             {
-                var card = Instantiate(container.underConstrutionPrefab, container.rootElementTransform);
+                Instantiate(container.underConstrutionPrefab, container.rootElementTransform);
             }
         }
 

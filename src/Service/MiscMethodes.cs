@@ -74,11 +74,9 @@ namespace Service
 
             // Each call builds and initializes a fresh interactor and returns whatever loadData
             // gives.
-            MainMenuInteractor tInteractor = null;
-            tInteractor = new MainMenuInteractor();
+            MainMenuInteractor tInteractor = new MainMenuInteractor();
             tInteractor.Initialize();
-            GameData ret = tInteractor.loadData();
-            return ret;
+            return tInteractor.loadData();
         }
 
         /// <summary>
@@ -88,8 +86,7 @@ namespace Service
         /// <param name="gameData">Класс со всеми данными, подлежащими запиcи</param>
         public bool SaveGameData(GameData gameData)
         {
-            MainMenuInteractor tInteractor = null;
-            tInteractor = new MainMenuInteractor();
+            MainMenuInteractor tInteractor = new MainMenuInteractor();
             tInteractor.Initialize();
             tInteractor.saveData(gameData);
             // This always returns true, whatever saveData did.
@@ -98,8 +95,7 @@ namespace Service
         public static GameData ResetGameDataToDefaults()
         {
 
-            MainMenuInteractor tInteractor = null;
-            tInteractor = new MainMenuInteractor();
+            MainMenuInteractor tInteractor = new MainMenuInteractor();
             tInteractor.Initialize();
 
             // Order matters: delete, store the defaults, then reload. The caller gets what was
@@ -118,11 +114,9 @@ namespace Service
     {
         public void TurnGameControlls(bool flag)
         {
-            Transform[] gameControlls;
             // Only these controls are toggled. FireControl, Hide, MedKit and Graffity keep their
             // current state.
             String[] names = new string[] { "AreaControl", "JoystickArea", "Aim", "Reload", "ChangeWeapon", "Throw" };
-            gameControlls = new Transform[names.Length];
 
             Transform root = MainProcessLogic.GetMainInGameCanvas();
             if (root == null)
@@ -298,8 +292,8 @@ namespace Service
                     break;
             }
 
-            Screen.SetResolution((int)Mathf.RoundToInt(initialResolution.width * tk),
-                                 (int)Mathf.RoundToInt(initialResolution.height * tk),
+            Screen.SetResolution(Mathf.RoundToInt(initialResolution.width * tk),
+                                 Mathf.RoundToInt(initialResolution.height * tk),
                                   true);
         }
     } 
