@@ -255,17 +255,17 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
         }
 
         //Additional money for level
-        int j2 = Achieve.Length - 1;
-        Achieve[j2].enabled = true;
-        AchieveAmount[j2].enabled = true;
-        AchieveIcons[j2].enabled = true;
+        int coinsSlot = Achieve.Length - 1;
+        Achieve[coinsSlot].enabled = true;
+        AchieveAmount[coinsSlot].enabled = true;
+        AchieveIcons[coinsSlot].enabled = true;
 
         int amountToAdd = MainInGameLogic.GetInstance().cachedGameData.softMoneyAmountReceivedInlevel;
         int displaySoftMoneyAmount = 0;
         for (int i = 1; i <= 10; i++)
         {
             displaySoftMoneyAmount = (amountToAdd * i) / 10;
-            AchieveAmount[j2].text = displaySoftMoneyAmount.ToString();
+            AchieveAmount[coinsSlot].text = displaySoftMoneyAmount.ToString();
             int total1 = displayTotalScore + displaySoftMoneyAmount + gameData.bonusLevelComplete;
             moneyTotal.text = total1.ToString();
             yield return new WaitForSecondsRealtime(0.1f / fillSpeed);
@@ -306,10 +306,10 @@ public class LevelCompleteModalPanel : MonoBehaviour, IPointerClickHandler
         authorityText.text = "+" + MainInGameLogic.GetInstance().cachedGameData.XPFromLevel.ToString();
         if (MainProcessLogic.instance.tutorialRun)
         {
-            LevelCompletePanelTutorial temporar = GetComponent<LevelCompletePanelTutorial>();
-            if (temporar)
+            LevelCompletePanelTutorial tutorial = GetComponent<LevelCompletePanelTutorial>();
+            if (tutorial)
             {
-                StartCoroutine(temporar.Tutorial(this));
+                StartCoroutine(tutorial.Tutorial(this));
             }
         }
     }

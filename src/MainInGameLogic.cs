@@ -143,7 +143,7 @@ public class MainInGameLogic : MonoBehaviour
 	{
 		GameObject resourcePrefab = ResourceManager.instance.GetResourceItemAsObject( "gui/panels/LevelCompletePanel" ) as GameObject;
 		Transform rootCanvas = MainProcessLogic.GetMainInGameCanvas();
-		GameObject winPanelInDepot = GameObject.Instantiate(resourcePrefab) as GameObject;
+		GameObject winPanelInDepot = GameObject.Instantiate(resourcePrefab);
 		winPanelInDepot.transform.SetParent( rootCanvas );
 	}
 
@@ -238,9 +238,6 @@ public class MainInGameLogic : MonoBehaviour
 		gameState = GameState.loose;
 
 		StartCoroutine( CharacterDie(false));
-
-		var postbox = MainProcessLogic.instance.postBox;
-		var gameData = postbox.gameData;
 	}
 
 	public IEnumerator CharacterDie(bool forceGameOverPanel = false)
@@ -341,8 +338,7 @@ public class MainInGameLogic : MonoBehaviour
 
 		public WhatToDoAchievement[] GetTargetAchievements()
 		{
-			var coll = targetAchievements.Keys;
-			return coll.ToArray();
+			return targetAchievements.Keys.ToArray();
 		}
 
 		public float GetcurrentAchievementValue( WhatToDoAchievement _what )
@@ -490,18 +486,16 @@ public class MainInGameLogic : MonoBehaviour
 		{
 			var query = isAchievementComplete.Where(x => x.Value == true).Select(x => x.Key);
 			
-			WhatToDoAchievement[] achievedArray = query.ToArray();
-			
-			return achievedArray;
+			return query.ToArray();
 		}
 
 		private void SetupAchievementVisualization( Dictionary<WhatToDoAchievement, float> _targetAchievements)
 		{
-			Transform canvas = MainProcessLogic.GetMainInGameCanvas().SearchHierarchyForChild("OnScreenAchievementsRoot", true);
+			Transform achieveRoot = MainProcessLogic.GetMainInGameCanvas().SearchHierarchyForChild("OnScreenAchievementsRoot", true);
 
-			if (null != canvas)
+			if (null != achieveRoot)
 			{
-				canvas.GetComponent<OnScreenAchievementsRoot>().SetupAchievementVisualization(_targetAchievements);
+				achieveRoot.GetComponent<OnScreenAchievementsRoot>().SetupAchievementVisualization(_targetAchievements);
 			}
 		}
 

@@ -46,9 +46,9 @@ public class NPCBodyCounter {
 
             // Example: 13 of 40 dead gives 0.325, so 32.5 percent, floored to 30. 7 of 20 gives
             // 35.
-            float temp = (float)deadNPCCount / (float)StartNPCCount;
+            float deadShare = (float)deadNPCCount / (float)StartNPCCount;
 
-            int result = ((int)((temp * 100f) / 5)) * 5;// Каждые 5% - Событие
+            int result = ((int)((deadShare * 100f) / 5)) * 5;// Каждые 5% - Событие
 
             MainInGameLogic.GetInstance().mainvariables.progressPercent = result;
         }

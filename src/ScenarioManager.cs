@@ -231,7 +231,7 @@ public class ScenarioManager : MonoBehaviour
     /// </summary>
     private SpawnPointScript GetSpawnPoint(Wave _wave)
     {
-        PlayerCharacterController _PLCSript = MainController.instance.GetPlayerController();
+        PlayerCharacterController playerController = MainController.instance.GetPlayerController();
         List<GameObject> spawnPoints = _wave.spawnPoints;
         // Random mode makes up to 4 tries to find a point outside the player's field of view and
         // returns null if all of them are visible.
@@ -241,15 +241,15 @@ public class ScenarioManager : MonoBehaviour
                 // Random.Range with int arguments excludes the upper bound, so ip is always a
                 // valid index for a non-empty list.
                 int ip = Random.Range(0, _wave.spawnPoints.Count);
-                SpawnPointScript cSPS = spawnPoints[ip].GetComponent<SpawnPointScript>();
-                if (!cSPS.IsThisPointInFov(_PLCSript))
-                    return cSPS;
+                SpawnPointScript spawnPoint = spawnPoints[ip].GetComponent<SpawnPointScript>();
+                if (!spawnPoint.IsThisPointInFov(playerController))
+                    return spawnPoint;
             }
         else
         {
-            SpawnPointScript cSPS = spawnPoints[_wave.spawnPointCounter].GetComponent<SpawnPointScript>();   //Берем в порядке указанном в материнском обьекте
+            SpawnPointScript spawnPoint = spawnPoints[_wave.spawnPointCounter].GetComponent<SpawnPointScript>();   //Берем в порядке указанном в материнском обьекте
             _wave.spawnPointCounter = (_wave.spawnPointCounter + 1) % spawnPoints.Count;
-            return cSPS;
+            return spawnPoint;
         }
         return null;
     }

@@ -188,7 +188,7 @@ public class ScenarioManagerSaved : MonoBehaviour
     /// </summary>
     private SpawnPointScript GetSpawnPoint(Wave _wave)
     {
-        PlayerCharacterController _PLCSript = MainController.instance.GetPlayerController();
+        PlayerCharacterController playerController = MainController.instance.GetPlayerController();
         List<GameObject> spawnPoints = _wave.spawnPoints;
         // Random mode makes up to 4 tries to find a point out of the player's view and returns
         // null if all fail.
@@ -196,15 +196,15 @@ public class ScenarioManagerSaved : MonoBehaviour
             for (int i = 0; i < 4; i++)                                    // Не больше 4 попыток найти то чего нет.
             {
                 int ip = Random.Range(0, _wave.spawnPoints.Count);
-                SpawnPointScript cSPS = spawnPoints[ip].GetComponent<SpawnPointScript>();
-                if (!cSPS.IsThisPointInFov(_PLCSript))
-                    return cSPS;
+                SpawnPointScript spawnPoint = spawnPoints[ip].GetComponent<SpawnPointScript>();
+                if (!spawnPoint.IsThisPointInFov(playerController))
+                    return spawnPoint;
             }
         else
         {
-            SpawnPointScript cSPS = spawnPoints[_wave.spawnPointCounter].GetComponent<SpawnPointScript>();   //Берем в порядке указанном в материнском обьекте
+            SpawnPointScript spawnPoint = spawnPoints[_wave.spawnPointCounter].GetComponent<SpawnPointScript>();   //Берем в порядке указанном в материнском обьекте
             _wave.spawnPointCounter = (_wave.spawnPointCounter + 1) % spawnPoints.Count;
-            return cSPS;
+            return spawnPoint;
         }
         return null;
     }

@@ -355,8 +355,8 @@ public class Tutorial: MonoBehaviour
                 {
                     wp.allHavingrounds = 1;
                 }
-                var throwWeapon = MainController.instance.GetController("Throw").GetComponent<ThrowController>();
-                throwWeapon.DisplayRounds(0, wp.allHavingrounds);
+                var throwController = MainController.instance.GetController("Throw").GetComponent<ThrowController>();
+                throwController.DisplayRounds(0, wp.allHavingrounds);
             }
 
         }

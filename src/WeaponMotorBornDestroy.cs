@@ -104,7 +104,7 @@ public class WeaponMotorBornDestroy
         var _characterMainComponent = _mainObject.GetComponent<CharacterMain>();
         _characterMainComponent.currentWeapon = _currentWeaponComponent;
         
-        ReloadController _recoveryController =
+        ReloadController _reloadController =
             MainController.instance.GetController("Reload").GetComponent<ReloadController>();
         
         var abilities = MainInGameLogic.GetInstance().mainvariables.
@@ -116,7 +116,7 @@ public class WeaponMotorBornDestroy
         Action<int,int> displayAmmoCountCallback = null;
         if (_characterMainComponent.myType == CharacterType.MainHero)
         {
-            displayAmmoCountCallback = _recoveryController.DisplayRounds;
+            displayAmmoCountCallback = _reloadController.DisplayRounds;
 
             AutoFire af = _characterMainComponent.GetComponent<AutoFire>();
             if (af != null)
@@ -132,9 +132,7 @@ public class WeaponMotorBornDestroy
     {
         GameObject _mainObject = weaponBone.root.gameObject;
 
-        var _characterMainComponent = _mainObject.GetComponent<CharacterMain>();
-
-        return _characterMainComponent;
+        return _mainObject.GetComponent<CharacterMain>();
     }
    
 }

@@ -48,8 +48,8 @@ namespace Weapon{
 			get {
 				// The abilities are looked up again on every read, so a change in the abilities
 				// set shows up at once.
-				var dd = MainProcessLogic.instance.weaponAbilitiesSet.GetAbilitiesByInGameName (this.inGameWeaponName, null);
-				return dd.infiniteAmmo;
+				var abilities = MainProcessLogic.instance.weaponAbilitiesSet.GetAbilitiesByInGameName (this.inGameWeaponName, null);
+				return abilities.infiniteAmmo;
 			}
 		}		
 	}
