@@ -138,9 +138,7 @@ using System.Linq;
 	
 	private static void ClearLevelsObjectives(GameData data)
 	{
-		Dictionary<string,GameData.Level> datatc = data.levels;
-		
-		foreach(KeyValuePair<string,GameData.Level> itr in datatc)
+		foreach(KeyValuePair<string,GameData.Level> itr in data.levels)
 		{
 			itr.Value.objectives.Clear();
 		}

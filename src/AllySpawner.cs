@@ -54,7 +54,6 @@ public class AllySpawner : MonoBehaviour
     void Initialization()
     {
         DebugMethode();
-        int childCount = transform.childCount;
         GameObject _Player = MainProcessLogic.GetPlayer(false);
 
         int[] team = MainProcessLogic.instance.postBox.gameData.team;

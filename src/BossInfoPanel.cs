@@ -9,7 +9,6 @@ public class BossInfoPanel : MonoBehaviour {
     public BossHealthChange healthChangeScript;
     private float maxHealth = 1000;
     void Start () {
-        RectTransform rect = GetComponent<RectTransform>();
     }
 	
 	// Update is called once per frame

@@ -44,8 +44,7 @@ public class HideController : Controller
         }
         // Overwrites the value computed above, so _state alone decides visibility.
         enabledState = _state;
-        Image imageComponent;
-        imageComponent = GetComponent<Image>();
+        Image imageComponent = GetComponent<Image>();
         // normalSprite holds the current highlighted or plain sprite chosen in ChangeTexture.
         imageComponent.sprite = normalSprite;
 

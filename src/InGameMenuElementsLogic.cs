@@ -111,7 +111,6 @@ public class InGameMenuElementsLogic : MonoBehaviour {
             _yesAction();
         }
         MainInGameLogic.GetInstance().cachedGameData.SaveToGameData(MainProcessLogic.instance.postBox.gameData);
-        UnityEngine.SceneManagement.Scene currentScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
             // The map may not exist in the first scene, so a failure here is logged and the map
             // return continues.
             try {

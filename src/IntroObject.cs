@@ -10,7 +10,5 @@ public class IntroObject : MonoBehaviour {
         ApplicationMetrica.LoggedEvent("Кат сцена " + levelName + " уровень");
     }
     void OnDisable () {
-
-        var levelName = Extensions.GetLevelName();        
     }
 }

@@ -166,14 +166,13 @@ public class MainController : MonoBehaviour {
             // Exactly one ThirdPersonCamera must exist; with zero or several, nothing is cached
             // and the search repeats on every call.
             ThirdPersonCover.ThirdPersonCamera[] finded = Service.MiscMethodes.FindObjectsOfTypeMatch<ThirdPersonCover.ThirdPersonCamera>(typeof(ThirdPersonCover.ThirdPersonCamera));
-            ThirdPersonCover.ThirdPersonCamera[] finded2 = finded;
-            if (finded2.Length != 1)
+            if (finded.Length != 1)
             {
                 Debug.LogError("Can't find Camera, or multiply cameras on scene", false);
             }
             else
             {
-                mainIngameCameraObject = finded2[0].gameObject;
+                mainIngameCameraObject = finded[0].gameObject;
                 mainInGameCameraController = mainIngameCameraObject.GetComponent<ThirdPersonCover.ThirdPersonCamera>();
             }
         }
@@ -292,7 +291,6 @@ public class MainController : MonoBehaviour {
     public int SetControlActive(string _controlName, bool _state, bool DebugState = true)
     {
         int foundCount = 0;
-        Transform parentTran = transform.Find("InGameCanvas/Controlls");
         try
         {
             Controller controller = GetControllerByName(_controlName);

@@ -18,12 +18,11 @@ public class TurnMyCollider : MonoBehaviour {
     /// </summary>
     public ShotResult GetShotResult()
     {
-        ShotResult result = new ShotResult
+        return new ShotResult
         {
             rootGameObject = transform.root.gameObject,
             hitBodyPart = gameObject.name,
             needToShowBullitTrace = false
         };
-        return result;
     }
 }
